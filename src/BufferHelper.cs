@@ -136,8 +136,8 @@ public class BufferHelper : IDisposable {
 	if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
   }
 
-  public static uint getUInt64(ByteVector buffer, out uint offset) {
-	  uint ret = liblogicalaccess_corePINVOKE.BufferHelper_getUInt64(ByteVector.getCPtr(buffer), out offset);
+  public static ulong getUInt64(ByteVector buffer, out uint offset) {
+	  ulong ret = liblogicalaccess_corePINVOKE.BufferHelper_getUInt64(ByteVector.getCPtr(buffer), out offset);
 	  if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
 	  return ret;
   }

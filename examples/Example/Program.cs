@@ -1,0 +1,13 @@
+// Prints what the library computes from the hex bytes given on the command line.
+using System;
+using LibLogicalAccess;
+
+string hex = args.Length > 0 ? args[0] : "0A1B2C";
+ByteVector bytes = BufferHelper.fromHexString(hex);
+Console.WriteLine($"bytes:      {BufferHelper.getHex(bytes)} ({bytes.Count})");
+Console.WriteLine($"base64:     {BufferHelper.toBase64(bytes)}");
+var bits = new BitsetStream();
+bits.concat(bytes);
+Console.WriteLine($"bits:       {bits.toString()}");
+Console.WriteLine($"reversed:   {BitHelper.revert(bits, bits.getBitSize()).toString()}");
+Console.WriteLine($"manchester: {BufferHelper.getHex(ManchesterEncoder.encode(bytes, ManchesterEncoder.Type.IEEE_802))}");

@@ -1,0 +1,49 @@
+namespace LibLogicalAccess {
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// The P/Invoke declarations of the data module: one extern per native member that its
+/// wrappers call, and the factories that build the most derived wrapper of a native object.
+/// </summary>
+class liblogicalaccess_dataPINVOKE : SWIGModule<liblogicalaccess_dataPINVOKE> {
+  [DllImport(Lib)] static extern void SWIGRegisterExceptionCallbacks_liblogicalaccess_data(ExceptionDelegate application, ExceptionArgumentDelegate argument, ExceptionArgumentDelegate argumentOutOfRange);
+  [DllImport(Lib)] static extern void SWIGRegisterStringCallback_liblogicalaccess_data(StringDelegate callback);
+
+  static liblogicalaccess_dataPINVOKE() {
+    Register(SWIGRegisterExceptionCallbacks_liblogicalaccess_data, SWIGRegisterStringCallback_liblogicalaccess_data);
+  }
+  [DllImport(Lib)] public static extern void delete_BitsetStream(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_BitsetStream__SWIG_0();
+  [DllImport(Lib)] public static extern IntPtr new_BitsetStream__SWIG_1(byte arg0, uint arg1);
+  [DllImport(Lib)] public static extern IntPtr new_BitsetStream__SWIG_2(ulong arg0);
+  [DllImport(Lib)] public static extern void BitsetStream_append__SWIG_0(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern void BitsetStream_append__SWIG_1(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void BitsetStream_append__SWIG_2(HandleRef arg0, byte arg1, uint arg2, uint arg3);
+  [DllImport(Lib)] public static extern void BitsetStream_concat__SWIG_0(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void BitsetStream_concat__SWIG_1(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void BitsetStream_concat__SWIG_2(HandleRef arg0, HandleRef arg1, uint arg2);
+  [DllImport(Lib)] public static extern void BitsetStream_concat__SWIG_3(HandleRef arg0, HandleRef arg1, uint arg2, uint arg3);
+  [DllImport(Lib)] public static extern void BitsetStream_writeAt__SWIG_0(HandleRef arg0, uint arg1, byte arg2, uint arg3, uint arg4);
+  [DllImport(Lib)] public static extern void BitsetStream_writeAt__SWIG_1(HandleRef arg0, uint arg1, byte arg2, uint arg3);
+  [DllImport(Lib)] public static extern void BitsetStream_writeAt__SWIG_2(HandleRef arg0, uint arg1, byte arg2);
+  [DllImport(Lib)] public static extern void BitsetStream_writeAt__SWIG_3(HandleRef arg0, uint arg1, HandleRef arg2, uint arg3, uint arg4);
+  [DllImport(Lib)] public static extern void BitsetStream_insert__SWIG_0(HandleRef arg0, uint arg1, byte arg2, uint arg3, uint arg4);
+  [DllImport(Lib)] public static extern void BitsetStream_insert__SWIG_1(HandleRef arg0, uint arg1, byte arg2, uint arg3);
+  [DllImport(Lib)] public static extern void BitsetStream_insert__SWIG_2(HandleRef arg0, uint arg1, byte arg2);
+  [DllImport(Lib)] public static extern void BitsetStream_insert__SWIG_3(HandleRef arg0, uint arg1, HandleRef arg2, uint arg3, uint arg4);
+  [DllImport(Lib)] public static extern uint BitsetStream_getByteSize(HandleRef arg0);
+  [DllImport(Lib)] public static extern uint BitsetStream_getBitSize(HandleRef arg0);
+  [DllImport(Lib)] public static extern string BitsetStream_toString__SWIG_0(HandleRef arg0, uint arg1, uint arg2);
+  [DllImport(Lib)] public static extern string BitsetStream_toString__SWIG_1(HandleRef arg0);
+  [DllImport(Lib)] public static extern uint BitsetStream_toULong(HandleRef arg0);
+  [DllImport(Lib)] public static extern ulong BitsetStream_toULLong(HandleRef arg0);
+  [DllImport(Lib)] public static extern bool BitsetStream_test(HandleRef arg0, uint arg1);
+  [DllImport(Lib)] public static extern bool BitsetStream_none(HandleRef arg0);
+  [DllImport(Lib)] public static extern bool BitsetStream_any(HandleRef arg0);
+  [DllImport(Lib)] public static extern bool BitsetStream_all(HandleRef arg0);
+  [DllImport(Lib)] public static extern void BitsetStream_clear(HandleRef arg0);
+
+}
+
+}
