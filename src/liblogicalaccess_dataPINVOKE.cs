@@ -43,6 +43,23 @@ class liblogicalaccess_dataPINVOKE : SWIGModule<liblogicalaccess_dataPINVOKE> {
   [DllImport(Lib)] public static extern bool BitsetStream_any(HandleRef arg0);
   [DllImport(Lib)] public static extern bool BitsetStream_all(HandleRef arg0);
   [DllImport(Lib)] public static extern void BitsetStream_clear(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr NdefRecord_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void delete_NdefRecord(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_NdefRecord();
+  [DllImport(Lib)] public static extern uint NdefRecord_getEncodedSize(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr NdefRecord_encode(HandleRef arg0, bool arg1, bool arg2);
+  [DllImport(Lib)] public static extern void NdefRecord_init(HandleRef arg0, int arg1, HandleRef arg2, HandleRef arg3, HandleRef arg4);
+  [DllImport(Lib)] public static extern void NdefRecord_setTnf(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern int NdefRecord_getTnf(HandleRef arg0);
+  [DllImport(Lib)] public static extern void NdefRecord_setType(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr NdefRecord_getType(HandleRef arg0);
+  [DllImport(Lib)] public static extern void NdefRecord_setPayload(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr NdefRecord_getPayload(HandleRef arg0);
+  [DllImport(Lib)] public static extern void NdefRecord_setId(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr NdefRecord_getId(HandleRef arg0);
+  [DllImport(Lib)] public static extern void NdefRecord_serialize(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern void NdefRecord_unSerialize(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern string NdefRecord_getDefaultXmlNodeName(HandleRef arg0);
 
 }
 
