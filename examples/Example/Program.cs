@@ -11,3 +11,6 @@ bits.concat(bytes);
 Console.WriteLine($"bits:       {bits.toString()}");
 Console.WriteLine($"reversed:   {BitHelper.revert(bits, bits.getBitSize()).toString()}");
 Console.WriteLine($"manchester: {BufferHelper.getHex(ManchesterEncoder.encode(bytes, ManchesterEncoder.Type.IEEE_802))}");
+var ndef = new NdefMessage();
+ndef.addTextRecord(hex, "en");
+Console.WriteLine($"ndef text:  {BufferHelper.getHex(NdefMessage.NdefMessageToTLV(ndef))}");
