@@ -13,6 +13,16 @@ class liblogicalaccess_dataPINVOKE : SWIGModule<liblogicalaccess_dataPINVOKE> {
   static liblogicalaccess_dataPINVOKE() {
     Register(SWIGRegisterExceptionCallbacks_liblogicalaccess_data, SWIGRegisterStringCallback_liblogicalaccess_data);
   }
+  [DllImport(Lib)] public static extern IntPtr BinaryFieldValue_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void delete_BinaryFieldValue(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_BinaryFieldValue__SWIG_0();
+  [DllImport(Lib)] public static extern IntPtr new_BinaryFieldValue__SWIG_1(string arg0);
+  [DllImport(Lib)] public static extern IntPtr new_BinaryFieldValue__SWIG_2(HandleRef arg0);
+  [DllImport(Lib)] public static extern uint BinaryFieldValue_getLength(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr BinaryFieldValue_getData(HandleRef arg0);
+  [DllImport(Lib)] public static extern void BinaryFieldValue_serialize(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern void BinaryFieldValue_unSerialize(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern string BinaryFieldValue_getDefaultXmlNodeName(HandleRef arg0);
   [DllImport(Lib)] public static extern void delete_BitsetStream(HandleRef arg0);
   [DllImport(Lib)] public static extern IntPtr new_BitsetStream__SWIG_0();
   [DllImport(Lib)] public static extern IntPtr new_BitsetStream__SWIG_1(byte arg0, uint arg1);

@@ -13,6 +13,22 @@ class liblogicalaccess_iksPINVOKE : SWIGModule<liblogicalaccess_iksPINVOKE> {
   static liblogicalaccess_iksPINVOKE() {
     Register(SWIGRegisterExceptionCallbacks_liblogicalaccess_iks, SWIGRegisterStringCallback_liblogicalaccess_iks);
   }
+  [DllImport(Lib)] public static extern void delete_SignatureResult(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SignatureResult_desc_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr SignatureResult_desc_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SignatureResult_signature_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr SignatureResult_signature_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_SignatureResult();
+  [DllImport(Lib)] public static extern void delete_SignatureResult_Description(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SignatureResult_Description_payload_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr SignatureResult_Description_payload_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SignatureResult_Description_nonce_set(HandleRef arg0, uint arg1);
+  [DllImport(Lib)] public static extern uint SignatureResult_Description_nonce_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SignatureResult_Description_run_uuid_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr SignatureResult_Description_run_uuid_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SignatureResult_Description_timestamp_set(HandleRef arg0, uint arg1);
+  [DllImport(Lib)] public static extern uint SignatureResult_Description_timestamp_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_SignatureResult_Description();
 
 }
 
