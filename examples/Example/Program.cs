@@ -1,5 +1,6 @@
 // Prints what the library computes from the hex bytes given on the command line.
 using System;
+using System.Linq;
 using LibLogicalAccess;
 
 string hex = args.Length > 0 ? args[0] : "0A1B2C";
@@ -11,3 +12,8 @@ bits.concat(bytes);
 Console.WriteLine($"bits:       {bits.toString()}");
 Console.WriteLine($"reversed:   {BitHelper.revert(bits, bits.getBitSize()).toString()}");
 Console.WriteLine($"manchester: {BufferHelper.getHex(ManchesterEncoder.encode(bytes, ManchesterEncoder.Type.IEEE_802))}");
+var aesKey = new AES128Key("2B7E151628AED2A6ABF7158809CF4F3C");
+var aesIv = new ByteVector(new byte[16]);
+ByteVector block = new ByteVector(new byte[16 - bytes.Count % 16].Concat(bytes).ToArray());
+ByteVector enciphered = new AESCryptoService().aes_encrypt(block, aesIv, aesKey);
+Console.WriteLine($"aes-cbc:    {BufferHelper.getHex(enciphered)} -> {BufferHelper.getHex(new AESCryptoService().aes_decrypt(enciphered, aesIv, aesKey))}");
