@@ -14,7 +14,7 @@ public class ASCIIFormat : StaticFormat {
   /// The base receives the upcast pointer. This class keeps the derived pointer and its own
   /// ownership flag.
   /// </summary>
-  internal ASCIIFormat(nint cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.ASCIIFormat_SWIGSmartPtrUpcast(cPtr), true) {
+  internal ASCIIFormat(IntPtr cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.ASCIIFormat_SWIGSmartPtrUpcast(cPtr), true) {
     swigCMemOwnDerived = cMemoryOwn;
     swigCPtr = new HandleRef(this, cPtr);
   }
@@ -76,11 +76,11 @@ public class ASCIIFormat : StaticFormat {
   /// <summary>
   /// The node is a raw native pointer. This wrapper neither owns nor frees it.
   /// </summary>
-  public void serialize(nint parentNode) {
+  public void serialize(IntPtr parentNode) {
     liblogicalaccess_dataPINVOKE.ASCIIFormat_serialize(swigCPtr, parentNode); if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
   }
 
-  public void unSerialize(nint node) {
+  public void unSerialize(IntPtr node) {
     liblogicalaccess_dataPINVOKE.ASCIIFormat_unSerialize(swigCPtr, node); if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
   }
 

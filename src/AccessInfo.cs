@@ -15,7 +15,7 @@ public class AccessInfo : XmlSerializable {
   /// The base class gets its own handle to the upcast pointer, so this class keeps a separate
   /// pointer and ownership flag for the derived part.
   /// </summary>
-  internal AccessInfo(nint cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.AccessInfo_SWIGSmartPtrUpcast(cPtr), true) {
+  internal AccessInfo(IntPtr cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.AccessInfo_SWIGSmartPtrUpcast(cPtr), true) {
     swigCMemOwnDerived = cMemoryOwn;
     swigCPtr = new HandleRef(this, cPtr);
   }

@@ -10,7 +10,7 @@ public class BCDByteDataType : DataType {
   private HandleRef swigCPtr;
   private bool swigCMemOwnDerived;
 
-  internal BCDByteDataType(nint cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BCDByteDataType_SWIGSmartPtrUpcast(cPtr), true) {
+  internal BCDByteDataType(IntPtr cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BCDByteDataType_SWIGSmartPtrUpcast(cPtr), true) {
     swigCMemOwnDerived = cMemoryOwn;
     swigCPtr = new HandleRef(this, cPtr);
   }

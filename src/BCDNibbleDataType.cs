@@ -9,7 +9,7 @@ public class BCDNibbleDataType : DataType {
   private HandleRef swigCPtr;
   private bool swigCMemOwnDerived;
 
-  internal BCDNibbleDataType(nint cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BCDNibbleDataType_SWIGSmartPtrUpcast(cPtr), true) {
+  internal BCDNibbleDataType(IntPtr cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BCDNibbleDataType_SWIGSmartPtrUpcast(cPtr), true) {
     swigCMemOwnDerived = cMemoryOwn;
     swigCPtr = new HandleRef(this, cPtr);
   }

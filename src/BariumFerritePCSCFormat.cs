@@ -14,7 +14,7 @@ public class BariumFerritePCSCFormat : StaticFormat {
   /// The base holds the upcast pointer. This class tracks the derived pointer and whether it must
   /// delete it.
   /// </summary>
-  internal BariumFerritePCSCFormat(nint cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BariumFerritePCSCFormat_SWIGSmartPtrUpcast(cPtr), true) {
+  internal BariumFerritePCSCFormat(IntPtr cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BariumFerritePCSCFormat_SWIGSmartPtrUpcast(cPtr), true) {
     swigCMemOwnDerived = cMemoryOwn;
     swigCPtr = new HandleRef(this, cPtr);
   }
@@ -102,11 +102,11 @@ public class BariumFerritePCSCFormat : StaticFormat {
     return ret;
   }
 
-  public void serialize(nint parentNode) {
+  public void serialize(IntPtr parentNode) {
     liblogicalaccess_dataPINVOKE.BariumFerritePCSCFormat_serialize(swigCPtr, parentNode); if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
   }
 
-  public void unSerialize(nint node) {
+  public void unSerialize(IntPtr node) {
     liblogicalaccess_dataPINVOKE.BariumFerritePCSCFormat_unSerialize(swigCPtr, node); if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
   }
 

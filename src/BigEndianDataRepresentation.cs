@@ -10,7 +10,7 @@ public class BigEndianDataRepresentation : DataRepresentation {
   private HandleRef swigCPtr;
   private bool swigCMemOwnDerived;
 
-  internal BigEndianDataRepresentation(nint cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BigEndianDataRepresentation_SWIGSmartPtrUpcast(cPtr), true) {
+  internal BigEndianDataRepresentation(IntPtr cPtr, bool cMemoryOwn) : base(liblogicalaccess_dataPINVOKE.BigEndianDataRepresentation_SWIGSmartPtrUpcast(cPtr), true) {
     swigCMemOwnDerived = cMemoryOwn;
     swigCPtr = new HandleRef(this, cPtr);
   }

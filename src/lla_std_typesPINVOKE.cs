@@ -47,6 +47,12 @@ class lla_std_typesPINVOKE : SWIGModule<lla_std_typesPINVOKE> {
   [DllImport(Lib)] public static extern IntPtr PairByteVectorByteVector_first_get(HandleRef arg0);
   [DllImport(Lib)] public static extern void PairByteVectorByteVector_second_set(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern IntPtr PairByteVectorByteVector_second_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_StringCollection(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_StringCollection();
+  [DllImport(Lib)] public static extern int StringCollection_size(HandleRef arg0);
+  [DllImport(Lib)] public static extern string StringCollection_getitem(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern void StringCollection_setitem(HandleRef arg0, int arg1, string arg2);
+  [DllImport(Lib)] public static extern void StringCollection_Add(HandleRef arg0, string arg1);
   [DllImport(Lib)] public static extern void delete_UIntCollection(HandleRef arg0);
   [DllImport(Lib)] public static extern IntPtr new_UIntCollection();
   [DllImport(Lib)] public static extern int UIntCollection_size(HandleRef arg0);
