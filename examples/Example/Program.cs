@@ -11,3 +11,7 @@ bits.concat(bytes);
 Console.WriteLine($"bits:       {bits.toString()}");
 Console.WriteLine($"reversed:   {BitHelper.revert(bits, bits.getBitSize()).toString()}");
 Console.WriteLine($"manchester: {BufferHelper.getHex(ManchesterEncoder.encode(bytes, ManchesterEncoder.Type.IEEE_802))}");
+var wiegand = new Wiegand26Format();
+wiegand.setFacilityCode(18);
+((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
+Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");

@@ -329,8 +329,10 @@ struct Format : XmlSerializable {
     data = bytesOf(b);
     return b.size();
   }
+  // Reads the fixed fields' values from data.
   void setSkeletonLinearData(const ByteVector& data) {
-    for (auto& f : fields) if (as<ValueDataField>(f) && as<ValueDataField>(f)->isFixed) as<ValueDataField>(f)->isFixed = false, f->setLinearData(bitsOf(data)), as<ValueDataField>(f)->isFixed = true;
+    for (auto& f : fields)
+      if (auto v = as<ValueDataField>(f)) if (v->isFixed) { v->isFixed = false; f->setLinearData(bitsOf(data)); v->isFixed = true; }
   }
   shared_ptr<DataField>* fieldFromName(const string& name) {
     for (auto& f : fields) if (f->name == name) return &f;
@@ -383,8 +385,9 @@ struct Format : XmlSerializable {
     }
     *indexByte = i;
   }
-  virtual void writeXml(xmlNodePtr n) { for (auto f : configFields()) addChild(n, f->name, std::to_string(f->value)); }
-  virtual void readXml(xmlNodePtr n) { for (auto f : configFields()) f->value = childNumber(n, f->name); }
+  // The values of the number fields that are not fixed, one node each.
+  virtual void writeXml(xmlNodePtr n) { for (auto& f : getValuesFieldList()) addChild(n, f, std::to_string(value(f))); }
+  virtual void readXml(xmlNodePtr n) { for (auto& f : getValuesFieldList()) value(f) = childNumber(n, f); }
   void serialize(xmlNodePtr parent) override {
     xmlNodePtr n = addChild(parent, getDefaultXmlNodeName());
     addChild(n, "Repeatable", std::to_string(repeatable));
