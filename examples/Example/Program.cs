@@ -20,3 +20,7 @@ var aesIv = new ByteVector(new byte[16]);
 ByteVector block = new ByteVector(new byte[16 - bytes.Count % 16].Concat(bytes).ToArray());
 ByteVector enciphered = new AESCryptoService().aes_encrypt(block, aesIv, aesKey);
 Console.WriteLine($"aes-cbc:    {BufferHelper.getHex(enciphered)} -> {BufferHelper.getHex(new AESCryptoService().aes_decrypt(enciphered, aesIv, aesKey))}");
+var wiegand = new Wiegand26Format();
+wiegand.setFacilityCode(18);
+((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
+Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
