@@ -119,14 +119,22 @@ API(core, void*, BitHelper_swapBytes, (void* d), {
 })
 API(core, void*, BitHelper_extract, (void* d, unsigned pos, unsigned len), { return newStream(bs(d).extract(pos, len)); })
 
-// BufferHelper
-static ByteVector& bv(void* p) { return ref<ByteVector>(p); }
-static std::string hex(const std::string& s) {
+std::string toHex(const ByteVector& v) {
   static const char digits[] = "0123456789ABCDEF";
   std::string h;
-  for (unsigned char c : s) { h += digits[c >> 4]; h += digits[c & 15]; }
+  for (unsigned char c : v) { h += digits[c >> 4]; h += digits[c & 15]; }
   return h;
 }
+
+ByteVector fromHex(const std::string& s) {
+  if (s.size() % 2 || s.find_first_not_of("0123456789abcdefABCDEF") != std::string::npos) throw std::invalid_argument("not a hex string: " + s);
+  ByteVector v;
+  for (size_t i = 0; i < s.size(); i += 2) v.push_back(std::stoi(s.substr(i, 2), nullptr, 16));
+  return v;
+}
+
+// BufferHelper
+static ByteVector& bv(void* p) { return ref<ByteVector>(p); }
 // Reads size bytes, big endian, from the start of the buffer; offset receives what was read.
 static uint64_t getInt(const ByteVector& b, unsigned size, unsigned* offset) {
   if (b.size() < size) throw std::out_of_range("the buffer is too short");
@@ -153,15 +161,9 @@ API(core, void*, BufferHelper_fromBase64, (const char* s), {
   out.resize(n);
   return newVector(out);
 })
-API(core, char*, BufferHelper_getHex__SWIG_0, (void* b), { return returnString(hex(std::string(bv(b).begin(), bv(b).end()))); })
-API(core, char*, BufferHelper_getHex__SWIG_1, (const char* s), { return returnString(hex(str(s))); })
-API(core, void*, BufferHelper_fromHexString, (const char* s), {
-  std::string in = str(s);
-  if (in.size() % 2 || in.find_first_not_of("0123456789abcdefABCDEF") != std::string::npos) throw std::invalid_argument("not a hex string: " + in);
-  ByteVector out;
-  for (size_t i = 0; i < in.size(); i += 2) out.push_back(std::stoi(in.substr(i, 2), nullptr, 16));
-  return newVector(out);
-})
+API(core, char*, BufferHelper_getHex__SWIG_0, (void* b), { return returnString(toHex(bv(b))); })
+API(core, char*, BufferHelper_getHex__SWIG_1, (const char* s), { std::string v = str(s); return returnString(toHex(ByteVector(v.begin(), v.end()))); })
+API(core, void*, BufferHelper_fromHexString, (const char* s), { return newVector(fromHex(str(s))); })
 API(core, char*, BufferHelper_getStdString, (void* b), { return returnString(std::string(bv(b).begin(), bv(b).end())); })
 API(core, void, BufferHelper_setUShort, (void* b, unsigned short v), { setInt(bv(b), v, 2); })
 API(core, unsigned short, BufferHelper_getUShort, (void* b, unsigned* offset), { return getInt(bv(b), 2, offset); })

@@ -29,3 +29,7 @@ class BitsetStream {
   std::string toString(unsigned begin, unsigned end) const;
   uint64_t toULLong() const;
 };
+
+// Bytes in upper-case hex, and back; a string that is not hex is refused.
+std::string toHex(const ByteVector& v);
+ByteVector fromHex(const std::string& s);

@@ -55,17 +55,6 @@ static unsigned char parity(const Bits& b, int type, const Positions& positions)
   for (unsigned p : positions) ones += slice(b, p, 1)[0];
   return type == PT_EVEN ? ones % 2 : type == PT_ODD ? !(ones % 2) : 0;
 }
-static string hex(const ByteVector& v) {
-  string s;
-  for (unsigned char c : v) { s += "0123456789ABCDEF"[c >> 4]; s += "0123456789ABCDEF"[c & 15]; }
-  return s;
-}
-static ByteVector unhex(const string& s) {
-  if (s.size() % 2 || s.find_first_not_of("0123456789abcdefABCDEF") != string::npos) throw std::invalid_argument("not a hex string: " + s);
-  ByteVector v;
-  for (size_t i = 0; i < s.size(); i += 2) v.push_back(std::stoi(s.substr(i, 2), nullptr, 16));
-  return v;
-}
 static xmlNodePtr node(void* n) { if (!n) throw std::invalid_argument("null XML node"); return static_cast<xmlNodePtr>(n); }
 #define NAMED(nameStr, typeValue) \
   string getName() override { return nameStr; } \
@@ -247,8 +236,8 @@ struct BinaryDataField : ValueDataField {
   bool checkSkeleton(DataField* f) override {
     return DataField::checkSkeleton(f) && (!isFixed || static_cast<BinaryDataField*>(f)->value == value);
   }
-  void writeXml(xmlNodePtr n) override { ValueDataField::writeXml(n); addChild(n, "Value", hex(value)); addChild(n, "Padding", std::to_string(padding)); }
-  void readXml(xmlNodePtr n) override { ValueDataField::readXml(n); value = unhex(childText(n, "Value")); padding = childNumber(n, "Padding"); }
+  void writeXml(xmlNodePtr n) override { ValueDataField::writeXml(n); addChild(n, "Value", toHex(value)); addChild(n, "Padding", std::to_string(padding)); }
+  void readXml(xmlNodePtr n) override { ValueDataField::readXml(n); value = fromHex(childText(n, "Value")); padding = childNumber(n, "Padding"); }
 };
 
 // One bit: the parity of the bits at its positions.
@@ -597,8 +586,8 @@ struct RawFormat : StaticFormat {
   bool needUserConfigurationToBeUse() override { return true; }
   Bits build() override { return bitsOf(raw); }
   void parse(const Bits& b) override { raw = bytesOf(b); }
-  void writeXml(xmlNodePtr n) override { addChild(n, "RawData", hex(raw)); }
-  void readXml(xmlNodePtr n) override { raw = unhex(childText(n, "RawData")); }
+  void writeXml(xmlNodePtr n) override { addChild(n, "RawData", toHex(raw)); }
+  void readXml(xmlNodePtr n) override { raw = fromHex(childText(n, "RawData")); }
 };
 // A format that the user lays out field by field.
 struct CustomFormat : Format {
@@ -675,7 +664,7 @@ static string randomKey(unsigned keySize, bool des) {
   ByteVector k(keySize);
   if (keySize && RAND_bytes(k.data(), keySize) != 1) throw std::runtime_error("no random bytes");
   if (des) for (auto& b : k) b = (b & 0xFE) | parity(bitsOf({b}), PT_ODD, range(0, 6));
-  return hex(k);
+  return toHex(k);
 }
 
 // Exports. Every class's members reach the same virtual members, through the class's own handle.

@@ -2,6 +2,7 @@
 // BinaryFieldValue, SeosKey, DESFireKey) and ComputerMemoryKeyStorage. Keys are built from their
 // hex string or their bytes, read back in hex, compared and serialized to XML.
 #include <cstring>
+#include "bits.hpp"
 #include "keys.hpp"
 
 void Key::setBytes(const ByteVector& b) {
@@ -13,11 +14,7 @@ void Key::setBytes(const ByteVector& b) {
 void Key::fromString(const std::string& s) {
   std::string digits;
   for (char c : s) if (c != ' ') digits += c;
-  if (digits.size() % 2 || digits.find_first_not_of("0123456789abcdefABCDEF") != std::string::npos)
-    throw std::invalid_argument("not a key string: " + s);
-  ByteVector b;
-  for (size_t i = 0; i < digits.size(); i += 2) b.push_back(std::stoi(digits.substr(i, 2), nullptr, 16));
-  setBytes(b);
+  setBytes(fromHex(digits));
 }
 
 std::string Key::toString() const {

@@ -2,21 +2,8 @@
 // (NDEF 1.0, Text and URI RTDs), the NDEF message TLV and the lock and memory control TLVs of the
 // Type 2 Tag data area, their XML, computed for real.
 #include <algorithm>
+#include "bits.hpp"
 #include "xml.hpp"
-
-static std::string hex(const ByteVector& v) {
-  static const char digits[] = "0123456789ABCDEF";
-  std::string s;
-  for (unsigned char b : v) { s += digits[b >> 4]; s += digits[b & 15]; }
-  return s;
-}
-
-static ByteVector unhex(const std::string& s) {
-  if (s.size() % 2 || s.find_first_not_of("0123456789abcdefABCDEF") != std::string::npos) throw std::invalid_argument("not a hex string: " + s);
-  ByteVector v;
-  for (size_t i = 0; i < s.size(); i += 2) v.push_back(std::stoi(s.substr(i, 2), nullptr, 16));
-  return v;
-}
 
 // An XML child holding a number no larger than max.
 static unsigned childByte(xmlNodePtr node, const std::string& name, unsigned max = 255) {
@@ -103,15 +90,15 @@ class NdefRecord : public XmlSerializable {
   void serialize(xmlNodePtr parent) override {
     xmlNodePtr node = addChild(parent, getDefaultXmlNodeName());
     addChild(node, "Tnf", std::to_string(tnf));
-    addChild(node, "Type", hex(type));
-    addChild(node, "Id", hex(id));
-    addChild(node, "Payload", hex(payload));
+    addChild(node, "Type", toHex(type));
+    addChild(node, "Id", toHex(id));
+    addChild(node, "Payload", toHex(payload));
   }
   void unSerialize(xmlNodePtr node) override {
     setTnf(childByte(node, "Tnf", 7));
-    type = unhex(childText(node, "Type"));
-    id = unhex(childText(node, "Id"));
-    payload = unhex(childText(node, "Payload"));
+    type = fromHex(childText(node, "Type"));
+    id = fromHex(childText(node, "Id"));
+    payload = fromHex(childText(node, "Payload"));
   }
   std::string getDefaultXmlNodeName() override { return "NdefRecord"; }
 };
