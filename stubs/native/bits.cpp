@@ -133,6 +133,21 @@ ByteVector fromHex(const std::string& s) {
   return v;
 }
 
+std::string toBase64(const ByteVector& b) {
+  std::string s(4 * ((b.size() + 2) / 3) + 1, '\0');
+  s.resize(EVP_EncodeBlock(reinterpret_cast<unsigned char*>(&s[0]), b.data(), b.size()));
+  return s;
+}
+
+ByteVector fromBase64(std::string s) {
+  s.erase(std::remove_if(s.begin(), s.end(), [](char c) { return isspace((unsigned char)c); }), s.end());
+  ByteVector b(s.size() / 4 * 3);
+  int n = EVP_DecodeBlock(b.data(), reinterpret_cast<const unsigned char*>(s.data()), s.size());
+  if (n < 0 || s.size() % 4) throw std::invalid_argument("not base64 data");
+  b.resize(n - (s.empty() ? 0 : s.size() - s.find_last_not_of('=') - 1));
+  return b;
+}
+
 // BufferHelper
 static ByteVector& bv(void* p) { return ref<ByteVector>(p); }
 // Reads size bytes, big endian, from the start of the buffer; offset receives what was read.
@@ -147,20 +162,8 @@ static void setInt(ByteVector& b, uint64_t v, unsigned size) { for (unsigned i =
 
 NEW_PLAIN(core, char, new_BufferHelper)
 DELETE_PLAIN(core, BufferHelper, char)
-API(core, char*, BufferHelper_toBase64, (void* b), {
-  std::string out(4 * ((bv(b).size() + 2) / 3) + 1, '\0');
-  out.resize(EVP_EncodeBlock((unsigned char*)&out[0], bv(b).data(), bv(b).size()));
-  return returnString(out);
-})
-API(core, void*, BufferHelper_fromBase64, (const char* s), {
-  std::string in = str(s);
-  ByteVector out(in.size() / 4 * 3 + 3);
-  int n = EVP_DecodeBlock(out.data(), (const unsigned char*)in.data(), in.size());
-  if (n < 0 || in.size() % 4) throw std::invalid_argument("not a base64 string");
-  n -= std::count(in.end() - std::min<size_t>(2, in.size()), in.end(), '=');
-  out.resize(n);
-  return newVector(out);
-})
+API(core, char*, BufferHelper_toBase64, (void* b), { return returnString(toBase64(bv(b))); })
+API(core, void*, BufferHelper_fromBase64, (const char* s), { return newVector(fromBase64(str(s))); })
 API(core, char*, BufferHelper_getHex__SWIG_0, (void* b), { return returnString(toHex(bv(b))); })
 API(core, char*, BufferHelper_getHex__SWIG_1, (const char* s), { std::string v = str(s); return returnString(toHex(ByteVector(v.begin(), v.end()))); })
 API(core, void*, BufferHelper_fromHexString, (const char* s), { return newVector(fromHex(str(s))); })

@@ -33,3 +33,6 @@ class BitsetStream {
 // Bytes in upper-case hex, and back; a string that is not hex is refused.
 std::string toHex(const ByteVector& v);
 ByteVector fromHex(const std::string& s);
+// Bytes in base64, and back (white space is passed over); a string that is not base64 is refused.
+std::string toBase64(const ByteVector& b);
+ByteVector fromBase64(std::string s);

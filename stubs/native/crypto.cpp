@@ -10,6 +10,7 @@
 #include <openssl/rand.h>
 #include <openssl/x509.h>
 #include <openssl/x509v3.h>
+#include "bits.hpp"
 #include "keys.hpp"
 
 // ---- helpers ----
@@ -35,20 +36,6 @@ static ByteVector digest(const char* name, const unsigned char* data, size_t len
 }
 static ByteVector digest(const char* name, const ByteVector& b) { return digest(name, b.data(), b.size()); }
 
-static std::string toBase64(const ByteVector& b) {
-  std::string s(4 * ((b.size() + 2) / 3) + 1, '\0');
-  s.resize(EVP_EncodeBlock(reinterpret_cast<unsigned char*>(&s[0]), b.data(), b.size()));
-  return s;
-}
-static ByteVector fromBase64(std::string s) {
-  s.erase(std::remove_if(s.begin(), s.end(), [](char c) { return isspace((unsigned char)c); }), s.end());
-  ByteVector b(s.size() / 4 * 3);
-  int n = EVP_DecodeBlock(b.data(), reinterpret_cast<const unsigned char*>(s.data()), s.size());
-  if (n < 0 || s.size() % 4 || s.empty()) throw std::invalid_argument("not base64 data");
-  size_t pad = s.size() - s.find_last_not_of('=') - 1;
-  b.resize(n - pad);
-  return b;
-}
 
 static ByteVector concat(ByteVector a, const ByteVector& b) { a.insert(a.end(), b.begin(), b.end()); return a; }
 static ByteVector slice(const ByteVector& b, size_t from, size_t len) {
