@@ -28,10 +28,21 @@ void BitsetStream::writeAt(unsigned pos, const std::vector<bool>& b) {
   std::copy(b.begin(), b.end(), bits.begin() + pos);
 }
 
-std::vector<bool> BitsetStream::extract(unsigned pos, unsigned length) const {
-  if (pos > bits.size() || length > bits.size() - pos) throw std::out_of_range("extract past the end of the stream");
-  return std::vector<bool>(bits.begin() + pos, bits.begin() + pos + length);
+std::vector<bool> slice(const std::vector<bool>& b, unsigned pos, unsigned len) {
+  if (pos > b.size() || len > b.size() - pos) throw std::out_of_range("bits past the end of the data");
+  return std::vector<bool>(b.begin() + pos, b.begin() + pos + len);
 }
+
+uint64_t fromBits(const std::vector<bool>& b) {
+  uint64_t v = 0;
+  for (bool x : b) {
+    if (v >> 63) throw std::overflow_error("the value does not fit in 64 bits");
+    v = (v << 1) | x;
+  }
+  return v;
+}
+
+std::vector<bool> BitsetStream::extract(unsigned pos, unsigned length) const { return slice(bits, pos, length); }
 
 ByteVector BitsetStream::data() const {
   ByteVector d(byteSize());
@@ -47,14 +58,7 @@ std::string BitsetStream::toString(unsigned begin, unsigned end) const {
   return s;
 }
 
-uint64_t BitsetStream::toULLong() const {
-  uint64_t v = 0;
-  for (unsigned i = 0; i < bits.size(); ++i) {
-    if (v >> 63) throw std::overflow_error("the stream does not fit in 64 bits");
-    v = (v << 1) | bits[i];
-  }
-  return v;
-}
+uint64_t BitsetStream::toULLong() const { return fromBits(bits); }
 
 static BitsetStream& bs(void* p) { return ref<BitsetStream>(p); }
 static void* newStream(const std::vector<bool>& b) { auto s = new BitsetStream(); s->bits = b; return s; }

@@ -3,6 +3,10 @@
 #pragma once
 #include "swig.hpp"
 
+// Bits [pos, pos + len), refused past the end; bits as an unsigned value, most significant first.
+std::vector<bool> slice(const std::vector<bool>& b, unsigned pos, unsigned len);
+uint64_t fromBits(const std::vector<bool>& b);
+
 class BitsetStream {
  public:
   std::vector<bool> bits;

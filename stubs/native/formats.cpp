@@ -25,10 +25,6 @@ static Bits bitsOf(const ByteVector& v) { return BitsetStream::bitsOf(v, 0, ~0u)
 static ByteVector bytesOf(const Bits& b) { BitsetStream s; s.bits = b; return s.data(); }
 static Bits& bits(void* p) { return ref<BitsetStream>(p).bits; }
 static void* newStream(const Bits& b) { auto s = new BitsetStream(); s->bits = b; return s; }
-static Bits slice(const Bits& b, unsigned pos, unsigned len) {
-  if (pos > b.size() || len > b.size() - pos) throw std::out_of_range("bits past the end of the data");
-  return Bits(b.begin() + pos, b.begin() + pos + len);
-}
 static void put(Bits& b, unsigned pos, const Bits& v) {
   if (b.size() < pos + v.size()) b.resize(pos + v.size());
   std::copy(v.begin(), v.end(), b.begin() + pos);
@@ -40,14 +36,6 @@ static Bits toBits(uint64_t v, unsigned n) {
   Bits b(n);
   for (unsigned i = 0; i < n && i < 64; ++i) b[n - 1 - i] = (v >> i) & 1;
   return b;
-}
-static uint64_t fromBits(const Bits& b) {
-  uint64_t v = 0;
-  for (bool x : b) {
-    if (v >> 63) throw std::overflow_error("the value does not fit in 64 bits");
-    v = (v << 1) | x;
-  }
-  return v;
 }
 static Positions range(unsigned from, unsigned to) { Positions p; for (unsigned i = from; i <= to; ++i) p.push_back(i); return p; }
 static unsigned char parity(const Bits& b, int type, const Positions& positions) {
