@@ -12,6 +12,8 @@
 #include <openssl/x509v3.h>
 #include "bits.hpp"
 #include "keys.hpp"
+#include "cipher.hpp"
+#include <openssl/core_names.h>
 
 // ---- helpers ----
 template <class T, void (*F)(T*)> struct Freer { void operator()(T* p) const { F(p); } };
@@ -21,7 +23,7 @@ typedef std::unique_ptr<BIO, Freer<BIO, BIO_free_all>> Bio;
 
 static void check(int ok, const char* what) { if (ok <= 0) throw std::runtime_error(std::string(what) + " failed"); }
 
-static ByteVector randomBytes(size_t n) {
+ByteVector randomBytes(size_t n) {
   ByteVector b(n);
   if (n) check(RAND_bytes(b.data(), n), "random generation");
   return b;
@@ -34,7 +36,7 @@ static ByteVector digest(const char* name, const unsigned char* data, size_t len
   check(EVP_Digest(data, len, out.data(), nullptr, md, nullptr), "hash");
   return out;
 }
-static ByteVector digest(const char* name, const ByteVector& b) { return digest(name, b.data(), b.size()); }
+ByteVector digest(const char* name, const ByteVector& b) { return digest(name, b.data(), b.size()); }
 
 
 static ByteVector concat(ByteVector a, const ByteVector& b) { a.insert(a.end(), b.begin(), b.end()); return a; }
@@ -157,6 +159,29 @@ API(crypto, void*, OpenSSLSymmetricCipher_start, (void* p, int method, void* k, 
 API(crypto, void, OpenSSLSymmetricCipher_update, (void* c, void* s), { OpenSSLSymmetricCipher::update(ref<OpenSSLSymmetricCipherContext>(c), ref<ByteVector>(s)); })
 API(crypto, void*, OpenSSLSymmetricCipher_stop, (void* c), { return new ByteVector(OpenSSLSymmetricCipher::stop(ref<OpenSSLSymmetricCipherContext>(c))); })
 DELETE_PLAIN(crypto, OpenSSLSymmetricCipherContext, OpenSSLSymmetricCipherContext)
+ByteVector blockCipher(bool encrypt, const std::string& algorithm, const std::string& mode, const ByteVector& key, const ByteVector& data, const ByteVector& iv) {
+  OpenSSLSymmetricCipher c(algorithm == "AES" ? OpenSSLSymmetricCipher::AES : OpenSSLSymmetricCipher::DES,
+                           mode == "ECB" ? OpenSSLSymmetricCipher::ECB : OpenSSLSymmetricCipher::CBC);
+  return c.run(encrypt, data, key, mode == "ECB" ? ByteVector() : iv, false);
+}
+
+ByteVector cmac(const std::string& algorithm, const ByteVector& key, const ByteVector& data) {
+  ByteVector k = key;
+  if (algorithm != "AES" && k.size() == 8) k = concat(concat(k, k), k);
+  else if (algorithm != "AES" && k.size() == 16) k = concat(k, slice(k, 0, 8));
+  std::string name = algorithm == "AES" ? "AES-" + std::to_string(k.size() * 8) + "-CBC" : "DES-EDE3-CBC";
+  EVP_MAC* mac = EVP_MAC_fetch(nullptr, "CMAC", nullptr);
+  EVP_MAC_CTX* ctx = mac ? EVP_MAC_CTX_new(mac) : nullptr;
+  OSSL_PARAM params[] = {OSSL_PARAM_construct_utf8_string(OSSL_MAC_PARAM_CIPHER, name.data(), 0), OSSL_PARAM_construct_end()};
+  ByteVector out(16);
+  size_t n = 0;
+  bool ok = ctx && EVP_MAC_init(ctx, k.data(), k.size(), params) && EVP_MAC_update(ctx, data.data(), data.size()) && EVP_MAC_final(ctx, out.data(), &n, out.size());
+  EVP_MAC_CTX_free(ctx);
+  EVP_MAC_free(mac);
+  check(ok, "CMAC");
+  out.resize(n);
+  return out;
+}
 
 // One initializer for the process; each wrapper holds it through its own holder.
 struct OpenSSLInitializer { OpenSSLInitializer() { check(OPENSSL_init_crypto(0, nullptr), "OpenSSL initialization"); } };

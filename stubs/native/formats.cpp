@@ -6,7 +6,7 @@
 #include <algorithm>
 #include <openssl/rand.h>
 #include "bits.hpp"
-#include "xml.hpp"
+#include "core.hpp"
 
 enum FormatType { FT_CUSTOM, FT_WIEGAND26, FT_WIEGAND34, FT_WIEGAND34FACILITY, FT_WIEGAND35, FT_WIEGAND37,
   FT_WIEGAND37FACILITY, FT_WIEGAND37FACILITY_RIGHTPARITY2, FT_DATACLOCK, FT_FASCN200BIT, FT_GETRONIK40BIT,
@@ -631,22 +631,6 @@ static shared_ptr<Format> newFormat(int type) {
   throw std::invalid_argument("unknown format type " + std::to_string(type));
 }
 
-// What a format is read with and written with on a card; nothing here reads them yet.
-struct AccessInfo : XmlSerializable {
-  virtual void generateInfos() = 0;
-  virtual string getCardType() = 0;
-  virtual bool isEqual(AccessInfo& ai) = 0;
-};
-struct Location : XmlSerializable {
-  virtual string getCardType() = 0;
-  virtual void incrementOffset(int increment) = 0;
-  virtual bool isEqual(Location& location) = 0;
-};
-struct FormatInfos {
-  shared_ptr<Format> format;
-  shared_ptr<Location> location;
-  shared_ptr<AccessInfo> aiToUse, aiToWrite;
-};
 // keySize random bytes in hex; for DES each byte gets odd parity in its low bit.
 static string randomKey(unsigned keySize, bool des) {
   ByteVector k(keySize);
@@ -864,6 +848,22 @@ DELETE_SHARED(data, DataRepresentation) NAME_TYPE(DataRepresentation) REPRESENTA
 CONVERSION(BigEndianDataRepresentation, DataRepresentation) REPRESENTATION_MEMBERS(BigEndianDataRepresentation)
 CONVERSION(LittleEndianDataRepresentation, DataRepresentation) REPRESENTATION_MEMBERS(LittleEndianDataRepresentation)
 CONVERSION(NoDataRepresentation, DataRepresentation) REPRESENTATION_MEMBERS(NoDataRepresentation)
+
+// What the card services read and write of a format.
+ByteVector formatLinearData(Format& format) { return format.getLinearData(); }
+void setFormatLinearData(Format& format, const ByteVector& data) { format.setLinearData(data); }
+unsigned formatDataLength(Format& format) { return format.getDataLength(); }
+void serializeFormat(Format& format, xmlNodePtr parent) { format.serialize(parent); }
+// The first format whose node the XML holds.
+shared_ptr<Format> formatFromXml(const string& xml, const string& rootNode) {
+  for (int type = FT_CUSTOM; type <= FT_RAW; ++type) {
+    auto f = newFormat(type);
+    if (xml.find("<" + f->getDefaultXmlNodeName()) == string::npos) continue;
+    f->XmlSerializable::unSerialize(xml, rootNode);
+    return f;
+  }
+  throw std::invalid_argument("no format node in the XML");
+}
 
 // FormatInfos, AccessInfo, Location
 NEW_PLAIN(data, FormatInfos, new_FormatInfos)

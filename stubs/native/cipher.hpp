@@ -1,0 +1,12 @@
+// Stand-in of the native library: the cipher helpers that cards, SAMs and the key server share
+// (crypto.cpp, through OpenSSL's libcrypto).
+#pragma once
+#include "swig.hpp"
+
+ByteVector randomBytes(size_t n);
+ByteVector digest(const char* name, const ByteVector& b);
+// Whole blocks, no padding: algorithm "AES" (16, 24 or 32-byte keys) or "DES" (8, 16 or 24-byte
+// keys: single, two-key and three-key DES), mode "CBC" or "ECB"; an empty IV is all zeros.
+ByteVector blockCipher(bool encrypt, const std::string& algorithm, const std::string& mode, const ByteVector& key, const ByteVector& data, const ByteVector& iv = {});
+// The CMAC (NIST SP 800-38B) of data, full length.
+ByteVector cmac(const std::string& algorithm, const ByteVector& key, const ByteVector& data);
