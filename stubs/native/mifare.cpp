@@ -41,7 +41,7 @@ static int keyMask(int keytype) { return keytype == KT_KEY_B ? 2 : 1; }
 
 // ---- the card's layout ----
 static bool isPlusSL3(const StandInCard& c) { return c.type == "MifarePlusSL3" || c.type == "MifarePlusX"; }
-int mifareSectors(const StandInCard& c) { return c.type == "Mifare1K" ? 16 : c.type == "MifarePlusSL1_2k" ? 32 : 40; }
+int mifareSectors(const StandInCard& c) { auto it = c.settings.find("sectors"); return it == c.settings.end() ? 0 : it->second.at(0); }
 int mifareSectorOf(int block) { return block < 128 ? block / 4 : 32 + (block - 128) / 16; }
 int mifareFirstBlock(int sector) { return sector < 32 ? sector * 4 : 128 + (sector - 32) * 16; }
 int mifareBlocksIn(int sector) { return sector < 32 ? 4 : 16; }
@@ -56,7 +56,8 @@ std::string mifareAddress(int block) { int s = mifareSectorOf(block); return sec
 
 // A fresh card: zeros, the manufacturer block (UID, its BCC for a 4-byte UID, SAK, ATQA), and
 // every trailer in the transport configuration (keys FF..FF, access bits FF 07 80 69).
-static void initMifare(StandInCard& c) {
+void initMifare(StandInCard& c, int sectors) {
+  c.settings["sectors"] = {(unsigned char)sectors};
   for (int s = 0; s < mifareSectors(c); ++s)
     for (int b = 0; b < mifareBlocksIn(s); ++b) c.memory[sectorAddress(s, b)] = ByteVector(16);
   for (int s = 0; s < mifareSectors(c); ++s)
@@ -234,10 +235,10 @@ std::shared_ptr<LocationNode> mifareRootNode(Chip& chip, int sectors) {
   }
   return root;
 }
-std::shared_ptr<LocationNode> MifareChip::getRootLocationNode() { return mifareRootNode(*this, getCardType() == "Mifare1K" ? 16 : 40); }
+std::shared_ptr<LocationNode> MifareChip::getRootLocationNode() { return mifareRootNode(*this, card ? mifareSectors(*card) : getCardType() == "Mifare1K" ? 16 : 40); }
 
-CARD_TYPE(Mifare1K, t.uidLength = 4; t.init = initMifare; t.transmit = mifarePCSCTransmit; t.chip = [] { return std::make_shared<MifareChip>(); };)
-CARD_TYPE(Mifare4K, t.uidLength = 4; t.init = initMifare; t.transmit = mifarePCSCTransmit; t.chip = [] { return std::make_shared<MifareChip>(); };)
+CARD_TYPE(Mifare1K, t.uidLength = 4; t.init = [](StandInCard& c) { initMifare(c, 16); }; t.transmit = mifarePCSCTransmit; t.chip = [] { return std::make_shared<MifareChip>(); };)
+CARD_TYPE(Mifare4K, t.uidLength = 4; t.init = [](StandInCard& c) { initMifare(c, 40); }; t.transmit = mifarePCSCTransmit; t.chip = [] { return std::make_shared<MifareChip>(); };)
 
 // ---- location and access info ----
 bool MifareLocation::isEqual(Location& l) {

@@ -73,7 +73,17 @@ int mifareSectors(const StandInCard& c);
 int mifareSectorOf(int block);
 int mifareFirstBlock(int sector);
 int mifareBlocksIn(int sector);
-std::string mifareAddress(int block);  // "sector S block B", refused past the card's end
+std::string mifareAddress(int block);  // "sector S block B"
+void initMifare(StandInCard& c, int sectors);
+std::shared_ptr<LocationNode> mifareRootNode(Chip& chip, int sectors);
+// What the card does: authenticate a sector (a wrong key is refused), read, write, and the value
+// operations (1 increment, 2 decrement, 3 restore) as the sector's access bits allow.
+void mifareAuthenticate(StandInCard& c, int block, int keytype, const ByteVector& key);
+ByteVector mifareRead(StandInCard& c, int block);
+void mifareWrite(StandInCard& c, int block, const ByteVector& data);
+void mifareValue(StandInCard& c, int block, int op, uint32_t value);
+// The PC/SC storage-card commands (FF ...), as a PC/SC reader answers them for the card.
+ByteVector mifarePCSCTransmit(StandInCard& c, const ByteVector& apdu);
 
 // ---- the commands of every reader family ----
 class MifareCommands : public Commands {
@@ -126,5 +136,3 @@ class MifarePlusISO7816ResultChecker : public ResultChecker {
 };
 // A Mifare Plus command through the adapter, its answer checked as above; the status is taken off.
 ByteVector mifarePlusExchange(ReaderCardAdapter& adapter, const ByteVector& command);
-// The AES authentication of a Mifare Plus key number (SL1 and SL3 alike); refused with a wrong key.
-struct MifarePlusSL3Auth;
