@@ -1,6 +1,10 @@
 namespace LibLogicalAccess {
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 /// <summary>
 /// The SWIG runtime that each PINVOKE class inherits, with M the class itself: its own pending
@@ -39,6 +43,20 @@ class SWIGModule<M> : SWIGModule {
     exceptions(applicationDelegate, argumentDelegate, argumentOutOfRangeDelegate);
     strings(stringDelegate);
   }
+
+  /// <summary>
+  /// The most derived wrapper of a native object: classNames answers the object's native class
+  /// chain, most derived first and separated by spaces; the first of those classes that this
+  /// assembly wraps and that derives from T is built through its internal (IntPtr, bool)
+  /// constructor, else T itself. A zero pointer gives null; a failure of the class names call is
+  /// thrown here.
+  /// </summary>
+  protected static T CreateWrapper<T>(IntPtr cPtr, bool owner, Func<HandleRef, string> classNames) where T : class {
+    if (cPtr == IntPtr.Zero) return null;
+    string names = classNames(new HandleRef(null, cPtr));
+    if (SWIGPendingException.Pending) throw SWIGPendingException.Retrieve();
+    return (T)Activator.CreateInstance(WrapperType(typeof(T), names), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DoNotWrapExceptions, null, new object[] { cPtr, owner }, null);
+  }
 }
 
 /// <summary>
@@ -50,6 +68,24 @@ class SWIGModule {
   protected delegate void ExceptionDelegate(string message);
   protected delegate void ExceptionArgumentDelegate(string message, string paramName);
   protected delegate string StringDelegate(string message);
+
+  // The wrapper classes of this assembly by simple name, built once.
+  static Dictionary<string, Type> wrapperTypes;
+
+  /// <summary>
+  /// The first class named in classNames (space separated) that this assembly holds and that
+  /// derives from baseType; baseType when there is none.
+  /// </summary>
+  protected static Type WrapperType(Type baseType, string classNames) {
+    Dictionary<string, Type> types = LazyInitializer.EnsureInitialized(ref wrapperTypes, () =>
+      typeof(SWIGModule).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsNested)
+        .GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.First()));
+    foreach (string name in (classNames ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries)) {
+      Type t;
+      if (types.TryGetValue(name, out t) && baseType.IsAssignableFrom(t)) return t;
+    }
+    return baseType;
+  }
 }
 
 }

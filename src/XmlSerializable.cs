@@ -43,6 +43,15 @@ public class XmlSerializable : IDisposable {
   }
 
   /// <summary>
+  /// The same XML as serialize, as a whole document that starts with its XML declaration.
+  /// </summary>
+  public virtual string serializeWithHeaders() {
+    string ret = liblogicalaccess_corePINVOKE.XmlSerializable_serializeWithHeaders(swigCPtr);
+    if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
+  /// <summary>
   /// Reads the object's node from xmlstring, looked for inside the element named rootNode (the
   /// document's root when rootNode is empty).
   /// </summary>

@@ -541,6 +541,23 @@ class liblogicalaccess_dataPINVOKE : SWIGModule<liblogicalaccess_dataPINVOKE> {
   [DllImport(Lib)] public static extern IntPtr WiegandFormat_getLinearDataWithoutParity(HandleRef arg0);
   [DllImport(Lib)] public static extern void WiegandFormat_setLinearData(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern void WiegandFormat_setLinearDataWithoutParity(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern string DataTransport_getClassNames(HandleRef arg0);
+  [DllImport(Lib)] public static extern string Location_getClassNames(HandleRef arg0);
+  [DllImport(Lib)] public static extern string AccessInfo_getClassNames(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr ReaderCardAdapter_adaptAnswer(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr ReaderCardAdapter_adaptCommand(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr ReaderCardAdapter_getDataTransport(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr ReaderCardAdapter_getResultChecker(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr ReaderCardAdapter_sendCommand__SWIG_0(HandleRef arg0, HandleRef arg1, int arg2);
+  [DllImport(Lib)] public static extern IntPtr ReaderCardAdapter_sendCommand__SWIG_1(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void ReaderCardAdapter_setDataTransport(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void ReaderCardAdapter_setResultChecker(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern bool ResultChecker_AllowEmptyResult(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ResultChecker_CheckResult(HandleRef arg0, IntPtr arg1, uint arg2);
+  [DllImport(Lib)] public static extern void delete_ReaderCardAdapter(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_ResultChecker(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_ReaderCardAdapter();
+  [DllImport(Lib)] public static extern IntPtr new_ResultChecker();
 
 
   // The factories: each builds the most derived wrapper of a native object; zero gives null.
@@ -581,13 +598,18 @@ class liblogicalaccess_dataPINVOKE : SWIGModule<liblogicalaccess_dataPINVOKE> {
     return DataFieldVector_getitem(vector, index);
   }
 
-  // No derived location or access info is in the build yet: the base wrappers.
+  // The most derived wrapper of a native transport, location or access info (see
+  // SWIGModule.CreateWrapper); zero gives null.
+  internal static DataTransport createDataTransport(IntPtr cPtr, bool owner) {
+    return CreateWrapper<DataTransport>(cPtr, owner, p => liblogicalaccess_dataPINVOKE.DataTransport_getClassNames(p));
+  }
+
   internal static Location createLocation(IntPtr cPtr, bool owner) {
-    return cPtr == IntPtr.Zero ? null : new Location(cPtr, owner);
+    return CreateWrapper<Location>(cPtr, owner, p => liblogicalaccess_dataPINVOKE.Location_getClassNames(p));
   }
 
   internal static AccessInfo createAccessInfo(IntPtr cPtr, bool owner) {
-    return cPtr == IntPtr.Zero ? null : new AccessInfo(cPtr, owner);
+    return CreateWrapper<AccessInfo>(cPtr, owner, p => liblogicalaccess_dataPINVOKE.AccessInfo_getClassNames(p));
   }
 
 }

@@ -137,10 +137,18 @@ void ISO7816ResultChecker::CheckResult(const unsigned char* data, size_t length)
 
 std::string DataTransport::getName() { auto r = reader.lock(); return r ? r->getName() : ""; }
 
-ByteVector DataTransport::sendCommand(const ByteVector& command, long) {
+void DataTransport::send(const ByteVector& data) {
   auto r = reader.lock();
   if (!r) throw std::runtime_error("the data transport has no reader");
-  return r->presentCard().transmit(command);
+  lastCommand = data;
+  answers.push_back(r->presentCard().transmit(data));
+}
+
+ByteVector DataTransport::receive(long) {
+  if (answers.empty()) throw std::runtime_error("no answer to receive");
+  lastResult = answers.front();
+  answers.erase(answers.begin());
+  return lastResult;
 }
 
 ByteVector ReaderCardAdapter::sendCommand(const ByteVector& command, long timeout) {

@@ -50,6 +50,9 @@ ByteVector formatLinearData(Format& format);
 void setFormatLinearData(Format& format, const ByteVector& data);
 unsigned formatDataLength(Format& format);
 void serializeFormat(Format& format, xmlNodePtr parent);
+ByteVector formatIdentifier(Format& format);
+std::string formatName(Format& format);
+std::vector<std::shared_ptr<Format>> allFormats();  // one of each format type
 std::shared_ptr<Format> formatFromXml(const std::string& xml, const std::string& rootNode);
 
 // The stand-in card: one model for every card type. Memory is addressed the card's own way, as
@@ -125,6 +128,13 @@ class Chip : public std::enable_shared_from_this<Chip> {
   std::map<int, std::shared_ptr<CardService>> services;
   StandInCard& standInCard();  // refused when there is none
 };
+// The base of the SAM chips (their commands come with the SAM).
+class SAMChip : public Chip {
+ public:
+  NAMES(SAMChip, Chip)
+  using Chip::Chip;
+};
+
 // The chip class of a card type is named <type>Chip: its wrapper comes first in the chain.
 inline std::string chipNames(Chip& c) { return c.cardType + "Chip " + c.classNames(); }
 
@@ -139,8 +149,14 @@ class Commands {
   StandInCard& card();  // the chip's card, else the card behind the adapter; refused when there is none
 };
 
+// The base of the ISO 7816 commands of every card type that speaks ISO 7816.
+class ISO7816Commands : public Commands {
+ public:
+  NAMES(ISO7816Commands, Commands)
+};
+
 // CardServiceType, in the managed enum's order.
-enum { CST_ACCESS_CONTROL, CST_STORAGE, CST_NFC_TAG, CST_UID_CHANGER, CST_IDENTITY, CST_JSON_DUMP, CST_CHALLENGE };
+enum { CST_ACCESS_CONTROL, CST_STORAGE, CST_NFC_TAG, CST_JSON_DUMP, CST_CHALLENGE };
 class CardService {
  public:
   ROOT_NAMES(CardService)
@@ -150,6 +166,40 @@ class CardService {
   virtual ~CardService() {}
   virtual std::string getCSType() { return lockChip().getCardType(); }
   Chip& lockChip();
+};
+
+// What every storage service does: data at a Location, with an AccessInfo to read it with and
+// one to leave on the card. A card's service derives from it.
+class StorageCardService : public CardService {
+ public:
+  NAMES(StorageCardService, CardService)
+  explicit StorageCardService(std::shared_ptr<Chip> c) : CardService(c, CST_STORAGE) {}
+  virtual void erase(Location* location, AccessInfo* aiToUse) { throw std::runtime_error("the " + getCSType() + " card cannot be erased"); }
+  virtual ByteVector readDataHeader(Location* location, AccessInfo* aiToUse) { return {}; }
+  virtual ByteVector readData(Location* location, AccessInfo* aiToUse, size_t length, int behavior) = 0;
+  virtual void writeData(Location* location, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data, int behavior) = 0;
+};
+
+// A challenge-response service; a card's service derives from it.
+class ChallengeCardService : public CardService {
+ public:
+  NAMES(ChallengeCardService, CardService)
+  explicit ChallengeCardService(std::shared_ptr<Chip> c) : CardService(c, CST_CHALLENGE) {}
+  virtual ByteVector getChallenge() = 0;
+  virtual ByteVector getResponse(const ByteVector& challenge, int slot) = 0;
+};
+
+// A JSON dump of what its template names; a card's service derives from it and dumps.
+class JsonDumpCardService : public CardService {
+ public:
+  NAMES(JsonDumpCardService, CardService)
+  std::map<std::string, std::shared_ptr<Format>> formats;
+  std::map<std::string, std::shared_ptr<Key>> keys;
+  std::map<std::string, std::shared_ptr<FormatInfos>> formatInfos;
+  std::string jsonTemplate;
+  explicit JsonDumpCardService(std::shared_ptr<Chip> c) : CardService(c, CST_JSON_DUMP) {}
+  virtual void configure(const std::string& t) { jsonTemplate = t; }
+  virtual std::string dump() = 0;
 };
 
 class ResultChecker {
@@ -171,13 +221,18 @@ class DataTransport : public XmlSerializable {
   ROOT_NAMES(DataTransport)
   std::weak_ptr<ReaderUnit> reader;
   bool connected = false;
+  ByteVector lastCommand, lastResult;
+  std::vector<ByteVector> answers;  // what the device answered and receive has not taken yet
   virtual std::string getTransportType() { return "Memory"; }
   virtual bool connect() { return connected = true; }
   virtual void disconnect() { connected = false; }
   virtual bool isConnected() { return connected; }
   virtual std::string getName();
-  // Sends a frame and answers what the device answers: the reader's card by default.
-  virtual ByteVector sendCommand(const ByteVector& command, long timeout = -1);
+  // Sends a frame to the device: the reader's card by default, whose answer waits for receive.
+  virtual void send(const ByteVector& data);
+  // The device's next answer; refused when there is none.
+  virtual ByteVector receive(long timeout);
+  virtual ByteVector sendCommand(const ByteVector& command, long timeout = -1) { send(command); return receive(timeout); }
   std::string getDefaultXmlNodeName() override { return getTransportType() + "DataTransport"; }
   void serialize(xmlNodePtr parent) override { addChild(parent, getDefaultXmlNodeName()); }
   void unSerialize(xmlNodePtr node) override {}
@@ -315,6 +370,9 @@ struct CardProbe {
   StandInCard& card();
   bool typeIs(const std::string& type, ByteVector* uid);  // copies the UID into uid where it is
 };
+
+// The format that a CardsFormatComposite (a handle) holds for the chip's card type, read from it.
+std::shared_ptr<Format> readCompositeFormat(void* composite, std::shared_ptr<Chip> chip);
 
 // Registered card services and commands classes, by name: "<service type>:<card type>" and
 // "<reader family>:<card type>". A card or reader part registers what it holds.

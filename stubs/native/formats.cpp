@@ -854,6 +854,13 @@ ByteVector formatLinearData(Format& format) { return format.getLinearData(); }
 void setFormatLinearData(Format& format, const ByteVector& data) { format.setLinearData(data); }
 unsigned formatDataLength(Format& format) { return format.getDataLength(); }
 void serializeFormat(Format& format, xmlNodePtr parent) { format.serialize(parent); }
+ByteVector formatIdentifier(Format& format) { return format.getIdentifier(); }
+string formatName(Format& format) { return format.getName(); }
+std::vector<shared_ptr<Format>> allFormats() {
+  std::vector<shared_ptr<Format>> all;
+  for (int type = FT_CUSTOM; type <= FT_RAW; ++type) all.push_back(newFormat(type));
+  return all;
+}
 // The first format whose node the XML holds.
 shared_ptr<Format> formatFromXml(const string& xml, const string& rootNode) {
   for (int type = FT_CUSTOM; type <= FT_RAW; ++type) {

@@ -87,6 +87,26 @@ API(core, void*, AccessControlCardService_readFormat, (void* p, void* f, void* l
   return obj<AccessControlCardService>(p).readFormat(static_cast<std::shared_ptr<Format>*>(f), locationOrNull(l)); })
 API(core, unsigned, AccessControlCardService_writeFormat, (void* p, void* f, void* l, void* ai, void* aiw), {
   return obj<AccessControlCardService>(p).writeFormat(obj<Format>(f), locationOrNull(l)); })
+API(core, void*, AccessControlCardService_getSupportedFormatList, (void* p), { obj<AccessControlCardService>(p); return new std::vector<std::shared_ptr<Format>>(allFormats()); })
+// The Wiegand formats of HID's cards.
+API(core, void*, AccessControlCardService_getHIDWiegandFormatList, (void* p), {
+  obj<AccessControlCardService>(p);
+  auto wiegand = new std::vector<std::shared_ptr<Format>>();
+  for (auto& f : allFormats()) if (formatName(*f).rfind("Wiegand", 0) == 0) wiegand->push_back(f);
+  return wiegand; })
+// The card's PACS bits: the bits that it holds for access control; trimmed, without the leading zero bits.
+API(core, void*, AccessControlCardService_getPACSBits, (void* p, int mode), {
+  auto& s = obj<AccessControlCardService>(p);
+  ByteVector bits = s.lockChip().standInCard().at(s.address(nullptr));
+  if (mode == 1) { BitsetStream b; b.concat(bits); size_t first = 0; while (first < b.bits.size() && !b.bits[first]) ++first;
+    BitsetStream t; t.insert(0, std::vector<bool>(b.bits.begin() + first, b.bits.end())); bits = t.data(); }
+  return new ByteVector(bits); })
+API(core, void, AccessControlCardService_writePACSBit, (void* p, void* bits), {
+  auto& s = obj<AccessControlCardService>(p);
+  s.lockChip().standInCard().memory[s.address(nullptr)] = ref<ByteVector>(bits); })
+// No payload went through the key server: an empty signed result.
+extern "C" void* new_SignatureResult();
+API(core, void*, AccessControlCardService_IKS_getPayloadSignature, (void* p), { obj<AccessControlCardService>(p); return new_SignatureResult(); })
 DELETE_SHARED(card, GenericTagAccessControlCardService) UPCAST(card, GenericTagAccessControlCardService, AccessControlCardService)
 API(card, void*, new_GenericTagAccessControlCardService, (void* c), { return hold(std::make_shared<GenericTagAccessControlCardService>(sp<Chip>(c))); })
 API(card, char*, GenericTagAccessControlCardService_getCSType, (void* p), { return returnString(obj<GenericTagAccessControlCardService>(p).getCSType()); })
@@ -203,3 +223,13 @@ API(core, void*, CardsFormatComposite_readFormat__SWIG_0, (void* p), { return CO
 API(core, void*, CardsFormatComposite_readFormat__SWIG_1, (void* p, void* c), { return COMPOSITE(p).readFormat(sp<Chip>(c)); })
 API(core, void*, CardsFormatComposite_getReaderUnit, (void* p), { return hold(COMPOSITE(p).reader.lock()); })
 API(core, void, CardsFormatComposite_setReaderUnit, (void* p, void* w), { COMPOSITE(p).reader = ref<std::weak_ptr<ReaderUnit>>(w); })
+
+std::shared_ptr<CardProbe> newCardProbe(ReaderUnit& reader) {
+  auto probe = std::make_shared<CardProbe>();
+  probe->reader = reader.weak_from_this();
+  return probe;
+}
+std::shared_ptr<Format> readCompositeFormat(void* composite, std::shared_ptr<Chip> chip) {
+  auto f = COMPOSITE(composite).readFormat(chip);
+  return f ? *f : nullptr;
+}

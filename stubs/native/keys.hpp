@@ -30,3 +30,16 @@ class KeyStorage : public XmlSerializable {
  public:
   virtual int getType() = 0;
 };
+
+// A key class of a fixed length and XML node name.
+#define FIXED_KEY(Name, length) \
+  class Name : public Key { \
+   public: \
+    Name() : Key(length) {} \
+    std::string getDefaultXmlNodeName() override { return #Name; } \
+  };
+FIXED_KEY(AES128Key, 16)
+FIXED_KEY(TripleDESKey, 16)
+FIXED_KEY(HMAC1Key, 10)
+FIXED_KEY(MifareKey, 6)
+FIXED_KEY(BinaryFieldValue, 0)

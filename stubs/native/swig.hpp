@@ -6,6 +6,7 @@
 //   plain structs as T*. bool crosses as unsigned (4 bytes), strings as UTF-8 char*.
 #pragma once
 #include <cstdint>
+#include <map>
 #include <memory>
 #include <stdexcept>
 #include <string>
@@ -45,6 +46,14 @@ template <class T> T& obj(void* p) {
 }
 template <class T> std::shared_ptr<T> sp(void* p) { return p ? *static_cast<std::shared_ptr<T>*>(p) : nullptr; }
 template <class T> void* hold(std::shared_ptr<T> o) { return o ? new std::shared_ptr<T>(o) : nullptr; }
+// A result handed out without ownership: one holder per object, kept for the process.
+template <class T> void* view(std::shared_ptr<T> o) {
+  static std::map<T*, std::shared_ptr<T>*> held;
+  if (!o) return nullptr;
+  auto& h = held[o.get()];
+  if (!h) h = new std::shared_ptr<T>(o);
+  return h;
+}
 template <class T> void* newVector(const T& v) { return new T(v); }
 
 // Trivial members, one line each.
