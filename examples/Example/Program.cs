@@ -24,3 +24,9 @@ var wiegand = new Wiegand26Format();
 wiegand.setFacilityCode(18);
 ((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
 Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
+var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
+pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
+if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
+  Chip chip = pcscReader.getSingleChip();
+  Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
+}
