@@ -153,7 +153,167 @@ class liblogicalaccess_cardPINVOKE : SWIGModule<liblogicalaccess_cardPINVOKE> {
   [DllImport(Lib)] public static extern IntPtr new_LegicPrimeChip();
   [DllImport(Lib)] public static extern IntPtr new_SmartFrameChip();
   [DllImport(Lib)] public static extern IntPtr new_StmLri512Chip();
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_BlockAccessBits_IsEqual(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_BlockAccessBits_c1_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_BlockAccessBits_c1_set(HandleRef arg0, bool arg1);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_BlockAccessBits_c2_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_BlockAccessBits_c2_set(HandleRef arg0, bool arg1);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_BlockAccessBits_c3_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_BlockAccessBits_c3_set(HandleRef arg0, bool arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_DataBlockAccessBits_SWIGUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_DataBlockAccessBits_getItem(IntPtr arg0, int arg1);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_DataBlockAccessBits_setItem(IntPtr arg0, HandleRef arg1, int arg2);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_IsEqual(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_SectorAccessBits_IsDifferent(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_SectorAccessBits_IsEqual(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_SectorAccessBits_d_data_blocks_access_bits_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_d_data_blocks_access_bits_set(HandleRef arg0, [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(AccessBitsArrayMarshaler))] Card.MifareAccessInfo.DataBlockAccessBits[] arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_SectorAccessBits_d_sector_trailer_access_bits_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_d_sector_trailer_access_bits_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_SectorAccessBits_fromArray(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setAReadBWriteConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setAReadNeverWriteConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setBReadBWriteConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setBReadNeverWriteConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setNeverReadNeverWriteConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setNfcConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorAccessBits_setTransportConfiguration(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_SectorAccessBits_toArray(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_SectorTrailerAccessBits_SWIGUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_SectorTrailerAccessBits_getItem(IntPtr arg0, int arg1);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_SectorTrailerAccessBits_setItem(IntPtr arg0, HandleRef arg1, int arg2);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_generateInfos(HandleRef arg0);
+  [DllImport(Lib)] public static extern string MifareAccessInfo_getCardType(HandleRef arg0);
+  [DllImport(Lib)] public static extern string MifareAccessInfo_getDefaultXmlNodeName(HandleRef arg0);
+  [DllImport(Lib)] public static extern byte MifareAccessInfo_gpb_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_gpb_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_keyA_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_keyA_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_keyB_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_keyB_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern byte MifareAccessInfo_madGPB_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_madGPB_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_madKeyA_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_madKeyA_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_madKeyB_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_madKeyB_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareAccessInfo_sab_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_sab_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern string MifareAccessInfo_serialize__SWIG_0_0(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_serialize__SWIG_1(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_unSerialize__SWIG_0_0(HandleRef arg0, string arg1, string arg2);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_unSerialize__SWIG_1(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern bool MifareAccessInfo_useMAD_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareAccessInfo_useMAD_set(HandleRef arg0, bool arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareCommands_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void MifareCommands_authenticate__SWIG_0(HandleRef arg0, byte arg1, byte arg2, int arg3);
+  [DllImport(Lib)] public static extern void MifareCommands_authenticate__SWIG_1(HandleRef arg0, byte arg1, HandleRef arg2, int arg3);
+  [DllImport(Lib)] public static extern void MifareCommands_decrement(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void MifareCommands_increment(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void MifareCommands_loadKey__SWIG_0(HandleRef arg0, HandleRef arg1, int arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern bool MifareCommands_loadKey__SWIG_1(HandleRef arg0, byte arg1, int arg2, HandleRef arg3, bool arg4);
+  [DllImport(Lib)] public static extern bool MifareCommands_loadKey__SWIG_2(HandleRef arg0, byte arg1, int arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern IntPtr MifareCommands_readBinary(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void MifareCommands_updateBinary(HandleRef arg0, byte arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern IntPtr MifareLocation_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern int MifareLocation_block_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareLocation_block_set(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern int MifareLocation_byte__get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareLocation_byte__set(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern int MifareLocation_sector_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareLocation_sector_set(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusChip_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern int MifarePlusChip_getSecurityLevel(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL1Chip_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern bool MifarePlusSL1Commands_AESAuthenticateSL1(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL1Commands_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL1_2kChip_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL1_4kChip_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL1_4kChip_getRootLocationNode(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Auth_cipherWriteData(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Auth_computeWriteMac(HandleRef arg0, byte arg1, ushort arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Auth_deriveKEnc(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Auth_deriveKMac(HandleRef arg0);
+  [DllImport(Lib)] public static extern bool MifarePlusSL3Auth_firstAuthenticate(HandleRef arg0, int arg1, HandleRef arg2, int arg3);
+  [DllImport(Lib)] public static extern ushort MifarePlusSL3Auth_read_counter__get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifarePlusSL3Auth_read_counter__set(HandleRef arg0, ushort arg1);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Auth_trans_id__get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifarePlusSL3Auth_trans_id__set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern ushort MifarePlusSL3Auth_write_counter__get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifarePlusSL3Auth_write_counter__set(HandleRef arg0, ushort arg1);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Chip_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern string MifarePlusSL3Chip_getCardType(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Chip_getChipIdentifier(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Chip_getCommands(HandleRef arg0);
+  [DllImport(Lib)] public static extern string MifarePlusSL3Chip_getGenericCardType(HandleRef arg0);
+  [DllImport(Lib)] public static extern int MifarePlusSL3Chip_getSecurityLevel(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Chip_getService(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Commands_NEW_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern bool MifarePlusSL3Commands_NEW_authenticate(HandleRef arg0, int arg1, HandleRef arg2, int arg3);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusSL3Commands_NEW_readBinaryPlain(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void MifarePlusSL3Commands_NEW_resetAuth(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusXChip_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern string MifarePlusXChip_getCardType(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusXChip_getChipIdentifier(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusXChip_getCommands(HandleRef arg0);
+  [DllImport(Lib)] public static extern string MifarePlusXChip_getGenericCardType(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifarePlusXChip_getService(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern IntPtr MifareStorageCardService_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void MifareStorageCardService_erase(HandleRef arg0, HandleRef arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern string MifareStorageCardService_getCSType(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareStorageCardService_readData(HandleRef arg0, HandleRef arg1, HandleRef arg2, uint arg3, int arg4);
+  [DllImport(Lib)] public static extern IntPtr MifareStorageCardService_readDataHeader(HandleRef arg0, HandleRef arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern void MifareStorageCardService_writeData(HandleRef arg0, HandleRef arg1, HandleRef arg2, HandleRef arg3, HandleRef arg4, int arg5);
+  [DllImport(Lib)] public static extern IntPtr StorageCardService_readData(HandleRef arg0, HandleRef arg1, HandleRef arg2, uint arg3, int arg4);
+  [DllImport(Lib)] public static extern void StorageCardService_writeData(HandleRef arg0, HandleRef arg1, HandleRef arg2, HandleRef arg3, HandleRef arg4, int arg5);
+  [DllImport(Lib)] public static extern void delete_MifareAccessInfo(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareAccessInfo_BlockAccessBits(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareAccessInfo_DataBlockAccessBits(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareAccessInfo_SectorAccessBits(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareAccessInfo_SectorTrailerAccessBits(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareCommands(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareLocation(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusChip(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL1Chip(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL1Commands(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL1_2kChip(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL1_4kChip(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL3Auth(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL3Chip(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusSL3Commands_NEW(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifarePlusXChip(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_MifareStorageCardService(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MifareAccessInfo();
+  [DllImport(Lib)] public static extern IntPtr new_MifareAccessInfo_BlockAccessBits(bool arg0, bool arg1, bool arg2);
+  [DllImport(Lib)] public static extern IntPtr new_MifareAccessInfo_DataBlockAccessBits();
+  [DllImport(Lib)] public static extern IntPtr new_MifareAccessInfo_SectorAccessBits();
+  [DllImport(Lib)] public static extern IntPtr new_MifareAccessInfo_SectorTrailerAccessBits();
+  [DllImport(Lib)] public static extern IntPtr new_MifareLocation();
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusSL1_2kChip();
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusSL1_4kChip();
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusSL3Auth(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusSL3Chip(int arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusSL3Commands_NEW__SWIG_0();
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusSL3Commands_NEW__SWIG_1(string arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MifarePlusXChip();
+  [DllImport(Lib)] public static extern IntPtr new_MifareStorageCardService(HandleRef arg0);
 
+}
+
+// The data blocks' access bits of MifareAccessInfo.SectorAccessBits cross as the address of the
+// first one: setItem has already copied each item into the native array.
+class AccessBitsArrayMarshaler : ICustomMarshaler {
+  static readonly AccessBitsArrayMarshaler instance = new AccessBitsArrayMarshaler();
+  public static ICustomMarshaler GetInstance(string cookie) { return instance; }
+  public IntPtr MarshalManagedToNative(object managed) {
+    var items = managed as Card.MifareAccessInfo.DataBlockAccessBits[];
+    return items == null || items.Length == 0 ? IntPtr.Zero : Card.MifareAccessInfo.DataBlockAccessBits.getCPtr(items[0]).Handle;
+  }
+  public object MarshalNativeToManaged(IntPtr native) { return null; }
+  public void CleanUpNativeData(IntPtr native) {}
+  public void CleanUpManagedData(object managed) {}
+  public int GetNativeDataSize() { return IntPtr.Size; }
 }
 
 }

@@ -53,6 +53,24 @@ public class StorageCardService : CardService {
     if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
+
+  /// <summary>
+  /// Writes data at location, opened with aiToUse; aiToWrite, where given, is left on the card to
+  /// open it from then on.
+  /// </summary>
+  public virtual void writeData(Location location, AccessInfo aiToUse, AccessInfo aiToWrite, ByteVector data, CardBehavior behaviorFlags) {
+    liblogicalaccess_cardPINVOKE.StorageCardService_writeData(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse), AccessInfo.getCPtr(aiToWrite), ByteVector.getCPtr(data), (int)behaviorFlags);
+    if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
+  }
+
+  /// <summary>
+  /// Reads length bytes at location, opened with aiToUse.
+  /// </summary>
+  public virtual ByteVector readData(Location location, AccessInfo aiToUse, uint length, CardBehavior behaviorFlags) {
+    ByteVector ret = new ByteVector(liblogicalaccess_cardPINVOKE.StorageCardService_readData(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse), length, (int)behaviorFlags), true);
+    if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
 }
 
 }

@@ -257,11 +257,10 @@ void MifareLocation::unSerialize(xmlNodePtr node) {
   byte_ = childNumber(node, "Byte");
 }
 
-extern "C" void* new_MifareKey__SWIG_0();
 std::shared_ptr<Key> newMifareKey(const ByteVector& bytes) {
-  std::unique_ptr<std::shared_ptr<Key>> held(static_cast<std::shared_ptr<Key>*>(new_MifareKey__SWIG_0()));
-  (*held)->setBytes(bytes);
-  return *held;
+  auto k = std::make_shared<MifareKey>();
+  k->setBytes(bytes);
+  return k;
 }
 static const ByteVector transportKey(6, 0xFF);
 
@@ -384,10 +383,10 @@ MIFARE_FAMILIES("Mifare1K")
 MIFARE_FAMILIES("Mifare4K")
 
 // ---- the storage service: data at a sector and block, under the keys of an access info ----
-class MifareStorageCardService : public CardService {
+class MifareStorageCardService : public StorageCardService {
  public:
-  NAMES(MifareStorageCardService, CardService)
-  explicit MifareStorageCardService(std::shared_ptr<Chip> c) : CardService(c, CST_STORAGE) {}
+  NAMES(MifareStorageCardService, StorageCardService)
+  using StorageCardService::StorageCardService;
 
   MifareCommands& commands() {
     auto m = std::dynamic_pointer_cast<MifareCommands>(lockChip().commands);
@@ -429,7 +428,7 @@ class MifareStorageCardService : public CardService {
     return out;
   }
 
-  void writeData(Location* loc, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data) {
+  void writeData(Location* loc, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data, int behavior = 0) override {
     MifareLocation& l = location(loc);
     MifareAccessInfo ai = accessInfo(aiToUse);
     auto& m = commands();
@@ -458,7 +457,7 @@ class MifareStorageCardService : public CardService {
       }
     }
   }
-  ByteVector readData(Location* loc, AccessInfo* aiToUse, size_t length) {
+  ByteVector readData(Location* loc, AccessInfo* aiToUse, size_t length, int behavior = 0) override {
     MifareLocation& l = location(loc);
     MifareAccessInfo ai = accessInfo(aiToUse);
     ByteVector out;
@@ -472,8 +471,10 @@ class MifareStorageCardService : public CardService {
     out.resize(length);
     return out;
   }
+  // A Mifare sector's data has no header of its own.
+  ByteVector readDataHeader(Location* loc, AccessInfo* aiToUse) override { location(loc); return {}; }
   // Zeros in the location's sector, from its block to the trailer.
-  void erase(Location* loc, AccessInfo* aiToUse) {
+  void erase(Location* loc, AccessInfo* aiToUse) override {
     MifareLocation l = location(loc);
     l.byte_ = 0;
     writeData(&l, aiToUse, nullptr, ByteVector((mifareBlocksIn(l.sector) - 1 - l.block) * 16 - (l.sector == 0 && l.block == 0 ? 16 : 0)));
@@ -534,6 +535,8 @@ API(card, unsigned, MifareAccessInfo_SectorAccessBits_fromArray, (void* p, void*
 API(card, unsigned, MifareAccessInfo_SectorAccessBits_IsEqual, (void* p, void* o), { return ref<SectorAccessBits>(p) == ref<SectorAccessBits>(o); })
 API(card, unsigned, MifareAccessInfo_SectorAccessBits_IsDifferent, (void* p, void* o), { return !(ref<SectorAccessBits>(p) == ref<SectorAccessBits>(o)); })
 API(card, void*, MifareAccessInfo_SectorAccessBits_d_data_blocks_access_bits_get, (void* p), { return ref<SectorAccessBits>(p).d_data_blocks_access_bits; })
+// The items are in place already: the wrapper copies each one with setItem before this call.
+API(card, void, MifareAccessInfo_SectorAccessBits_d_data_blocks_access_bits_set, (void* p, void* first), { ref<SectorAccessBits>(p); })
 API(card, void*, MifareAccessInfo_SectorAccessBits_d_sector_trailer_access_bits_get, (void* p), { return &ref<SectorAccessBits>(p).d_sector_trailer_access_bits; })
 API(card, void, MifareAccessInfo_SectorAccessBits_d_sector_trailer_access_bits_set, (void* p, void* t), {
   ref<SectorAccessBits>(p).d_sector_trailer_access_bits = ref<SectorTrailerAccessBits>(t); })
@@ -556,7 +559,7 @@ API(card, char*, MifareLocation_serialize__SWIG_0_0, (void* p), { return returnS
 API(card, void, MifareLocation_unSerialize__SWIG_0_0, (void* p, const char* xml, const char* root), { obj<MifareLocation>(p).XmlSerializable::unSerialize(str(xml), str(root)); })
 API(card, unsigned, MifareLocation_IsEqual, (void* p, void* o), { return o && obj<MifareLocation>(p).isEqual(obj<Location>(o)); })
 
-DELETE_SHARED(card, MifareStorageCardService) UPCAST(card, MifareStorageCardService, CardService)
+DELETE_SHARED(card, MifareStorageCardService) UPCAST(card, MifareStorageCardService, StorageCardService)
 API(card, void*, new_MifareStorageCardService, (void* c), { return hold(std::make_shared<MifareStorageCardService>(sp<Chip>(c))); })
 API(card, char*, MifareStorageCardService_getCSType, (void* p), { return returnString(obj<MifareStorageCardService>(p).getCSType()); })
 API(card, void, MifareStorageCardService_erase, (void* p, void* l, void* ai), { obj<MifareStorageCardService>(p).erase(locationOrNull(l), accessInfoOrNull(ai)); })
@@ -564,8 +567,7 @@ API(card, void, MifareStorageCardService_writeData, (void* p, void* l, void* ai,
   obj<MifareStorageCardService>(p).writeData(locationOrNull(l), accessInfoOrNull(ai), accessInfoOrNull(aiw), ref<ByteVector>(d)); })
 API(card, void*, MifareStorageCardService_readData, (void* p, void* l, void* ai, unsigned length, int flags), {
   return new ByteVector(obj<MifareStorageCardService>(p).readData(locationOrNull(l), accessInfoOrNull(ai), length)); })
-// A Mifare sector's data has no header of its own.
-API(card, void*, MifareStorageCardService_readDataHeader, (void* p, void* l, void* ai), { MifareStorageCardService::location(locationOrNull(l)); return new ByteVector(); })
+API(card, void*, MifareStorageCardService_readDataHeader, (void* p, void* l, void* ai), { return new ByteVector(obj<MifareStorageCardService>(p).readDataHeader(locationOrNull(l), accessInfoOrNull(ai))); })
 
 // The commands' exports; MifareCommands' members are virtual, so one export serves every family.
 DELETE_SHARED(card, MifareCommands) UPCAST(card, MifareCommands, Commands)
@@ -606,3 +608,10 @@ API(reader, unsigned, MifareSTidSTRCommands_loadKey__SWIG_1, (void* p, unsigned 
 API(reader, unsigned, MifareSTidSTRCommands_loadKey__SWIG_2, (void* p, unsigned char keyno, int kt, void* k), { return obj<MifareSTidSTRCommands>(p).loadKey(keyno, kt, keyBytes(k), true); })
 API(reader, void, MifareSTidSTRCommands_authenticate__SWIG_0, (void* p, unsigned char b, unsigned char keyno, int kt), { obj<MifareSTidSTRCommands>(p).authenticate(b, keyno, kt); })
 API(reader, void, MifareSTidSTRCommands_authenticate__SWIG_1, (void* p, unsigned char b, void* ks, int kt), { obj<MifareSTidSTRCommands>(p).authenticate(b, ks, kt); })
+
+// The access control service keeps a format's bytes through the storage service above.
+#define MIFARE_ACCESS_CONTROL(type) REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":" type, newAccessControlCardService)
+MIFARE_ACCESS_CONTROL("Mifare1K")
+MIFARE_ACCESS_CONTROL("Mifare4K")
+MIFARE_ACCESS_CONTROL("MifarePlusSL1_2k")
+MIFARE_ACCESS_CONTROL("MifarePlusSL1_4k")
