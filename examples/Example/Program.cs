@@ -30,3 +30,12 @@ if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
   Chip chip = pcscReader.getSingleChip();
   Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
 }
+var mifareReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList().Last();
+mifareReader.setCardType("Mifare1K");
+if (mifareReader.waitInsertion(1000) && mifareReader.connect()) {
+  var mifare = (LibLogicalAccess.Card.MifareCommands)mifareReader.getSingleChip().getCommands();
+  mifare.loadKey(0, LibLogicalAccess.Card.MifareKeyType.KT_KEY_A, new LibLogicalAccess.Card.MifareKey("FFFFFFFFFFFF"), true);
+  mifare.authenticate(4, 0, LibLogicalAccess.Card.MifareKeyType.KT_KEY_A);
+  mifare.updateBinary(4, new ByteVector(bytes.Concat(new byte[16]).Take(16).ToArray()));
+  Console.WriteLine($"mifare 1k:  block 4 {BufferHelper.getHex(mifare.readBinary(4, 16))} (written and read under key A FFFFFFFFFFFF)");
+}
