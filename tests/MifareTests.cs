@@ -189,11 +189,15 @@ public class MifareTests {
     Assert.Equal(8, mac.Count);
     ByteVector answer = adapter.sendCommand(Bytes("A00500" + Hex(ciphered) + Hex(mac)));
     Assert.Equal("90", Hex(answer));
-    // The card counted the write: the same MAC again is refused.
+    // The card counted the write: the same MAC again is refused, the next counter's is not.
     Assert.Throws<ApplicationException>(() => adapter.sendCommand(Bytes("A00500" + Hex(ciphered) + Hex(mac))));
+    auth.write_counter_ = 1;
+    ByteVector plain6 = Bytes("FFEEDDCCBBAA99887766554433221100");
+    ByteVector ciphered6 = auth.cipherWriteData(plain6);
+    adapter.sendCommand(Bytes("A00600" + Hex(ciphered6) + Hex(auth.computeWriteMac(0xA0, 6, ciphered6))));
 
     Assert.True(commands.authenticate(1, key, MifareKeyType.KT_KEY_A));
-    Assert.Equal(Hex(plain), Hex(commands.readBinaryPlain(5, 16)));
+    Assert.Equal(Hex(plain) + Hex(plain6), Hex(commands.readBinaryPlain(5, 32)));
     commands.resetAuth();
     Assert.Throws<ApplicationException>(() => commands.readBinaryPlain(5, 16));
   }

@@ -181,7 +181,7 @@ void mifareValue(StandInCard& c, int block, int op, uint32_t value) {
 }
 
 // The PC/SC storage-card commands as a PC/SC reader answers them for a Mifare card. The reader's
-// key slots are held with the card's session.
+// key slots are kept with the card that is in it.
 static std::string slotName(int keyno) { return "reader key " + std::to_string(keyno); }
 ByteVector mifarePCSCTransmit(StandInCard& c, const ByteVector& a) {
   if (a.size() < 5) return sw(0x6700);
@@ -190,12 +190,12 @@ ByteVector mifarePCSCTransmit(StandInCard& c, const ByteVector& a) {
     switch (a[1]) {
       case 0x82:  // LOAD KEYS: FF 82 (00 volatile | 20 non-volatile) keyno 06 key
         if (a[4] != 6 || a.size() != 11) return sw(0x6700);
-        c.session[slotName(a[3])] = ByteVector(a.begin() + 5, a.end());
+        c.settings[slotName(a[3])] = ByteVector(a.begin() + 5, a.end());
         return sw(0x9000);
       case 0x86: {  // GENERAL AUTHENTICATE: FF 86 00 00 05 01 00 block keytype keyno
         if (a[4] != 5 || a.size() != 10 || a[5] != 1) return sw(0x6700);
-        auto key = c.session.find(slotName(a[9]));
-        if (key == c.session.end()) throw MifareRefusal(0x6986, "no key in reader slot " + std::to_string(a[9]));
+        auto key = c.settings.find(slotName(a[9]));
+        if (key == c.settings.end()) throw MifareRefusal(0x6986, "no key in reader slot " + std::to_string(a[9]));
         mifareAuthenticate(c, a[7], a[8], key->second);
         return sw(0x9000);
       }
