@@ -64,8 +64,8 @@ void initMifare(StandInCard& c, int sectors) {
     c.memory[trailerAddress(s)] = {0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x07, 0x80, 0x69, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF};
   ByteVector m = c.uid;
   if (m.size() == 4) m.push_back(m[0] ^ m[1] ^ m[2] ^ m[3]);
-  m.push_back(mifareSectors(c) == 16 ? 0x08 : 0x18);
-  m.push_back(mifareSectors(c) == 16 ? 0x04 : 0x02);
+  m.push_back(sectors <= 32 ? 0x08 : 0x18);
+  m.push_back(sectors <= 32 ? 0x04 : 0x02);
   m.push_back(0x00);
   m.resize(16);
   c.memory[sectorAddress(0, 0)] = m;
@@ -216,29 +216,8 @@ ByteVector mifarePCSCTransmit(StandInCard& c, const ByteVector& a) {
   }
 }
 
-// ---- chips: a Mifare chip's locations are its sectors ----
-class MifareChip : public Chip {
- public:
-  NAMES(MifareChip, Chip)
-  std::shared_ptr<LocationNode> getRootLocationNode() override;
-};
-std::shared_ptr<LocationNode> mifareRootNode(Chip& chip, int sectors) {
-  auto root = std::make_shared<LocationNode>();
-  root->name = chip.getCardType();
-  for (int s = 0; s < sectors; ++s) {
-    auto n = root->child("Sector " + std::to_string(s), (mifareBlocksIn(s) - 1) * 16);
-    auto l = std::make_shared<MifareLocation>();
-    l->sector = s;
-    n->location = l;
-    n->hasProperties = true;
-    n->parent = root;
-  }
-  return root;
-}
-std::shared_ptr<LocationNode> MifareChip::getRootLocationNode() { return mifareRootNode(*this, card ? mifareSectors(*card) : getCardType() == "Mifare1K" ? 16 : 40); }
-
-CARD_TYPE(Mifare1K, t.uidLength = 4; t.init = [](StandInCard& c) { initMifare(c, 16); }; t.transmit = mifarePCSCTransmit; t.chip = [] { return std::make_shared<MifareChip>(); };)
-CARD_TYPE(Mifare4K, t.uidLength = 4; t.init = [](StandInCard& c) { initMifare(c, 40); }; t.transmit = mifarePCSCTransmit; t.chip = [] { return std::make_shared<MifareChip>(); };)
+CARD_TYPE(Mifare1K, t.uidLength = 4; t.init = [](StandInCard& c) { initMifare(c, 16); }; t.transmit = mifarePCSCTransmit;)
+CARD_TYPE(Mifare4K, t.uidLength = 4; t.init = [](StandInCard& c) { initMifare(c, 40); }; t.transmit = mifarePCSCTransmit;)
 
 // ---- location and access info ----
 bool MifareLocation::isEqual(Location& l) {

@@ -75,7 +75,6 @@ int mifareFirstBlock(int sector);
 int mifareBlocksIn(int sector);
 std::string mifareAddress(int block);  // "sector S block B"
 void initMifare(StandInCard& c, int sectors);
-std::shared_ptr<LocationNode> mifareRootNode(Chip& chip, int sectors);
 // What the card does: authenticate a sector (a wrong key is refused), read, write, and the value
 // operations (1 increment, 2 decrement, 3 restore) as the sector's access bits allow.
 void mifareAuthenticate(StandInCard& c, int block, int keytype, const ByteVector& key);

@@ -213,7 +213,6 @@ class MifarePlusChip : public Chip {
  public:
   NAMES(MifarePlusChip, Chip)
   virtual int getSecurityLevel() { return 0; }
-  std::shared_ptr<LocationNode> getRootLocationNode() override { return mifareRootNode(*this, card ? mifareSectors(*card) : getCardType() == "MifarePlusSL1_2k" ? 32 : 40); }
 };
 class MifarePlusSL1Chip : public MifarePlusChip {
  public:
