@@ -194,6 +194,7 @@ ByteVector mifarePCSCTransmit(StandInCard& c, const ByteVector& a) {
         return sw(0x9000);
       case 0x86: {  // GENERAL AUTHENTICATE: FF 86 00 00 05 01 00 block keytype keyno
         if (a[4] != 5 || a.size() != 10 || a[5] != 1) return sw(0x6700);
+        if (a[8] != KT_KEY_A && a[8] != KT_KEY_B) return sw(0x6A86);
         auto key = c.settings.find(slotName(a[9]));
         if (key == c.settings.end()) throw MifareRefusal(0x6986, "no key in reader slot " + std::to_string(a[9]));
         mifareAuthenticate(c, a[7], a[8], key->second);
@@ -400,9 +401,12 @@ class MifareStorageCardService : public StorageCardService {
     if (l.sector < 0 || l.sector >= sectors || l.block < 0 || l.block >= mifareBlocksIn(l.sector) - 1 || l.byte_ < 0)
       throw std::invalid_argument("the Mifare location is past the card's blocks");
     std::vector<int> out;
-    for (int b = mifareFirstBlock(l.sector) + l.block + l.byte_ / 16; (out.size() * 16) < bytes + l.byte_ % 16; ++b) {
+    size_t skip = l.byte_ / 16, need = bytes ? (bytes + l.byte_ % 16 + 15) / 16 : 0;
+    for (int b = mifareFirstBlock(l.sector) + l.block; out.size() < need; ++b) {
       if (mifareSectorOf(b) >= sectors) throw std::out_of_range("the data runs past the end of the card");
-      if (!isTrailer(b) && b != 0) out.push_back(b);
+      if (isTrailer(b) || b == 0) continue;
+      if (skip) --skip;
+      else out.push_back(b);
     }
     return out;
   }
@@ -446,7 +450,7 @@ class MifareStorageCardService : public StorageCardService {
       ByteVector block = commands().readBinary(b, 16);
       out.insert(out.end(), block.begin(), block.end());
     }
-    out.erase(out.begin(), out.begin() + l.byte_ % 16);
+    if (!out.empty()) out.erase(out.begin(), out.begin() + l.byte_ % 16);
     out.resize(length);
     return out;
   }
@@ -530,13 +534,6 @@ DELETE_SHARED(card, MifareLocation) UPCAST(card, MifareLocation, Location) NEW_S
   API(card, int, MifareLocation_##f##_get, (void* p), { return obj<MifareLocation>(p).f; }) \
   API(card, void, MifareLocation_##f##_set, (void* p, int v), { obj<MifareLocation>(p).f = v; })
 LOCATION_FIELD(sector) LOCATION_FIELD(block) LOCATION_FIELD(byte_)
-API(card, char*, MifareLocation_getCardType, (void* p), { return returnString(obj<MifareLocation>(p).getCardType()); })
-API(card, char*, MifareLocation_getDefaultXmlNodeName, (void* p), { return returnString(obj<MifareLocation>(p).getDefaultXmlNodeName()); })
-API(card, void, MifareLocation_serialize, (void* p, void* n), { obj<MifareLocation>(p).serialize(static_cast<xmlNodePtr>(&ref<xmlNode>(n))); })
-API(card, void, MifareLocation_unSerialize, (void* p, void* n), { obj<MifareLocation>(p).unSerialize(static_cast<xmlNodePtr>(&ref<xmlNode>(n))); })
-API(card, char*, MifareLocation_serialize__SWIG_0_0, (void* p), { return returnString(obj<MifareLocation>(p).XmlSerializable::serialize()); })
-API(card, void, MifareLocation_unSerialize__SWIG_0_0, (void* p, const char* xml, const char* root), { obj<MifareLocation>(p).XmlSerializable::unSerialize(str(xml), str(root)); })
-API(card, unsigned, MifareLocation_IsEqual, (void* p, void* o), { return o && obj<MifareLocation>(p).isEqual(obj<Location>(o)); })
 
 DELETE_SHARED(card, MifareStorageCardService) UPCAST(card, MifareStorageCardService, StorageCardService)
 API(card, void*, new_MifareStorageCardService, (void* c), { return hold(std::make_shared<MifareStorageCardService>(sp<Chip>(c))); })
