@@ -36,6 +36,7 @@ FIXED_KEY(TripleDESKey, 16)
 FIXED_KEY(HMAC1Key, 10)
 FIXED_KEY(MifareKey, 6)
 FIXED_KEY(BinaryFieldValue, 0)
+std::shared_ptr<Key> newTripleDESKey() { return std::make_shared<TripleDESKey>(); }
 
 // A key that also has a type (the cipher it is for), whose name it writes in XML.
 template <class Self> class TypedKey : public Key {

@@ -26,6 +26,9 @@ class Key : public XmlSerializable {
   size_t expected;
 };
 
+// A new TripleDESKey (a 16-byte key), for the parts that hand one out.
+std::shared_ptr<Key> newTripleDESKey();
+
 class KeyStorage : public XmlSerializable {
  public:
   virtual int getType() = 0;
