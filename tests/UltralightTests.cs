@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using System.Text;
+using LibLogicalAccess;
+using LibLogicalAccess.Card;
+using LibLogicalAccess.Reader;
+using Xunit;
+
+// Job 15: Mifare Ultralight, Ultralight C and Topaz pages through the stand-in PC/SC readers.
+public class UltralightTests {
+  static ByteVector Bytes(params byte[] b) => new ByteVector(b);
+  static string Hex(ByteVector v) => BufferHelper.getHex(v);
+  const string DefaultKey = "49 45 4D 4B 41 45 52 42 21 4E 41 43 55 4F 59 46";
+
+  // A stand-in PC/SC reader of its own, of the family that its name gives, holding a fresh card.
+  static Chip Insert(string readerName, string cardType) {
+    PCSCReaderUnit reader = PCSCReaderUnit.createPCSCReaderUnit(readerName);
+    reader.setCardType(cardType);
+    Assert.True(reader.waitInsertion(100));
+    Assert.True(reader.connect());
+    return reader.getSingleChip();
+  }
+  static MifareUltralightCChip InsertUltralightC() => Assert.IsType<MifareUltralightCChip>(Insert(ReaderNames.SpringCard, "MifareUltralightC"));
+
+  [Fact]
+  public void Job15_PagesWrittenThroughThePCSCReaderReadBack() {
+    var chip = Assert.IsType<MifareUltralightChip>(Insert(ReaderNames.PCSC, "MifareUltralight"));
+    var commands = Assert.IsType<MifareUltralightPCSCCommands>(chip.getCommands());
+    commands.writePages(4, 5, Bytes(1, 2, 3, 4, 5, 6, 7, 8));
+    Assert.Equal("0102030405060708", Hex(commands.readPages(4, 5)));
+    Assert.Equal("05060708", Hex(commands.readPage(5)));
+    Assert.Equal(16, chip.getNbBlocks());
+    // The UID in pages 0 and 1, each half followed by its check byte.
+    ByteVector uid = chip.getChipIdentifier(), first = commands.readPages(0, 2);
+    Assert.Equal(Hex(uid), Hex(Bytes(first.Take(3).Concat(first.Skip(4).Take(4)).ToArray())));
+    Assert.Equal(0x88 ^ uid[0] ^ uid[1] ^ uid[2], first[3]);
+    Assert.Equal(uid[3] ^ uid[4] ^ uid[5] ^ uid[6], first[8]);
+  }
+
+  [Fact]
+  public void StorageServiceWritesAtALocationAndNdefReadsBack() {
+    var chip = Assert.IsType<MifareUltralightChip>(Insert(ReaderNames.PCSC, "MifareUltralight"));
+    var storage = Assert.IsType<MifareUltralightStorageCardService>(chip.getService(CardServiceType.CST_STORAGE));
+    var location = Assert.IsType<MifareUltralightLocation>(chip.createLocation());
+    location.page = 4;
+    location.byte_ = 2;
+    var ndef = new NdefMessage();
+    ndef.addTextRecord("ultralight", "en");
+    ByteVector tlv = NdefMessage.NdefMessageToTLV(ndef);
+    storage.writeData(location, null, null, tlv, CardBehavior.CB_DEFAULT);
+    ByteVector back = storage.readData(location, null, (uint)tlv.Count, CardBehavior.CB_DEFAULT);
+    Assert.Equal(Hex(tlv), Hex(back));
+    Assert.Equal(Hex(ndef.encode()), Hex(NdefMessage.TLVToNdefMessage(back).encode()));
+    Assert.Equal("0000", Hex(Bytes(chip.getMifareUltralightCommands().readPage(4).Take(2).ToArray())));  // bytes before the offset kept
+  }
+
+  [Fact]
+  public void LockedPageIsRefusedAndLockBitsCanOnlyBeSet() {
+    var chip = Assert.IsType<MifareUltralightChip>(Insert(ReaderNames.PCSC, "MifareUltralight"));
+    MifareUltralightCommands commands = chip.getMifareUltralightCommands();
+    commands.writePage(6, Bytes(1, 1, 1, 1));
+    commands.lockPage(6);
+    Assert.ThrowsAny<Exception>(() => commands.writePage(6, Bytes(2, 2, 2, 2)));
+    Assert.Equal("01010101", Hex(commands.readPage(6)));
+    commands.writePage(7, Bytes(3, 3, 3, 3));  // its neighbour stays writable
+    commands.writePage(2, Bytes(0, 0, 0, 0));  // lock bits written as zeros stay set
+    Assert.ThrowsAny<Exception>(() => commands.writePage(6, Bytes(2, 2, 2, 2)));
+    commands.writePage(3, Bytes(0xF0, 0, 0, 0));  // one-time-programmable bits likewise
+    commands.writePage(3, Bytes(0x0F, 0, 0, 0));
+    Assert.Equal("FF000000", Hex(commands.readPage(3)));
+    Assert.ThrowsAny<Exception>(() => commands.writePage(1, Bytes(0, 0, 0, 0)));  // UID page
+    Assert.ThrowsAny<Exception>(() => commands.writePage(16, Bytes(0, 0, 0, 0)));  // past the last page
+  }
+
+  [Fact]
+  public void UltralightCProtectedPageOpensOnlyWithTheRightKey() {
+    var chip = InsertUltralightC();
+    var commands = Assert.IsType<MifareUltralightCSpringCardCommands>(chip.getCommands());
+    MifareUltralightCCommands c = chip.getMifareUltralightCCommands();
+    Assert.Equal(DefaultKey, chip.getDefaultKey().getData());
+    commands.writePage(0x10, Bytes(9, 8, 7, 6));
+    commands.writePage(0x2A, Bytes(0x10, 0, 0, 0));  // AUTH0: pages from 10h on need authentication
+    Assert.ThrowsAny<Exception>(() => commands.readPage(0x10));
+    Assert.ThrowsAny<Exception>(() => c.authenticate(new TripleDESKey("00 11 22 33 44 55 66 77 88 99 AA BB CC DD EE FF")));
+    Assert.ThrowsAny<Exception>(() => commands.readPage(0x10));
+    c.authenticate(chip.getDefaultKey());
+    Assert.Equal("09080706", Hex(commands.readPage(0x10)));
+  }
+
+  [Fact]
+  public void UltralightCChangeKeyThenAuthenticateWithTheNewKey() {
+    var chip = InsertUltralightC();
+    MifareUltralightCCommands c = chip.getMifareUltralightCCommands();
+    var newKey = new TripleDESKey("01 23 45 67 89 AB CD EF FE DC BA 98 76 54 32 10");
+    c.authenticate(chip.getDefaultKey());
+    c.changeKey(newKey);
+    Assert.ThrowsAny<Exception>(() => c.authenticate(chip.getDefaultKey()));
+    c.authenticate(newKey);
+    Assert.ThrowsAny<Exception>(() => chip.getMifareUltralightCommands().readPage(0x2C));  // the key cannot be read
+  }
+
+  [Fact]
+  public void UltralightCStorageServiceAuthenticatesWithItsAccessInfo() {
+    var chip = InsertUltralightC();
+    var storage = Assert.IsType<MifareUltralightCStorageCardService>(chip.getService(CardServiceType.CST_STORAGE));
+    var location = Assert.IsType<MifareUltralightLocation>(chip.createLocation());
+    location.page = 0x20;
+    var ai = Assert.IsType<MifareUltralightCAccessInfo>(chip.createAccessInfo());
+    chip.getMifareUltralightCommands().writePage(0x2A, Bytes(0x20, 0, 0, 0));
+    var newAi = new MifareUltralightCAccessInfo();
+    newAi.key = new TripleDESKey("00 01 02 03 04 05 06 07 08 09 0A 0B 0C 0D 0E 0F");
+    storage.writeData(location, ai, newAi, Bytes(0xCA, 0xFE), CardBehavior.CB_DEFAULT);  // writes, then sets the new key
+    Assert.ThrowsAny<Exception>(() => storage.readData(location, ai, 2, CardBehavior.CB_DEFAULT));
+    Assert.Equal("CAFE", Hex(storage.readData(location, newAi, 2, CardBehavior.CB_DEFAULT)));
+  }
+
+  [Fact]
+  public void TopazBlocksReadBack() {
+    var chip = Assert.IsType<TopazChip>(Insert(ReaderNames.ACSACR, "Topaz"));
+    TopazCommands commands = chip.getTopazCommands();
+    Assert.IsType<TopazACSACRCommands>(chip.getCommands());
+    commands.writePage(1, Bytes(0xE1, 0x10, 0x0E, 0x00, 1, 2, 3, 4));
+    Assert.Equal("E1100E0001020304", Hex(commands.readPage(1)));
+    Assert.Equal(Hex(chip.getChipIdentifier()) + "00", Hex(commands.readPage(0)));
+    commands.lockPage(1);
+    Assert.ThrowsAny<Exception>(() => commands.writePage(1, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
+    Assert.ThrowsAny<Exception>(() => commands.writePage(15, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
+  }
+}
