@@ -184,7 +184,7 @@ class MifareUltralightAccessInfo : public AccessInfo {
 class MifareUltralightCAccessInfo : public MifareUltralightAccessInfo {
  public:
   NAMES(MifareUltralightCAccessInfo, MifareUltralightAccessInfo)
-  std::shared_ptr<Key> key = newTripleDESKey();
+  std::shared_ptr<Key> key = std::make_shared<TripleDESKey>();
   MifareUltralightCAccessInfo() : MifareUltralightAccessInfo("MifareUltralightC") { key->fromString("49 45 4D 4B 41 45 52 42 21 4E 41 43 55 4F 59 46"); }
   void generateInfos() override { key->setBytes(randomBytes(16)); }
   bool isEqual(AccessInfo& ai) override {
@@ -193,7 +193,7 @@ class MifareUltralightCAccessInfo : public MifareUltralightAccessInfo {
   }
   void unSerialize(xmlNodePtr node) override {
     MifareUltralightAccessInfo::unSerialize(node);
-    key = newTripleDESKey();
+    key = std::make_shared<TripleDESKey>();
     key->unSerialize(child(node, key->getDefaultXmlNodeName()));
   }
   void serializeFields(xmlNodePtr node) override { MifareUltralightAccessInfo::serializeFields(node); if (key) key->serialize(node); }
@@ -504,7 +504,7 @@ API(card, void*, MifareUltralightChip_getMifareUltralightCommands, (void* p), {
 CHIP_COMMON(MifareUltralightCChip)
 API(card, void*, new_MifareUltralightCChip, (), { return hold(newChip("MifareUltralightC")); })
 API(card, void*, MifareUltralightCChip_getDefaultKey, (void* p), {
-  auto k = newTripleDESKey();
+  auto k = std::make_shared<TripleDESKey>();
   k->fromString("49 45 4D 4B 41 45 52 42 21 4E 41 43 55 4F 59 46");
   return hold(k); })
 API(card, void*, MifareUltralightCChip_getMifareUltralightCCommands, (void* p), {
