@@ -20,11 +20,11 @@ public class UltralightTests {
     Assert.True(reader.connect());
     return reader.getSingleChip();
   }
-  static MifareUltralightCChip InsertUltralightC() => Assert.IsType<MifareUltralightCChip>(Insert(ReaderNames.SpringCard, "MifareUltralightC"));
+  static MifareUltralightCChip InsertUltralightC() => Assert.IsType<MifareUltralightCChip>(Insert("SpringCard Prox'N'Roll PC/SC 0", "MifareUltralightC"));
 
   [Fact]
   public void Job15_PagesWrittenThroughThePCSCReaderReadBack() {
-    var chip = Assert.IsType<MifareUltralightChip>(Insert(ReaderNames.PCSC, "MifareUltralight"));
+    var chip = Assert.IsType<MifareUltralightChip>(Insert("Stand-in PC/SC Reader 0", "MifareUltralight"));
     var commands = Assert.IsType<MifareUltralightPCSCCommands>(chip.getCommands());
     commands.writePages(4, 5, Bytes(1, 2, 3, 4, 5, 6, 7, 8));
     Assert.Equal("0102030405060708", Hex(commands.readPages(4, 5)));
@@ -39,7 +39,7 @@ public class UltralightTests {
 
   [Fact]
   public void StorageServiceWritesAtALocationAndNdefReadsBack() {
-    var chip = Assert.IsType<MifareUltralightChip>(Insert(ReaderNames.PCSC, "MifareUltralight"));
+    var chip = Assert.IsType<MifareUltralightChip>(Insert("Stand-in PC/SC Reader 0", "MifareUltralight"));
     var storage = Assert.IsType<MifareUltralightStorageCardService>(chip.getService(CardServiceType.CST_STORAGE));
     var location = Assert.IsType<MifareUltralightLocation>(chip.createLocation());
     location.page = 4;
@@ -56,7 +56,7 @@ public class UltralightTests {
 
   [Fact]
   public void LockedPageIsRefusedAndLockBitsCanOnlyBeSet() {
-    var chip = Assert.IsType<MifareUltralightChip>(Insert(ReaderNames.PCSC, "MifareUltralight"));
+    var chip = Assert.IsType<MifareUltralightChip>(Insert("Stand-in PC/SC Reader 0", "MifareUltralight"));
     MifareUltralightCommands commands = chip.getMifareUltralightCommands();
     commands.writePage(6, Bytes(1, 1, 1, 1));
     commands.lockPage(6);
@@ -116,7 +116,7 @@ public class UltralightTests {
 
   [Fact]
   public void TopazBlocksReadBack() {
-    var chip = Assert.IsType<TopazChip>(Insert(ReaderNames.ACSACR, "Topaz"));
+    var chip = Assert.IsType<TopazChip>(Insert("ACS ACR122U PICC Interface 0", "Topaz"));
     TopazCommands commands = chip.getTopazCommands();
     Assert.IsType<TopazACSACRCommands>(chip.getCommands());
     commands.writePage(1, Bytes(0xE1, 0x10, 0x0E, 0x00, 1, 2, 3, 4));

@@ -386,10 +386,10 @@ COMMANDS_FOR("ACSACR", "Topaz", TopazACSACRCommands)
 COMMANDS_FOR("OmnikeyXX27", "Topaz", TopazOmnikeyXX27Commands)
 
 // ---- storage: bytes at a page location, with an access info ----
-class MifareUltralightStorageCardService : public CardService {
+class MifareUltralightStorageCardService : public StorageCardService {
  public:
-  NAMES(MifareUltralightStorageCardService, CardService)
-  explicit MifareUltralightStorageCardService(std::shared_ptr<Chip> c) : CardService(c, CST_STORAGE) {}
+  NAMES(MifareUltralightStorageCardService, StorageCardService)
+  using StorageCardService::StorageCardService;
   PageCommands& commands() {
     auto c = std::dynamic_pointer_cast<PageCommands>(lockChip().commands);
     if (!c) throw std::runtime_error("the " + lockChip().getCardType() + " chip has no page commands on this reader");
@@ -402,7 +402,7 @@ class MifareUltralightStorageCardService : public CardService {
   }
   // What the access info in use opens first (Ultralight C: its key).
   virtual void open(AccessInfo* aiToUse) {}
-  ByteVector readData(Location* l, AccessInfo* aiToUse, size_t length) {
+  ByteVector readData(Location* l, AccessInfo* aiToUse, size_t length, int behavior) override {
     auto& loc = pageLocation(l);
     open(aiToUse);
     if (!length) return {};
@@ -410,7 +410,7 @@ class MifareUltralightStorageCardService : public CardService {
     ByteVector all = commands().readPages(first, first + (offset + length - 1) / unit);
     return slice(all, offset, length);
   }
-  virtual void writeData(Location* l, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data) {
+  void writeData(Location* l, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data, int behavior) override {
     auto& loc = pageLocation(l);
     open(aiToUse);
     if (data.empty()) return;
@@ -426,7 +426,7 @@ class MifareUltralightStorageCardService : public CardService {
       for (unsigned p = first; p <= last; ++p) cmd.lockPage(p);
   }
   // Zeros over the location's page.
-  void erase(Location* l, AccessInfo* aiToUse) {
+  void erase(Location* l, AccessInfo* aiToUse) override {
     auto& loc = pageLocation(l);
     open(aiToUse);
     commands().writePage(loc.page, ByteVector(commands().unit()));
@@ -439,8 +439,8 @@ class MifareUltralightCStorageCardService : public MifareUltralightStorageCardSe
   static Key* keyOf(AccessInfo* ai) { auto c = dynamic_cast<MifareUltralightCAccessInfo*>(ai); return c ? c->key.get() : nullptr; }
   void open(AccessInfo* aiToUse) override { if (Key* k = keyOf(aiToUse)) commands().authenticate(k->bytes); }
   // A key in the access info to write, other than the key in use, becomes the card's key.
-  void writeData(Location* l, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data) override {
-    MifareUltralightStorageCardService::writeData(l, aiToUse, aiToWrite, data);
+  void writeData(Location* l, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data, int behavior) override {
+    MifareUltralightStorageCardService::writeData(l, aiToUse, aiToWrite, data, behavior);
     Key *now = keyOf(aiToUse), *next = keyOf(aiToWrite);
     if (next && (!now || now->bytes != next->bytes)) commands().changeKey(next->bytes);
   }
@@ -566,12 +566,14 @@ PAGE_COMMANDS(reader, TopazOmnikeyXX27Commands)
 
 #define STORAGE_EXPORTS(C) \
   DELETE_SHARED(card, C) \
-  API(card, char*, C##_getCSType, (void* p), { return returnString(obj<C>(p).getCSType()); }) \
   API(card, void*, C##_readData, (void* p, void* l, void* ai, unsigned length, int behavior), { \
-    return new ByteVector(obj<C>(p).readData(locationOf(l), aiOrNull(ai), length)); }) \
+    return new ByteVector(obj<C>(p).readData(locationOf(l), aiOrNull(ai), length, behavior)); }) \
   API(card, void, C##_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int behavior), { \
-    obj<C>(p).writeData(locationOf(l), aiOrNull(ai), aiOrNull(aiw), bytesOf(d)); }) \
-  API(card, void, C##_erase, (void* p, void* l, void* ai), { obj<C>(p).erase(locationOf(l), aiOrNull(ai)); })
+    obj<C>(p).writeData(locationOf(l), aiOrNull(ai), aiOrNull(aiw), bytesOf(d), behavior); })
+STORAGE_EXPORTS(MifareUltralightStorageCardService)
+UPCAST(card, MifareUltralightStorageCardService, StorageCardService)
 STORAGE_EXPORTS(MifareUltralightCStorageCardService)
 UPCAST(card, MifareUltralightCStorageCardService, MifareUltralightStorageCardService)
 API(card, void*, new_MifareUltralightCStorageCardService, (void* c), { return hold(std::make_shared<MifareUltralightCStorageCardService>(sp<Chip>(c))); })
+API(card, char*, MifareUltralightCStorageCardService_getCSType, (void* p), { return returnString(obj<MifareUltralightCStorageCardService>(p).getCSType()); })
+API(card, void, MifareUltralightCStorageCardService_erase, (void* p, void* l, void* ai), { obj<MifareUltralightCStorageCardService>(p).erase(locationOf(l), aiOrNull(ai)); })
