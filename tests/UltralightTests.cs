@@ -115,6 +115,25 @@ public class UltralightTests {
   }
 
   [Fact]
+  public void FormatWrittenThroughAccessControlAtAProtectedUltralightCPageReadsBack() {
+    var chip = InsertUltralightC();
+    var access = Assert.IsType<AccessControlCardService>(chip.getService(CardServiceType.CST_ACCESS_CONTROL));
+    var location = Assert.IsType<MifareUltralightLocation>(chip.createLocation());
+    location.page = 0x18;
+    var ai = Assert.IsType<MifareUltralightCAccessInfo>(chip.createAccessInfo());
+    chip.getMifareUltralightCommands().writePage(0x2A, Bytes(0x18, 0, 0, 0));
+    var format = new Wiegand26Format();
+    format.setFacilityCode(18);
+    ((NumberDataField)format.getFieldFromName("CardNumber")).setValue(12345);
+    Assert.True(access.writeFormat(format, location, ai, null));
+    Assert.Equal(Hex(format.getLinearData()), Hex(Bytes(chip.getMifareUltralightCommands().readPage(0x18).Take(4).ToArray())));
+
+    var read = (Wiegand26Format)access.readFormat(new Wiegand26Format(), location, ai);
+    Assert.Equal(18, read.getFacilityCode());
+    Assert.Equal(12345, ((NumberDataField)read.getFieldFromName("CardNumber")).getValue());
+  }
+
+  [Fact]
   public void TopazBlocksReadBack() {
     var chip = Assert.IsType<TopazChip>(Insert("ACS ACR122U PICC Interface 0", "Topaz"));
     TopazCommands commands = chip.getTopazCommands();
@@ -125,5 +144,15 @@ public class UltralightTests {
     commands.lockPage(1);
     Assert.ThrowsAny<Exception>(() => commands.writePage(1, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
     Assert.ThrowsAny<Exception>(() => commands.writePage(15, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
+
+    // The storage service keeps bytes across blocks, from a byte inside one.
+    var storage = Assert.IsAssignableFrom<MifareUltralightStorageCardService>(chip.getService(CardServiceType.CST_STORAGE));
+    var location = Assert.IsType<MifareUltralightLocation>(chip.createLocation());
+    location.page = 2;
+    location.byte_ = 5;
+    ByteVector data = Bytes(Encoding.ASCII.GetBytes("topaz blocks"));
+    storage.writeData(location, chip.createAccessInfo(), null, data, CardBehavior.CB_DEFAULT);
+    Assert.Equal("topaz blocks", Encoding.ASCII.GetString(storage.readData(location, null, (uint)data.Count, CardBehavior.CB_DEFAULT).ToArray()));
+    Assert.Equal("0000000000746F70", Hex(commands.readPage(2)));
   }
 }

@@ -180,6 +180,10 @@ class StorageCardService : public CardService {
   virtual void writeData(Location* location, AccessInfo* aiToUse, AccessInfo* aiToWrite, const ByteVector& data, int behavior) = 0;
 };
 
+// The access control service (generic.cpp): formats kept through the card type's storage service
+// where it has one, for the card types that register it.
+std::shared_ptr<CardService> newAccessControlCardService(std::shared_ptr<Chip> chip);
+
 // A challenge-response service; a card's service derives from it.
 class ChallengeCardService : public CardService {
  public:

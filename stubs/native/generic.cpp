@@ -12,18 +12,25 @@ class AccessControlCardService : public CardService {
   explicit AccessControlCardService(std::shared_ptr<Chip> c) : CardService(c, CST_ACCESS_CONTROL) {}
   // Where a format lies on this card: the card type's own address.
   virtual std::string address(Location*) { return "data"; }
+  // A card type that has a storage service keeps the format's bytes at the location, through it.
+  StorageCardService* storage() {
+    auto held = lockChip().getService(CST_STORAGE);
+    return held ? dynamic_cast<StorageCardService*>(held->get()) : nullptr;
+  }
   // Reads the format's bits from the card into the format; refused where the card holds none.
-  virtual std::shared_ptr<Format>* readFormat(std::shared_ptr<Format>* format, Location* location) {
+  virtual std::shared_ptr<Format>* readFormat(std::shared_ptr<Format>* format, Location* location, AccessInfo* aiToUse = nullptr) {
     if (!format || !*format) throw std::invalid_argument("no format to read");
-    auto& card = lockChip().standInCard();
-    setFormatLinearData(**format, card.at(address(location)));
+    if (auto s = storage()) setFormatLinearData(**format, s->readData(location, aiToUse, (formatDataLength(**format) + 7) / 8, 0));
+    else setFormatLinearData(**format, lockChip().standInCard().at(address(location)));
     return format;
   }
-  virtual bool writeFormat(Format& format, Location* location) {
-    lockChip().standInCard().memory[address(location)] = formatLinearData(format);
+  virtual bool writeFormat(Format& format, Location* location, AccessInfo* aiToUse = nullptr, AccessInfo* aiToWrite = nullptr) {
+    if (auto s = storage()) s->writeData(location, aiToUse, aiToWrite, formatLinearData(format), 0);
+    else lockChip().standInCard().memory[address(location)] = formatLinearData(format);
     return true;
   }
 };
+std::shared_ptr<CardService> newAccessControlCardService(std::shared_ptr<Chip> chip) { return std::make_shared<AccessControlCardService>(chip); }
 
 class GenericTagAccessControlCardService : public AccessControlCardService {
  public:
@@ -84,9 +91,9 @@ API(core, void*, new_AccessControlCardService, (void* c), { return hold(std::mak
 API(core, int, AccessControlCardService_service_type__get, (), { return CST_ACCESS_CONTROL; })
 API(core, char*, AccessControlCardService_getCSType, (void* p), { return returnString(obj<AccessControlCardService>(p).getCSType()); })
 API(core, void*, AccessControlCardService_readFormat, (void* p, void* f, void* l, void* ai), {
-  return obj<AccessControlCardService>(p).readFormat(static_cast<std::shared_ptr<Format>*>(f), locationOrNull(l)); })
+  return obj<AccessControlCardService>(p).readFormat(static_cast<std::shared_ptr<Format>*>(f), locationOrNull(l), ai ? &obj<AccessInfo>(ai) : nullptr); })
 API(core, unsigned, AccessControlCardService_writeFormat, (void* p, void* f, void* l, void* ai, void* aiw), {
-  return obj<AccessControlCardService>(p).writeFormat(obj<Format>(f), locationOrNull(l)); })
+  return obj<AccessControlCardService>(p).writeFormat(obj<Format>(f), locationOrNull(l), ai ? &obj<AccessInfo>(ai) : nullptr, aiw ? &obj<AccessInfo>(aiw) : nullptr); })
 API(core, void*, AccessControlCardService_getSupportedFormatList, (void* p), { obj<AccessControlCardService>(p); return new std::vector<std::shared_ptr<Format>>(allFormats()); })
 // The Wiegand formats of HID's cards.
 API(core, void*, AccessControlCardService_getHIDWiegandFormatList, (void* p), {

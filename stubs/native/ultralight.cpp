@@ -445,7 +445,17 @@ class MifareUltralightCStorageCardService : public MifareUltralightStorageCardSe
     if (next && (!now || now->bytes != next->bytes)) commands().changeKey(next->bytes);
   }
 };
+// Topaz blocks are kept as Ultralight pages are (the managed build wraps it as the Ultralight service).
+class TopazStorageCardService : public MifareUltralightStorageCardService {
+ public:
+  NAMES(TopazStorageCardService, MifareUltralightStorageCardService)
+  using MifareUltralightStorageCardService::MifareUltralightStorageCardService;
+};
+REGISTER(cardServices, std::to_string(CST_STORAGE) + ":Topaz", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<TopazStorageCardService>(c); })
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":MifareUltralight", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<MifareUltralightStorageCardService>(c); })
+REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":MifareUltralight", newAccessControlCardService)
+REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":MifareUltralightC", newAccessControlCardService)
+REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":Topaz", newAccessControlCardService)
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":MifareUltralightC", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<MifareUltralightCStorageCardService>(c); })
 
 // ---- exports ----
