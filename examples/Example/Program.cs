@@ -24,3 +24,9 @@ var wiegand = new Wiegand26Format();
 wiegand.setFacilityCode(18);
 ((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
 Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
+var ultralightReader = LibLogicalAccess.Reader.PCSCReaderUnit.createPCSCReaderUnit("Stand-in PC/SC Reader 0");
+ultralightReader.setCardType("MifareUltralight");
+var pages = ultralightReader.waitInsertion(100) && ultralightReader.connect() ? ((LibLogicalAccess.Card.MifareUltralightChip)ultralightReader.getSingleChip()).getMifareUltralightCommands() : null;
+int lastPage = 3 + (bytes.Count + 3) / 4;  // the input from page 4 on, its last page filled with zeros
+pages.writePages(4, lastPage, new ByteVector(bytes.Concat(new byte[(lastPage - 3) * 4 - bytes.Count]).ToArray()));
+Console.WriteLine($"ultralight: {BufferHelper.getHex(pages.readPages(4, lastPage))} (pages 4-{lastPage})");
