@@ -52,6 +52,30 @@ public class UltralightTests {
     Assert.Equal(Hex(tlv), Hex(back));
     Assert.Equal(Hex(ndef.encode()), Hex(NdefMessage.TLVToNdefMessage(back).encode()));
     Assert.Equal("0000", Hex(Bytes(chip.getMifareUltralightCommands().readPage(4).Take(2).ToArray())));  // bytes before the offset kept
+    storage.erase(location, null);
+    Assert.Equal("00000000", Hex(chip.getMifareUltralightCommands().readPage(4)));
+  }
+
+  [Fact]
+  public void AccessInfoAndLocationSurviveTheirXml() {
+    var ai = new MifareUltralightCAccessInfo();
+    ai.lockPage = true;
+    ai.key = new TripleDESKey("00 01 02 03 04 05 06 07 08 09 0A 0B 0C 0D 0E 0F");
+    var back = new MifareUltralightCAccessInfo();
+    back.unSerialize(ai.serialize(), "");
+    Assert.True(back.lockPage);
+    Assert.Equal(ai.key.getData(), back.key.getData());
+    Assert.True(back.IsEqual(ai));
+    Assert.False(back.IsEqual(new MifareUltralightCAccessInfo()));
+
+    var location = new MifareUltralightLocation();
+    location.page = 7;
+    location.byte_ = 3;
+    var read = new MifareUltralightLocation();
+    read.unSerialize(location.serialize(), "");
+    Assert.Equal(7, read.page);
+    Assert.Equal(3, read.byte_);
+    Assert.True(read.IsEqual(location));
   }
 
   [Fact]
