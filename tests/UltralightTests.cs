@@ -111,6 +111,18 @@ public class UltralightTests {
     Assert.Equal("09080706", Hex(commands.readPage(0x10)));
   }
 
+  [Theory]
+  [InlineData("HID Global OMNIKEY 5021 CL 0", "MifareUltralightCOmnikeyXX21Commands")]
+  [InlineData("HID Global OMNIKEY 5022 Smart Card Reader 0", "MifareUltralightCOmnikeyXX22Commands")]
+  [InlineData("ACS ACR122U PICC Interface 0", "MifareUltralightCACSACRCommands")]
+  [InlineData("SCM Microsystems SCL011 Contactless Reader 0", "MifareUltralightCPCSCCommands")]
+  public void EachReaderFamilyAuthenticatesAnUltralightCWithItsOwnCommands(string readerName, string commandsClass) {
+    var chip = Assert.IsType<MifareUltralightCChip>(Insert(readerName, "MifareUltralightC"));
+    Assert.Equal(commandsClass, chip.getCommands().GetType().Name);
+    chip.getMifareUltralightCCommands().authenticate(chip.getDefaultKey());
+    Assert.Equal(4, chip.getMifareUltralightCommands().readPage(0x2B).Count);
+  }
+
   [Fact]
   public void UltralightCChangeKeyThenAuthenticateWithTheNewKey() {
     var chip = InsertUltralightC();
