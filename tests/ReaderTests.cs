@@ -37,6 +37,13 @@ public class ReaderTests {
     Assert.Equal("GenericTag", probe.guessCardType());
     Assert.False(probe.is_desfire());
     Assert.False(probe.maybe_mifare_classic());
+
+    // The reader's configuration survives its XML.
+    var configuration = (OmnikeyXX21ReaderUnitConfiguration)reader.getConfiguration();
+    configuration.setUseSecureMode(true);
+    ReaderUnit copy = Reader("HID Global OMNIKEY 5021");
+    copy.unSerialize(reader.serialize(), "");
+    Assert.True(((OmnikeyXX21ReaderUnitConfiguration)copy.getConfiguration()).getUseSecureMode());
   }
 
   [Fact]
