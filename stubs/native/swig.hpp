@@ -8,6 +8,7 @@
 #include <cstdint>
 #include <map>
 #include <memory>
+#include <mutex>
 #include <stdexcept>
 #include <string>
 #include <vector>
@@ -49,7 +50,9 @@ template <class T> void* hold(std::shared_ptr<T> o) { return o ? new std::shared
 // A result handed out without ownership: one holder per object, kept for the process.
 template <class T> void* view(std::shared_ptr<T> o) {
   static std::map<T*, std::shared_ptr<T>*> held;
+  static std::mutex lock;
   if (!o) return nullptr;
+  std::lock_guard<std::mutex> guard(lock);
   auto& h = held[o.get()];
   if (!h) h = new std::shared_ptr<T>(o);
   return h;
