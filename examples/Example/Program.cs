@@ -30,3 +30,9 @@ var pages = ultralightReader.waitInsertion(100) && ultralightReader.connect() ? 
 int lastPage = 3 + (bytes.Count + 3) / 4;  // the input from page 4 on, its last page filled with zeros
 pages.writePages(4, lastPage, new ByteVector(bytes.Concat(new byte[(lastPage - 3) * 4 - bytes.Count]).ToArray()));
 Console.WriteLine($"ultralight: {BufferHelper.getHex(pages.readPages(4, lastPage))} (pages 4-{lastPage})");
+var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
+pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
+if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
+  Chip chip = pcscReader.getSingleChip();
+  Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
+}
