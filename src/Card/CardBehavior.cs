@@ -1,7 +1,7 @@
 namespace LibLogicalAccess.Card {
 
 /// <summary>
-/// How a storage service goes about a read or a write: the card type's default way.
+/// How a storage service may act on the card while it reads or writes (flags).
 /// </summary>
 public enum CardBehavior {
   CB_DEFAULT = 0
