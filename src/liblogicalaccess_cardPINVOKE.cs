@@ -263,6 +263,8 @@ class liblogicalaccess_cardPINVOKE : SWIGModule<liblogicalaccess_cardPINVOKE> {
   [DllImport(Lib)] public static extern IntPtr new_MifareUltralightLocation();
   [DllImport(Lib)] public static extern IntPtr new_TopazAccessInfo();
   [DllImport(Lib)] public static extern IntPtr new_TopazChip();
+  [DllImport(Lib)] public static extern IntPtr StorageCardService_readData(HandleRef arg0, HandleRef arg1, HandleRef arg2, uint arg3, int arg4);
+  [DllImport(Lib)] public static extern void StorageCardService_writeData(HandleRef arg0, HandleRef arg1, HandleRef arg2, HandleRef arg3, HandleRef arg4, int arg5);
 
 }
 

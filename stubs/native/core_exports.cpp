@@ -238,6 +238,9 @@ static Location* locationOf(void* l) { return l ? &obj<Location>(l) : nullptr; }
 static AccessInfo* accessInfoOf(void* a) { return a ? &obj<AccessInfo>(a) : nullptr; }
 DELETE_SHARED(card, StorageCardService) UPCAST(card, StorageCardService, CardService)
 API(card, void, StorageCardService_erase, (void* p, void* l, void* a), { obj<StorageCardService>(p).erase(locationOf(l), accessInfoOf(a)); })
+API(card, void*, StorageCardService_readData, (void* p, void* l, void* a, unsigned n, int b), { return new ByteVector(obj<StorageCardService>(p).readData(locationOf(l), accessInfoOf(a), n, b)); })
+API(card, void, StorageCardService_writeData, (void* p, void* l, void* a, void* aw, void* d, int b), {
+  obj<StorageCardService>(p).writeData(locationOf(l), accessInfoOf(a), accessInfoOf(aw), ref<ByteVector>(d), b); })
 API(card, void*, StorageCardService_readDataHeader, (void* p, void* l, void* a), { return new ByteVector(obj<StorageCardService>(p).readDataHeader(locationOf(l), accessInfoOf(a))); })
 DELETE_SHARED(card, ISO7816Commands) UPCAST(card, ISO7816Commands, Commands)
 API(core, char*, XmlSerializable_serializeWithHeaders, (void* p), { return returnString(obj<XmlSerializable>(p).serialize()); })
