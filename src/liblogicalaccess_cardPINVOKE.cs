@@ -52,6 +52,34 @@ class liblogicalaccess_cardPINVOKE : SWIGModule<liblogicalaccess_cardPINVOKE> {
   [DllImport(Lib)] public static extern bool SeosKey_IsEqual(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern bool SeosKey_IsDifferent(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern string SeosKey_SeosKeyTypeStr(int arg0);
+  [DllImport(Lib)] public static extern byte ChangeKeyDiversification_divInputSize_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyDiversification_divInputSize_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern IntPtr ChangeKeyDiversification_divInput_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyDiversification_divInput_set(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern int ChangeKeyDiversification_divType_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyDiversification_divType_set(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyDiversification_diversifyCurrent_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyDiversification_diversifyCurrent_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyDiversification_diversifyNew_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyDiversification_diversifyNew_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_currentKeySlotNo_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_currentKeySlotNo_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_currentKeySlotV_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_currentKeySlotV_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_desfireNumber_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_desfireNumber_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_isMasterKey_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_isMasterKey_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_newKeySlotNo_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_newKeySlotNo_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_newKeySlotV_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_newKeySlotV_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern byte ChangeKeyInfo_oldKeyInvolvement_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void ChangeKeyInfo_oldKeyInvolvement_set(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern void delete_ChangeKeyDiversification(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_ChangeKeyInfo(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_ChangeKeyDiversification();
+  [DllImport(Lib)] public static extern IntPtr new_ChangeKeyInfo();
 
 }
 

@@ -10,3 +10,7 @@ ByteVector digest(const char* name, const ByteVector& b);
 ByteVector blockCipher(bool encrypt, const std::string& algorithm, const std::string& mode, const ByteVector& key, const ByteVector& data, const ByteVector& iv = {});
 // The CMAC (NIST SP 800-38B) of data, full length.
 ByteVector cmac(const std::string& algorithm, const ByteVector& key, const ByteVector& data);
+// An OpenSSLSymmetricCipher handle's algorithm ("AES" or "DES"; "" for a null handle), and a new
+// handle of a CBC cipher of an algorithm (for the DESFire crypto's cipher).
+std::string cipherAlgorithm(void* cipherHandle);
+void* newCipherHandle(const std::string& algorithm);

@@ -552,3 +552,8 @@ API(iks, void, SignatureResult_Description_run_uuid_set, (void* p, void* v), { r
 API(iks, void*, SignatureResult_Description_run_uuid_get, (void* p), { return &ref<Description>(p).run_uuid; })
 API(iks, void, SignatureResult_Description_timestamp_set, (void* p, uint32_t v), { ref<Description>(p).timestamp = v; })
 API(iks, uint32_t, SignatureResult_Description_timestamp_get, (void* p), { return ref<Description>(p).timestamp; })
+
+std::string cipherAlgorithm(void* p) { return p ? (obj<OpenSSLSymmetricCipher>(p).algorithm == OpenSSLSymmetricCipher::AES ? "AES" : "DES") : ""; }
+void* newCipherHandle(const std::string& algorithm) {
+  return hold(std::make_shared<OpenSSLSymmetricCipher>(algorithm == "AES" ? OpenSSLSymmetricCipher::AES : OpenSSLSymmetricCipher::DES, OpenSSLSymmetricCipher::CBC));
+}

@@ -30,3 +30,46 @@ class KeyStorage : public XmlSerializable {
  public:
   virtual int getType() = 0;
 };
+
+// A key that also has a type (the cipher it is for), whose name it writes in XML.
+template <class Self> class TypedKey : public Key {
+ public:
+  int type = 0;
+  using Key::Key;
+  static std::string typeStr(int t) {
+    for (auto& [value, name, length] : Self::types) if (value == t) return name;
+    throw std::invalid_argument("unknown key type " + std::to_string(t));
+  }
+  static int typeOf(const std::string& s) {
+    for (auto& [value, name, length] : Self::types) if (name == s) return value;
+    throw std::invalid_argument("unknown key type " + s);
+  }
+  // A new type keeps the key's bytes, cut or filled with zeros to the type's length.
+  virtual void setKeyType(int t) {
+    typeStr(t);
+    for (auto& [value, name, length] : Self::types) if (value == t) { expected = length; bytes.resize(length); }
+    type = t;
+  }
+  bool isEqual(void* other) { return other && equal(obj<Self>(other)); }
+  virtual bool equal(Self& o) { return type == o.type && bytes == o.bytes; }
+  void serializeFields(xmlNodePtr node) override { addChild(node, "KeyType", typeStr(type)); Key::serializeFields(node); }
+  void unSerializeFields(xmlNodePtr node) override { setKeyType(typeOf(childText(node, "KeyType"))); Key::unSerializeFields(node); }
+};
+
+struct KeyTypeInfo { int value; std::string name; size_t length; };
+
+class DESFireKey : public TypedKey<DESFireKey> {
+ public:
+  static inline const KeyTypeInfo types[] = {{0x00, "DES", 16}, {0x40, "3K3DES", 24}, {0x80, "AES", 16}};
+  unsigned char version = 0;
+  DESFireKey() : TypedKey(16) {}
+  std::string getDefaultXmlNodeName() override { return "DESFireKey"; }
+  bool equal(DESFireKey& o) override { return version == o.version && TypedKey::equal(o); }
+  void serializeFields(xmlNodePtr node) override { TypedKey::serializeFields(node); addChild(node, "KeyVersion", std::to_string(version)); }
+  void unSerializeFields(xmlNodePtr node) override {
+    TypedKey::unSerializeFields(node);
+    unsigned long long v = childNumber(node, "KeyVersion");
+    if (v > 255) throw std::invalid_argument("key version out of range");
+    version = v;
+  }
+};
