@@ -10,18 +10,11 @@
 #include <cstring>
 #include "bits.hpp"
 #include "cipher.hpp"
+#include "desfire.hpp"
 #include "sam.hpp"
 
-// The DESFire key's type and version, through its own exports (keys.cpp).
-extern "C" int DESFireKey_getKeyType(void* p);
-extern "C" unsigned char DESFireKey_getKeyVersion(void* p);
-static const int DESFIRE_AES = 0x80;
-
-static ByteVector cat(ByteVector a, const ByteVector& b) { a.insert(a.end(), b.begin(), b.end()); return a; }
-static ByteVector part(const ByteVector& v, size_t from, size_t n) {
-  if (from + n > v.size()) throw std::runtime_error("the SAM's answer is too short");
-  return ByteVector(v.begin() + from, v.begin() + from + n);
-}
+using desfire::cat;
+using desfire::part;
 static ByteVector rotl2(const ByteVector& v) { return cat(part(v, 2, v.size() - 2), part(v, 0, 2)); }
 static ByteVector xorOf(ByteVector a, const ByteVector& b) { for (size_t i = 0; i < a.size(); ++i) a[i] ^= b[i]; return a; }
 // The SAM's truncated MAC: the odd bytes of the CMAC.
@@ -294,9 +287,9 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     return part(a, 0, a.size() - 2);
   }
   // The host's side of the exchange, with the host's copy of the key.
-  void authenticate(unsigned char ins, unsigned char p1, const ByteVector& first, void* desfireKey) {
-    ByteVector key = obj<Key>(desfireKey).bytes;
-    if (DESFireKey_getKeyType(desfireKey) != DESFIRE_AES || key.size() != 16) throw std::invalid_argument("the SAM authenticates hosts with AES keys");
+  void authenticate(unsigned char ins, unsigned char p1, const ByteVector& first, DESFireKey& desfireKey) {
+    ByteVector key = desfireKey.bytes;
+    if (desfireKey.type != desfire::KT_AES) throw std::invalid_argument("the SAM authenticates hosts with AES keys");
     ByteVector p1pad{p1, 0, 0, 0};
     ByteVector rnd2 = part(command(ins, p1, first), 0, 12), rnd1 = randomBytes(12);
     ByteVector a = command(ins, p1, cat(mact(key, cat(rnd2, p1pad)), rnd1));
@@ -306,15 +299,14 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     a = command(ins, p1, blockCipher(true, "AES", "CBC", kxe, cat(rndA, rotl2(rndB))));
     if (blockCipher(false, "AES", "CBC", kxe, part(a, 0, 16)) != rotl2(rndA)) throw std::runtime_error("the SAM did not prove the key");
   }
-  void authenticateHost(void* key, unsigned char keyno) {
-    unsigned char v = DESFireKey_getKeyVersion(key);
-    authenticate(0xA4, 0x00, {keyno, v, 0x00}, key);
-    hostKey = obj<Key>(key).bytes;
-    hostKeyVersion = v;
+  void authenticateHost(DESFireKey& key, unsigned char keyno) {
+    authenticate(0xA4, 0x00, {keyno, key.version, 0x00}, key);
+    hostKey = key.bytes;
+    hostKeyVersion = key.version;
   }
-  void lockUnlock(void* key, int mode, unsigned char keyno, unsigned char unlockkeyno, unsigned char unlockkeyversion) {
+  void lockUnlock(DESFireKey& key, int mode, unsigned char keyno, unsigned char unlockkeyno, unsigned char unlockkeyversion) {
     if (mode < 0 || mode > 2) throw std::invalid_argument("unknown lock mode " + std::to_string(mode));
-    ByteVector first{keyno, DESFireKey_getKeyVersion(key)};
+    ByteVector first{keyno, key.version};
     if (mode == 2) first = cat(first, {unlockkeyno, unlockkeyversion});
     authenticate(0x10, mode, first, key);
   }
@@ -327,16 +319,16 @@ class SAMKeyEntrySETAV2Commands : public Commands {
   }
   KeyEntryAV2Information& hostEntry() { auto& c = host(); return samEntry(c, c.session["host"][0]); }
   // key: the host's key that the change is made under, the one of the host session.
-  void requireHostKey(void* key) {
+  void requireHostKey(DESFireKey& key) {
     host();
-    if (obj<Key>(key).bytes != hostKey || DESFireKey_getKeyVersion(key) != hostKeyVersion) throw std::runtime_error("the key is not the host session's key");
+    if (key.bytes != hostKey || key.version != hostKeyVersion) throw std::runtime_error("the key is not the host session's key");
   }
   void requireChangeKey(unsigned char no, unsigned char v, const std::string& what) {
     auto& s = card().session["host"];
     if (s[0] != no || s[1] != v) throw std::runtime_error("the host session is not authenticated with the change key of " + what);
   }
 
-  void changeKeyEntry(unsigned char keyno, AV2SAMKeyEntry& entry, void* key) {
+  void changeKeyEntry(unsigned char keyno, AV2SAMKeyEntry& entry, DESFireKey& key) {
     requireHostKey(key);
     auto& c = card();
     auto& e = samEntry(c, keyno);
@@ -364,7 +356,7 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     if (m.refkeykuc) e.kuc = n.kuc;
     if (m.updateset) e.set[0] = (n.set[0] & ~0x38) | (e.set[0] & 0x38), e.set[1] = n.set[1], e.ExtSET = n.ExtSET;
   }
-  void changeKUCEntry(unsigned char kucno, SAMKucEntry& entry, void* key) {
+  void changeKUCEntry(unsigned char kucno, SAMKucEntry& entry, DESFireKey& key) {
     requireHostKey(key);
     auto& k = samKuc(card(), kucno);
     requireChangeKey(k.keynockuc, k.keyvckuc, "KUC entry " + std::to_string(kucno));
@@ -413,6 +405,33 @@ class SAMKeyEntrySETAV2Commands : public Commands {
   ByteVector dumpSessionKey() {
     if (!(hostEntry().set[0] & SET0_DUMP_SESSION_KEY)) throw std::runtime_error("the SET of the host key does not allow dumping the session key");
     return card().session["Ke"];
+  }
+  // DESFire's ChangeKey cryptogram (EV1 secure messaging) for the key of a key entry, enciphered
+  // with the host session's key: the stand-in SAM has no PICC authentication of its own.
+  ByteVector piccKey(unsigned char no, unsigned char v, bool diversify, ChangeKeyDiversification& div, int& type) {
+    auto& c = card();
+    auto& e = samEntry(c, no);
+    if (e.set[1] & SET1_DISABLE_KEY_ENTRY) throw std::runtime_error("key entry " + std::to_string(no) + " is disabled");
+    const int types[] = {desfire::KT_DES, 0, 0, desfire::KT_3K3DES, desfire::KT_AES};
+    type = types[setKeyType(e.set)];
+    ByteVector key = samKey(c, no, v);
+    if (diversify && div.divType == 1) key = desfire::diversify(type, key, div.input());
+    return desfire::versioned(type, key, v);
+  }
+  ByteVector changeKeyPICC(ChangeKeyInfo& info, ChangeKeyDiversification& div) {
+    auto& c = host();
+    if (samEntry(c, info.newKeySlotNo).set[1] & SET1_DISABLE_WRITE_KEY_TO_PICC)
+      throw std::runtime_error("the SET of key entry " + std::to_string(info.newKeySlotNo) + " disables writing its key to a PICC");
+    int type = 0, oldType = 0;
+    ByteVector newKey = piccKey(info.newKeySlotNo, info.newKeySlotV, div.diversifyNew, div, type), oldKey;
+    if (info.oldKeyInvolvement) {
+      oldKey = piccKey(info.currentKeySlotNo, info.currentKeySlotV, div.diversifyCurrent, div, oldType);
+      if (oldKey.size() != newKey.size()) throw std::invalid_argument("the current and new keys differ in length");
+    }
+    desfire::Session s;
+    s.active = true, s.method = desfire::ISO, s.keyType = desfire::KT_AES, s.key = c.session["Ke"], s.iv = ByteVector(16);
+    unsigned char keyNoByte = info.desfireNumber | (info.isMasterKey ? type : 0);
+    return desfire::changeKeyCryptogram(s, keyNoByte, type, newKey, info.newKeySlotV, oldKey, !info.oldKeyInvolvement);
   }
   void selectApplication(const ByteVector& aid) {
     if (aid.size() != 3) throw std::invalid_argument("a DESFire application identifier is 3 bytes long");
@@ -543,9 +562,9 @@ DELETE_SHARED(reader, SAMKeyEntrySETAV2Commands) UPCAST(reader, SAMKeyEntrySETAV
 API(reader, void*, SAMKeyEntrySETAV2Commands_getVersion, (void* p), { return new SAMVersion(obj<SAMCommands>(p).getVersion()); })
 API(reader, void*, SAMKeyEntrySETAV2Commands_getKeyEntry, (void* p, unsigned char n), { return obj<SAMCommands>(p).getKeyEntry(n); })
 API(reader, void*, SAMKeyEntrySETAV2Commands_getKUCEntry, (void* p, unsigned char n), { return obj<SAMCommands>(p).getKUCEntry(n); })
-API(reader, void, SAMKeyEntrySETAV2Commands_changeKeyEntry, (void* p, unsigned char n, void* e, void* k), { obj<SAMCommands>(p).changeKeyEntry(n, ref<AV2SAMKeyEntry>(e), k); })
-API(reader, void, SAMKeyEntrySETAV2Commands_changeKUCEntry, (void* p, unsigned char n, void* e, void* k), { obj<SAMCommands>(p).changeKUCEntry(n, ref<SAMKucEntry>(e), k); })
-API(reader, void, SAMKeyEntrySETAV2Commands_authenticateHost, (void* p, void* k, unsigned char n), { obj<SAMCommands>(p).authenticateHost(k, n); })
+API(reader, void, SAMKeyEntrySETAV2Commands_changeKeyEntry, (void* p, unsigned char n, void* e, void* k), { obj<SAMCommands>(p).changeKeyEntry(n, ref<AV2SAMKeyEntry>(e), obj<DESFireKey>(k)); })
+API(reader, void, SAMKeyEntrySETAV2Commands_changeKUCEntry, (void* p, unsigned char n, void* e, void* k), { obj<SAMCommands>(p).changeKUCEntry(n, ref<SAMKucEntry>(e), obj<DESFireKey>(k)); })
+API(reader, void, SAMKeyEntrySETAV2Commands_authenticateHost, (void* p, void* k, unsigned char n), { obj<SAMCommands>(p).authenticateHost(obj<DESFireKey>(k), n); })
 API(reader, char*, SAMKeyEntrySETAV2Commands_getSAMTypeFromSAM, (void* p), { return returnString(obj<SAMCommands>(p).getSAMTypeFromSAM()); })
 API(reader, void, SAMKeyEntrySETAV2Commands_disableKeyEntry, (void* p, unsigned char n), { obj<SAMCommands>(p).disableKeyEntry(n); })
 API(reader, void, SAMKeyEntrySETAV2Commands_selectApplication, (void* p, void* aid), { obj<SAMCommands>(p).selectApplication(ref<ByteVector>(aid)); })
@@ -553,7 +572,8 @@ API(reader, void*, SAMKeyEntrySETAV2Commands_dumpSessionKey, (void* p), { return
 API(reader, void, SAMKeyEntrySETAV2Commands_loadInitVector, (void* p, void* iv), { obj<SAMCommands>(p).loadInitVector(ref<ByteVector>(iv)); })
 API(reader, void*, SAMKeyEntrySETAV2Commands_decipherData, (void* p, void* d, unsigned last), { return new ByteVector(obj<SAMCommands>(p).cipher(false, ref<ByteVector>(d), last)); })
 API(reader, void*, SAMKeyEntrySETAV2Commands_encipherData, (void* p, void* d, unsigned last), { return new ByteVector(obj<SAMCommands>(p).cipher(true, ref<ByteVector>(d), last)); })
-API(reader, void, SAMKeyEntrySETAV2Commands_lockUnlock, (void* p, void* k, int mode, unsigned char n, unsigned char un, unsigned char uv), { obj<SAMCommands>(p).lockUnlock(k, mode, n, un, uv); })
+API(reader, void*, SAMKeyEntrySETAV2Commands_changeKeyPICC, (void* p, void* i, void* d), { return new ByteVector(obj<SAMCommands>(p).changeKeyPICC(ref<ChangeKeyInfo>(i), ref<ChangeKeyDiversification>(d))); })
+API(reader, void, SAMKeyEntrySETAV2Commands_lockUnlock, (void* p, void* k, int mode, unsigned char n, unsigned char un, unsigned char uv), { obj<SAMCommands>(p).lockUnlock(obj<DESFireKey>(k), mode, n, un, uv); })
 // A raw APDU to the SAM and its answer; first and last (command chaining) ask nothing more of one APDU.
 API(reader, void*, SAMKeyEntrySETAV2Commands_transmit__SWIG_0, (void* p, void* c, unsigned, unsigned), { return new ByteVector(obj<SAMCommands>(p).send(ref<ByteVector>(c))); })
 API(reader, void*, SAMKeyEntrySETAV2Commands_transmit__SWIG_1, (void* p, void* c, unsigned), { return new ByteVector(obj<SAMCommands>(p).send(ref<ByteVector>(c))); })
