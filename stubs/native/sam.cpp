@@ -251,12 +251,7 @@ static ByteVector samTransmit(StandInCard& c, const ByteVector& apdu) {
 }
 
 // ---- the chips ----
-// SAMChip: the chip of a SAM (the SAMAV2 card type's chip); SAMAV3Chip: the SAM AV3's.
-class SAMChip : public Chip {
- public:
-  NAMES(SAMChip, Chip)
-  using Chip::Chip;
-};
+// The SAMAV2 card type's chip is a SAMChip (core.hpp); SAMAV3Chip is the SAM AV3's.
 class SAMAV3Chip : public SAMChip {
  public:
   NAMES(SAMAV3Chip, SAMChip)
@@ -551,7 +546,6 @@ API(card, void*, SAMKucEntry_getKucEntryStruct, (void* p), { return new SAMKUCEn
 API(card, void, SAMKucEntry_setKucEntryStruct, (void* p, void* k), { ref<SAMKucEntry>(p).kuc = ref<SAMKUCEntryStruct>(k); })
 
 // Chips and commands (shared_ptr holders).
-DELETE_SHARED(card, SAMChip) UPCAST(card, SAMChip, Chip)
 DELETE_SHARED(card, SAMAV3Chip) UPCAST(card, SAMAV3Chip, SAMChip)
 API(card, void*, new_SAMAV3Chip__SWIG_0, (), { return hold(std::static_pointer_cast<SAMAV3Chip>(newChip("SAMAV3"))); })
 API(card, void*, new_SAMAV3Chip__SWIG_1, (const char* ct), { auto c = std::make_shared<SAMAV3Chip>(); c->cardType = str(ct); return hold(c); })
