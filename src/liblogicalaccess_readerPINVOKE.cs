@@ -247,6 +247,26 @@ class liblogicalaccess_readerPINVOKE : SWIGModule<liblogicalaccess_readerPINVOKE
   [DllImport(Lib)] public static extern IntPtr new_SCMReaderUnit(string arg0);
   [DllImport(Lib)] public static extern IntPtr new_SpringCardReaderUnit(string arg0);
   [DllImport(Lib)] public static extern IntPtr new_SpringCardResultChecker();
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_authenticateHost(HandleRef arg0, HandleRef arg1, byte arg2);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_changeKUCEntry(HandleRef arg0, byte arg1, HandleRef arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_changeKeyEntry(HandleRef arg0, byte arg1, HandleRef arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_changeKeyPICC(HandleRef arg0, HandleRef arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_decipherData(HandleRef arg0, HandleRef arg1, bool arg2);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_disableKeyEntry(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_dumpSessionKey(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_encipherData(HandleRef arg0, HandleRef arg1, bool arg2);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_getKUCEntry(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_getKeyEntry(HandleRef arg0, byte arg1);
+  [DllImport(Lib)] public static extern string SAMKeyEntrySETAV2Commands_getSAMTypeFromSAM(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_getVersion(HandleRef arg0);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_loadInitVector(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_lockUnlock(HandleRef arg0, HandleRef arg1, int arg2, byte arg3, byte arg4, byte arg5);
+  [DllImport(Lib)] public static extern void SAMKeyEntrySETAV2Commands_selectApplication(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_transmit__SWIG_0(HandleRef arg0, HandleRef arg1, bool arg2, bool arg3);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_transmit__SWIG_1(HandleRef arg0, HandleRef arg1, bool arg2);
+  [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_transmit__SWIG_2(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern void delete_SAMKeyEntrySETAV2Commands(HandleRef arg0);
 
 }
 

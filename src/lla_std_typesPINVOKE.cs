@@ -59,6 +59,12 @@ class lla_std_typesPINVOKE : SWIGModule<lla_std_typesPINVOKE> {
   [DllImport(Lib)] public static extern uint UIntCollection_getitem(HandleRef arg0, int arg1);
   [DllImport(Lib)] public static extern void UIntCollection_setitem(HandleRef arg0, int arg1, uint arg2);
   [DllImport(Lib)] public static extern void UIntCollection_Add(HandleRef arg0, uint arg1);
+  [DllImport(Lib)] public static extern void UCharCollectionCollection_Add(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern IntPtr UCharCollectionCollection_getitem(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern void UCharCollectionCollection_setitem(HandleRef arg0, int arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern int UCharCollectionCollection_size(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_UCharCollectionCollection(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_UCharCollectionCollection();
 
 }
 

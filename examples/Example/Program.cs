@@ -24,3 +24,10 @@ var wiegand = new Wiegand26Format();
 wiegand.setFacilityCode(18);
 ((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
 Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
+var samReader = new LibLogicalAccess.Reader.PCSCReaderUnit("Stand-in SAM reader");
+samReader.setCardType("SAMAV3");
+if (samReader.waitInsertion(100) && samReader.connect()) {
+  var sam = ((LibLogicalAccess.Card.SAMAV3Chip)samReader.getSingleChip()).getSAMAV3Commands();
+  var samVersion = sam.getVersion();
+  Console.WriteLine($"sam:        {sam.getSAMTypeFromSAM()}, hardware {samVersion.hardware.majorversion}.{samVersion.hardware.minorversion}, software {samVersion.software.majorversion}.{samVersion.software.minorversion}, serial {BitConverter.ToString(samVersion.manufacture.uniqueserialnumber).Replace("-", "")}");
+}
