@@ -58,13 +58,15 @@ enum { SET0_DUMP_SESSION_KEY = 0x01, SET1_DISABLE_KEY_ENTRY = 0x02, SET1_LOCK_KE
 static int setKeyType(const unsigned char* set) { return (set[0] >> 3) & 7; }
 
 // ---- key entries ----
-static const struct { int type; const char* name; size_t count, length; } samKeyTypes[] = {
-    {SAM_KEY_DES, "DES", 3, 16}, {SAM_KEY_3K3DES, "3K3DES", 2, 24}, {SAM_KEY_AES, "AES", 3, 16}};
-#define SAM_KEY_TYPE(t) \
-  [&]() -> auto& { for (auto& k : samKeyTypes) if (k.type == t) return k; throw std::invalid_argument("unknown SAM key type " + std::to_string(t)); }()
-std::string SAMBasicKeyEntry::typeStr(int type) { return SAM_KEY_TYPE(type).name; }
-size_t SAMBasicKeyEntry::keyCount(int type) { return SAM_KEY_TYPE(type).count; }
-size_t SAMBasicKeyEntry::keyLength(int type) { return SAM_KEY_TYPE(type).length; }
+struct SAMKeyShape { int type; const char* name; size_t count, length; };
+static const SAMKeyShape samKeyTypes[] = {{SAM_KEY_DES, "DES", 3, 16}, {SAM_KEY_3K3DES, "3K3DES", 2, 24}, {SAM_KEY_AES, "AES", 3, 16}};
+static const SAMKeyShape& shape(int type) {
+  for (auto& k : samKeyTypes) if (k.type == type) return k;
+  throw std::invalid_argument("unknown SAM key type " + std::to_string(type));
+}
+std::string SAMBasicKeyEntry::typeStr(int type) { return shape(type).name; }
+size_t SAMBasicKeyEntry::keyCount(int type) { return shape(type).count; }
+size_t SAMBasicKeyEntry::keyLength(int type) { return shape(type).length; }
 void SAMBasicKeyEntry::setKeyType(int type) { keys.assign(keyCount(type), ByteVector(keyLength(type))); keyType = type; }
 void SAMBasicKeyEntry::setKeysData(const std::vector<ByteVector>& k, int type) {
   if (k.size() != keyCount(type)) throw std::invalid_argument("a " + typeStr(type) + " key entry holds " + std::to_string(keyCount(type)) + " keys");
