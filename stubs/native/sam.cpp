@@ -15,13 +15,17 @@
 
 using desfire::cat;
 using desfire::part;
-static ByteVector rotl2(const ByteVector& v) { return cat(part(v, 2, v.size() - 2), part(v, 0, 2)); }
+static ByteVector rotl2(const ByteVector& v) { return desfire::rotl(desfire::rotl(v)); }
 static ByteVector xorOf(ByteVector a, const ByteVector& b) { for (size_t i = 0; i < a.size(); ++i) a[i] ^= b[i]; return a; }
 // The SAM's truncated MAC: the odd bytes of the CMAC.
 static ByteVector mact(const ByteVector& key, const ByteVector& data) {
   ByteVector m = cmac("AES", key, data), t;
   for (size_t i = 1; i < m.size(); i += 2) t.push_back(m[i]);
   return t;
+}
+// The key that enciphers the rest of the exchange, from both sides' first random numbers.
+static ByteVector exchangeKey(const ByteVector& key, const ByteVector& rnd1, const ByteVector& rnd2) {
+  return blockCipher(true, "AES", "ECB", key, cat(cat(cat(part(rnd1, 7, 5), part(rnd2, 7, 5)), xorOf(part(rnd1, 0, 5), part(rnd2, 0, 5))), {0x91}));
 }
 template <class T> ByteVector bytesOf(const T& s) { return ByteVector((const unsigned char*)&s, (const unsigned char*)&s + sizeof s); }
 template <class T> T structOf(const ByteVector& b) {
@@ -195,6 +199,7 @@ static ByteVector samAuthenticate(StandInCard& c, unsigned char ins, unsigned ch
     if (ins == 0x10 && !(e.set[1] & SET1_LOCK_KEY)) return sw(0x6982);
     if (ins == 0x10 && p1 == 0 && c.settings.count("unlock key") && c.settings["unlock key"] != ByteVector{keyno, keyv}) return sw(0x6982);
     if (e.kuc != 0xFF && le32(samKuc(c, e.kuc).curval) >= le32(samKuc(c, e.kuc).limit)) return sw(0x6985);
+    if (ins == 0xA4) c.authenticated.erase("host");  // a new host authentication ends the session
     ByteVector rnd2 = randomBytes(12);
     c.session["auth"] = cat({ins, p1, 1}, data);
     c.session["rnd2"] = rnd2;
@@ -205,7 +210,7 @@ static ByteVector samAuthenticate(StandInCard& c, unsigned char ins, unsigned ch
   if (state[2] == 1 && data.size() == 20) {  // step 2: the host's MAC of Rnd2, and Rnd1
     ByteVector rnd2 = c.session["rnd2"], rnd1 = part(data, 8, 12);
     if (part(data, 0, 8) != mact(key, cat(rnd2, p1pad))) { c.session.erase("auth"); return sw(0x6300); }
-    ByteVector kxe = blockCipher(true, "AES", "ECB", key, cat(cat(cat(part(rnd1, 7, 5), part(rnd2, 7, 5)), xorOf(part(rnd1, 0, 5), part(rnd2, 0, 5))), {0x91}));
+    ByteVector kxe = exchangeKey(key, rnd1, rnd2);
     ByteVector rndB = randomBytes(16);
     c.session["auth"][2] = 2;
     c.session["kxe"] = kxe;
@@ -291,7 +296,7 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     ByteVector rnd2 = part(command(ins, p1, first), 0, 12), rnd1 = randomBytes(12);
     ByteVector a = command(ins, p1, cat(mact(key, cat(rnd2, p1pad)), rnd1));
     if (part(a, 0, 8) != mact(key, cat(rnd1, p1pad))) throw std::runtime_error("the SAM's MAC does not match the host key");
-    ByteVector kxe = blockCipher(true, "AES", "ECB", key, cat(cat(cat(part(rnd1, 7, 5), part(rnd2, 7, 5)), xorOf(part(rnd1, 0, 5), part(rnd2, 0, 5))), {0x91}));
+    ByteVector kxe = exchangeKey(key, rnd1, rnd2);
     ByteVector rndB = blockCipher(false, "AES", "CBC", kxe, part(a, 8, 16)), rndA = randomBytes(16);
     a = command(ins, p1, blockCipher(true, "AES", "CBC", kxe, cat(rndA, rotl2(rndB))));
     if (blockCipher(false, "AES", "CBC", kxe, part(a, 0, 16)) != rotl2(rndA)) throw std::runtime_error("the SAM did not prove the key");
