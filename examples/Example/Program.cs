@@ -36,6 +36,7 @@ if (samReader.waitInsertion(100) && samReader.connect()) {
   var sam = ((LibLogicalAccess.Card.SAMAV3Chip)samReader.getSingleChip()).getSAMAV3Commands();
   var samVersion = sam.getVersion();
   Console.WriteLine($"sam:        {sam.getSAMTypeFromSAM()}, hardware {samVersion.hardware.majorversion}.{samVersion.hardware.minorversion}, software {samVersion.software.majorversion}.{samVersion.software.minorversion}, serial {BitConverter.ToString(samVersion.manufacture.uniqueserialnumber).Replace("-", "")}");
+}
 var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
 pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
 if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
