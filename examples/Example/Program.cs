@@ -30,6 +30,13 @@ var pages = ultralightReader.waitInsertion(100) && ultralightReader.connect() ? 
 int lastPage = 3 + (bytes.Count + 3) / 4;  // the input from page 4 on, its last page filled with zeros
 pages.writePages(4, lastPage, new ByteVector(bytes.Concat(new byte[(lastPage - 3) * 4 - bytes.Count]).ToArray()));
 Console.WriteLine($"ultralight: {BufferHelper.getHex(pages.readPages(4, lastPage))} (pages 4-{lastPage})");
+var samReader = new LibLogicalAccess.Reader.PCSCReaderUnit("Stand-in SAM reader");
+samReader.setCardType("SAMAV3");
+if (samReader.waitInsertion(100) && samReader.connect()) {
+  var sam = ((LibLogicalAccess.Card.SAMAV3Chip)samReader.getSingleChip()).getSAMAV3Commands();
+  var samVersion = sam.getVersion();
+  Console.WriteLine($"sam:        {sam.getSAMTypeFromSAM()}, hardware {samVersion.hardware.majorversion}.{samVersion.hardware.minorversion}, software {samVersion.software.majorversion}.{samVersion.software.minorversion}, serial {BitConverter.ToString(samVersion.manufacture.uniqueserialnumber).Replace("-", "")}");
+}
 var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
 pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
 if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
