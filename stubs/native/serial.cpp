@@ -9,16 +9,7 @@
 #include <openssl/hmac.h>
 #include "bits.hpp"
 #include "cipher.hpp"
-#include "core.hpp"
-
-// (until the core's view() reaches this branch)
-template <class T> void* view(std::shared_ptr<T> o) {
-  static std::map<T*, std::shared_ptr<T>*> held;
-  if (!o) return nullptr;
-  auto& h = held[o.get()];
-  if (!h) h = new std::shared_ptr<T>(o);
-  return h;
-}
+#include "pcsc.hpp"
 
 // ---- the commands that the stand-in serial readers understand (one byte, or the low byte of
 // an STid command code) and their answer status ----
@@ -103,7 +94,7 @@ class LengthBufferParser : public CircularBufferParser {
 // Gunnebo: STX, the payload in ASCII hex, ETX.
 class GunneboBufferParser : public CircularBufferParser {
  public:
-  static const unsigned char STX = 0x02, ETX = 0x03;
+  static constexpr unsigned char STX = 0x02, ETX = 0x03;
   ByteVector getValidBuffer(ByteVector& buffer) override {
     dropUntil(buffer, STX);
     auto end = std::find(buffer.begin(), buffer.end(), ETX);
@@ -114,7 +105,7 @@ class GunneboBufferParser : public CircularBufferParser {
 // STid STR: SOF, a two-byte length (big endian) of what follows up to the CRC, then the CRC (2).
 class STidSTRBufferParser : public CircularBufferParser {
  public:
-  static const unsigned char SOF = 0x02;
+  static constexpr unsigned char SOF = 0x02;
   ByteVector getValidBuffer(ByteVector& buffer) override {
     dropUntil(buffer, SOF);
     if (buffer.size() < 3) return {};
@@ -129,7 +120,7 @@ class STidSTRBufferParser : public CircularBufferParser {
 // passed over, and the search goes on after it.
 class OSDPBufferParser : public CircularBufferParser {
  public:
-  static const unsigned char SOM = 0x53;
+  static constexpr unsigned char SOM = 0x53;
   static bool valid(const ByteVector& f) {
     size_t n = f.size();
     if (f[4] & 0x04) return crc16(f.data(), n - 2, 0x1D0F) == (f[n - 2] | f[n - 1] << 8);
@@ -180,11 +171,12 @@ class SerialPortDataTransport : public DataTransport {
     received.clear();
     return connected = true;
   }
-  void disconnect() override { device.reset(); connected = false; }
+  void disconnect() override { device.reset(); connected = false; answers.clear(); }
   // What goes on the wire, and what comes off it (the Gunnebo transport adds and checks a checksum).
   virtual ByteVector toWire(const ByteVector& frame) { return frame; }
   virtual ByteVector fromWire(const ByteVector& frame) { return frame; }
-  ByteVector sendCommand(const ByteVector& command, long timeout) override;
+  void send(const ByteVector& data) override;
+  ByteVector receive(long timeout) override;
   std::string getDefaultXmlNodeName() override { return family + "SerialPortDataTransport"; }
   void serialize(xmlNodePtr parent) override { port->serialize(addChild(parent, getDefaultXmlNodeName())); }
   void unSerialize(xmlNodePtr node) override {
@@ -225,20 +217,31 @@ class SerialDevice {
   }
 };
 
-ByteVector SerialPortDataTransport::sendCommand(const ByteVector& command, long) {
+// The frame goes to the device on the port; its answer comes back in two pieces, as a port
+// delivers what has arrived so far.
+void SerialPortDataTransport::send(const ByteVector& data) {
   if (!connected) connect();
   auto r = reader.lock();
-  ByteVector wire = toWire(command);
+  lastCommand = toWire(data);
   // The device, set up as its transport is, takes off and adds what the transport adds.
-  ByteVector answer = device->answer(fromWire(wire), r.get());
-  if (!answer.empty()) answer = toWire(answer);
-  if (answer.empty()) throw std::runtime_error("the " + family + " reader on " + port->name + " did not answer");
-  // The answer arrives in two pieces; the parser finds the frame once the whole of it is there.
+  ByteVector answer = device->answer(fromWire(lastCommand), r.get());
+  if (answer.empty()) return;
+  answer = toWire(answer);
   size_t half = answer.size() / 2;
-  for (auto piece : {ByteVector(answer.begin(), answer.begin() + half), ByteVector(answer.begin() + half, answer.end())}) {
-    received.insert(received.end(), piece.begin(), piece.end());
+  answers.push_back(ByteVector(answer.begin(), answer.begin() + half));
+  answers.push_back(ByteVector(answer.begin() + half, answer.end()));
+}
+
+// The pieces that have arrived go to the buffer, and the parser finds the frame once the whole of it is there.
+ByteVector SerialPortDataTransport::receive(long) {
+  while (!answers.empty()) {
+    received.insert(received.end(), answers.front().begin(), answers.front().end());
+    answers.erase(answers.begin());
     ByteVector frame = parser->getValidBuffer(received);
-    if (!frame.empty()) return fromWire(frame);
+    if (!frame.empty()) {
+      lastResult = frame;
+      return fromWire(frame);
+    }
   }
   throw std::runtime_error("no whole frame came from the " + family + " reader on " + port->name);
 }
@@ -262,7 +265,7 @@ static ByteVector elatecPayload(const ByteVector& f) {
 }
 
 // ---- Deister: STX, LEN (the payload's bytes), the payload, BCC (XOR of LEN and the payload), ETX ----
-static const unsigned char DEISTER_STX = 0x02, DEISTER_ETX = 0x03;
+static constexpr unsigned char DEISTER_STX = 0x02, DEISTER_ETX = 0x03;
 static ByteVector deisterFrame(const ByteVector& payload) {
   if (payload.size() > 255) throw std::invalid_argument("a Deister frame holds at most 255 bytes");
   ByteVector f = cat({DEISTER_STX, (unsigned char)payload.size()}, payload);
@@ -378,33 +381,24 @@ enum STidCmdType { STID_CMD_READER = 0x00, STID_CMD_MIFARE_CLASSIC = 0x01, STID_
 enum STidCommunicationType { STID_RS232 = 0x00, STID_RS485 = 0x01 };
 enum STidCommunicationMode { STID_CM_PLAIN = 0x00, STID_CM_SIGNED = 0x01, STID_CM_CIPHERED = 0x02, STID_CM_CIPHERED_AND_SIGNED = 0x03 };
 
-// The keys of another part (keys.cpp) are made through its exports.
-extern "C" void* new_HMAC1Key__SWIG_0();
-extern "C" void delete_HMAC1Key(void*);
-extern "C" void* new_AES128Key__SWIG_0();
-extern "C" void delete_AES128Key(void*);
-static std::shared_ptr<Key> newKey(void* (*make)(), void (*free)(void*)) {
-  void* h = make();
-  auto k = sp<Key>(h);
-  free(h);
-  return k;
-}
-
-class STidSTRReaderUnitConfiguration : public ReaderUnitConfiguration {
+class STidSTRReaderUnitConfiguration : public ISO7816ReaderUnitConfiguration {
  public:
-  NAMES(STidSTRReaderUnitConfiguration, ReaderUnitConfiguration)
+  NAMES(STidSTRReaderUnitConfiguration, ISO7816ReaderUnitConfiguration)
   unsigned char address;
   int ctype, cmode;
-  std::shared_ptr<Key> hmacKey, aesKey;
+  std::shared_ptr<HMAC1Key> hmacKey;
+  std::shared_ptr<AES128Key> aesKey;
   bool pn532Direct;
-  STidSTRReaderUnitConfiguration() : ReaderUnitConfiguration("STidSTR") { resetConfiguration(); }
+  STidSTRReaderUnitConfiguration() : ISO7816ReaderUnitConfiguration("STidSTR") { resetConfiguration(); }
   void resetConfiguration() override {
+    ISO7816ReaderUnitConfiguration::resetConfiguration();
     address = 0, ctype = STID_RS232, cmode = STID_CM_PLAIN, pn532Direct = false;
-    hmacKey = newKey(new_HMAC1Key__SWIG_0, delete_HMAC1Key);
-    aesKey = newKey(new_AES128Key__SWIG_0, delete_AES128Key);
+    hmacKey = std::make_shared<HMAC1Key>();
+    aesKey = std::make_shared<AES128Key>();
   }
   std::string getDefaultXmlNodeName() override { return "STidSTRReaderUnitConfiguration"; }
   void serializeFields(xmlNodePtr node) override {
+    ISO7816ReaderUnitConfiguration::serializeFields(node);
     addChild(node, "RS485Address", std::to_string(address));
     addChild(node, "CommunicationType", std::to_string(ctype));
     addChild(node, "CommunicationMode", std::to_string(cmode));
@@ -413,6 +407,7 @@ class STidSTRReaderUnitConfiguration : public ReaderUnitConfiguration {
     addChild(node, "PN532Direct", pn532Direct ? "1" : "0");
   }
   void unSerializeFields(xmlNodePtr node) override {
+    ISO7816ReaderUnitConfiguration::unSerializeFields(node);
     address = childNumber(node, "RS485Address");
     ctype = childNumber(node, "CommunicationType");
     cmode = childNumber(node, "CommunicationMode");
@@ -474,9 +469,9 @@ struct STidLink {
   }
 };
 
-class STidSTRReaderCardAdapter : public ReaderCardAdapter {
+class STidSTRReaderCardAdapter : public ISO7816ReaderCardAdapter {
  public:
-  NAMES(STidSTRReaderCardAdapter, ReaderCardAdapter)
+  NAMES(STidSTRReaderCardAdapter, ISO7816ReaderCardAdapter)
   int type;
   bool iso7816;
   unsigned short lastCode = 0;
@@ -544,6 +539,8 @@ class STidSTRDevice : public SerialDevice {
 class STidSTRLEDBuzzerDisplay : public LEDBuzzerDisplay {
  public:
   NAMES(STidSTRLEDBuzzerDisplay, LEDBuzzerDisplay)
+  // Its own STid adapter, until one is set: a transport set on it leads to the reader.
+  STidSTRLEDBuzzerDisplay() { adapter = std::make_shared<STidSTRReaderCardAdapter>(); }
   std::shared_ptr<STidSTRReaderCardAdapter> stid() {
     auto a = std::dynamic_pointer_cast<STidSTRReaderCardAdapter>(adapter);
     if (!a) throw std::runtime_error("the LED and buzzer display has no STid STR reader card adapter");
@@ -565,9 +562,9 @@ class STidSTRLEDBuzzerDisplay : public LEDBuzzerDisplay {
 
 // ---- ISO 7816 OK5553: the APDU in ASCII: 't', its length and its bytes in hex, CR; the answer:
 // its length and its bytes in hex, CR LF ----
-class ISO7816OK5553ReaderCardAdapter : public ReaderCardAdapter {
+class ISO7816OK5553ReaderCardAdapter : public ISO7816ReaderCardAdapter {
  public:
-  NAMES(ISO7816OK5553ReaderCardAdapter, ReaderCardAdapter)
+  NAMES(ISO7816OK5553ReaderCardAdapter, ISO7816ReaderCardAdapter)
   ByteVector adaptCommand(const ByteVector& command) override {
     if (command.empty() || command.size() > 255) throw std::invalid_argument("an OK5553 command holds 1 to 255 bytes");
     std::string s = "t" + toHex({(unsigned char)command.size()}) + toHex(command) + "\r";
@@ -836,7 +833,7 @@ NEW_SHARED(reader, GunneboReaderCardAdapter, new_GunneboReaderCardAdapter)
 API(reader, unsigned char, GunneboReaderCardAdapter_STX_get, (), { return GunneboBufferParser::STX; })
 API(reader, unsigned char, GunneboReaderCardAdapter_ETX_get, (), { return GunneboBufferParser::ETX; })
 
-ADAPTER_EXPORTS(STidSTRReaderCardAdapter, ReaderCardAdapter)
+ADAPTER_EXPORTS(STidSTRReaderCardAdapter, ISO7816ReaderCardAdapter)
 API(reader, void*, new_STidSTRReaderCardAdapter__SWIG_0, (int type, unsigned iso), { return hold(std::make_shared<STidSTRReaderCardAdapter>(type, iso)); })
 API(reader, void*, new_STidSTRReaderCardAdapter__SWIG_1, (int type), { return hold(std::make_shared<STidSTRReaderCardAdapter>(type)); })
 API(reader, void*, new_STidSTRReaderCardAdapter__SWIG_2, (), { return hold(std::make_shared<STidSTRReaderCardAdapter>()); })
@@ -847,8 +844,26 @@ API(reader, void*, STidSTRReaderCardAdapter_sendCommand__SWIG_2, (void* p, void*
 API(reader, void*, STidSTRReaderCardAdapter_sendCommand__SWIG_3, (void* p, void* c), { return newBytes(obj<STidSTRReaderCardAdapter>(p).sendCommand(ref<ByteVector>(c))); })
 API(reader, void*, STidSTRReaderCardAdapter_calculateHMAC, (void* p, void* b), { return newBytes(obj<STidSTRReaderCardAdapter>(p).calculateHMAC(ref<ByteVector>(b))); })
 
-ADAPTER_EXPORTS(ISO7816OK5553ReaderCardAdapter, ReaderCardAdapter)
+ADAPTER_EXPORTS(ISO7816OK5553ReaderCardAdapter, ISO7816ReaderCardAdapter)
 NEW_SHARED(reader, ISO7816OK5553ReaderCardAdapter, new_ISO7816OK5553ReaderCardAdapter)
+// The APDU (CLA INS P1 P2, then Lc and the data, then Le, where given) through the adapter; the
+// answer's last two bytes are its status word.
+struct ISO7816Response { ByteVector data; unsigned char sw1 = 0, sw2 = 0; };  // as core_exports.cpp has it
+static void* apdu(void* p, ByteVector header, const unsigned char* data, unsigned length, int le) {
+  if (length && !data) throw std::invalid_argument("no APDU data");
+  if (data) header.insert(header.end(), data, data + length);
+  if (le >= 0) header.push_back(le);
+  ByteVector a = obj<ISO7816OK5553ReaderCardAdapter>(p).sendCommand(header);
+  if (a.size() < 2) throw std::runtime_error("the answer to the APDU has no status word");
+  return new ISO7816Response{ByteVector(a.begin(), a.end() - 2), a[a.size() - 2], a.back()};
+}
+typedef unsigned char u8;
+API(reader, void*, ISO7816OK5553ReaderCardAdapter_sendAPDUCommand__SWIG_0, (void* p, u8 cla, u8 ins, u8 p1, u8 p2, u8 lc, const u8* data, unsigned n, u8 le), { return apdu(p, {cla, ins, p1, p2, lc}, data, n, le); })
+API(reader, void*, ISO7816OK5553ReaderCardAdapter_sendAPDUCommand__SWIG_1, (void* p, u8 cla, u8 ins, u8 p1, u8 p2, u8 lc, const u8* data, unsigned n), { return apdu(p, {cla, ins, p1, p2, lc}, data, n, -1); })
+API(reader, void*, ISO7816OK5553ReaderCardAdapter_sendAPDUCommand__SWIG_2, (void* p, u8 cla, u8 ins, u8 p1, u8 p2, const u8* data, unsigned n), { return apdu(p, {cla, ins, p1, p2, (u8)n}, data, n, -1); })
+API(reader, void*, ISO7816OK5553ReaderCardAdapter_sendAPDUCommand__SWIG_3, (void* p, u8 cla, u8 ins, u8 p1, u8 p2, u8 le), { return apdu(p, {cla, ins, p1, p2}, nullptr, 0, le); })
+API(reader, void*, ISO7816OK5553ReaderCardAdapter_sendAPDUCommand__SWIG_4, (void* p, u8 cla, u8 ins, u8 p1, u8 p2, u8 lc, u8 le), { return apdu(p, {cla, ins, p1, p2, lc}, nullptr, 0, le); })
+API(reader, void*, ISO7816OK5553ReaderCardAdapter_sendAPDUCommand__SWIG_5, (void* p, u8 cla, u8 ins, u8 p1, u8 p2), { return apdu(p, {cla, ins, p1, p2}, nullptr, 0, -1); })
 
 // The STid STR LED and buzzer.
 UPCAST(reader, STidSTRLEDBuzzerDisplay, LEDBuzzerDisplay) DELETE_SHARED(reader, STidSTRLEDBuzzerDisplay)
@@ -874,7 +889,7 @@ CONFIGURATION_EXPORTS(ElatecReaderUnitConfiguration, ReaderUnitConfiguration)
 CONFIGURATION_EXPORTS(GunneboReaderUnitConfiguration, ReaderUnitConfiguration)
 CONFIGURATION_EXPORTS(DeisterReaderUnitConfiguration, ReaderUnitConfiguration)
 CONFIGURATION_EXPORTS(KeyboardReaderUnitConfiguration, ReaderUnitConfiguration)
-CONFIGURATION_EXPORTS(STidSTRReaderUnitConfiguration, ReaderUnitConfiguration)
+CONFIGURATION_EXPORTS(STidSTRReaderUnitConfiguration, ISO7816ReaderUnitConfiguration)
 #define FIELD(T, ret, Name, field) \
   API(reader, ret, T##_get##Name, (void* p), { return obj<T>(p).field; }) \
   API(reader, void, T##_set##Name, (void* p, ret v), { obj<T>(p).field = v; })
@@ -889,16 +904,15 @@ FIELD(STidSTRReaderUnitConfiguration, unsigned char, RS485Address, address)
 FIELD(STidSTRReaderUnitConfiguration, int, CommunicationType, ctype)
 FIELD(STidSTRReaderUnitConfiguration, int, CommunicationMode, cmode)
 FIELD(STidSTRReaderUnitConfiguration, unsigned, PN532Direct, pn532Direct)
-// The keys travel as their own key classes' handles (HMAC1Key, AES128Key: a Key at offset 0).
 API(reader, void*, STidSTRReaderUnitConfiguration_getHMACKey, (void* p), { return hold(obj<STidSTRReaderUnitConfiguration>(p).hmacKey); })
 API(reader, void*, STidSTRReaderUnitConfiguration_getAESKey, (void* p), { return hold(obj<STidSTRReaderUnitConfiguration>(p).aesKey); })
 API(reader, void, STidSTRReaderUnitConfiguration_setHMACKey, (void* p, void* k), {
   if (!k) throw std::invalid_argument("no HMAC key");
-  obj<STidSTRReaderUnitConfiguration>(p).hmacKey = sp<Key>(k);
+  obj<STidSTRReaderUnitConfiguration>(p).hmacKey = sp<HMAC1Key>(k);
 })
 API(reader, void, STidSTRReaderUnitConfiguration_setAESKey, (void* p, void* k), {
   if (!k) throw std::invalid_argument("no AES key");
-  obj<STidSTRReaderUnitConfiguration>(p).aesKey = sp<Key>(k);
+  obj<STidSTRReaderUnitConfiguration>(p).aesKey = sp<AES128Key>(k);
 })
 
 // Reader units and providers.
