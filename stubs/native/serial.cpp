@@ -13,7 +13,8 @@
 
 // ---- the commands that the stand-in serial readers understand (one byte, or the low byte of
 // an STid command code) and their answer status ----
-enum { CMD_PING = 0x01, CMD_SERIAL = 0x02, CMD_CARD = 0x10, CMD_TRANSMIT = 0x40, CMD_SET_PORT = 0x23, CMD_GET_PORT = 0x24 };
+enum { CMD_PING = 0x01, CMD_SERIAL = 0x02, CMD_CARD = 0x10, CMD_TRANSMIT = 0x40, CMD_SET_PORT = 0x23, CMD_GET_PORT = 0x24,
+       CMD_LCD_TEXT = 0x30, CMD_LCD_CLEAR = 0x31, CMD_LCD_GET = 0x32 };
 enum { STATUS_OK = 0x00, STATUS_NO_CARD = 0x01, STATUS_UNKNOWN_COMMAND = 0x02 };
 
 static std::string statusText(unsigned char status) {
@@ -192,6 +193,7 @@ class SerialDevice {
  public:
   std::string family, serial = toHex(randomBytes(4));
   bool red = false, green = false, buzzer = false;
+  std::map<unsigned char, ByteVector> lcd;  // the display's rows
   virtual ~SerialDevice() {}
   virtual ByteVector answer(const ByteVector& frame, ReaderUnit* reader) = 0;
   // A command (its code and data) acted on: the answer's status and data.
@@ -212,6 +214,12 @@ class SerialDevice {
         red = data[0], green = data[1], buzzer = data[2];
         return {STATUS_OK};
       case CMD_GET_PORT: return {STATUS_OK, red, green, buzzer};
+      case CMD_LCD_TEXT:
+        if (data.empty()) return {STATUS_UNKNOWN_COMMAND};
+        lcd[data[0]] = ByteVector(data.begin() + 1, data.end());
+        return {STATUS_OK};
+      case CMD_LCD_CLEAR: lcd.clear(); return {STATUS_OK};
+      case CMD_LCD_GET: return data.size() == 1 ? cat({STATUS_OK}, lcd[data[0]]) : ByteVector{STATUS_UNKNOWN_COMMAND};
     }
     return {STATUS_UNKNOWN_COMMAND};
   }
@@ -620,6 +628,21 @@ SERIAL_CONFIGURATION(Elatec)
 SERIAL_CONFIGURATION(Gunnebo)
 SERIAL_CONFIGURATION(Deister)
 
+// The display of a serial reader: each message and clear goes to the reader through its adapter.
+class SerialLCDDisplay : public LCDDisplay {
+ public:
+  void setMessage(unsigned char row, const std::string& message) override {
+    if (!adapter) throw std::runtime_error("the LCD display has no reader card adapter");
+    adapter->sendCommand(cat({CMD_LCD_TEXT, row}, ByteVector(message.begin(), message.end())));
+    rows[row] = message;
+  }
+  void clear() override {
+    if (!adapter) throw std::runtime_error("the LCD display has no reader card adapter");
+    adapter->sendCommand({CMD_LCD_CLEAR});
+    rows.clear();
+  }
+};
+
 // A reader on a serial port: what it says of the card in its field comes through its adapter,
 // its transport and the transport's parser.
 class SerialReaderUnit : public ReaderUnit {
@@ -627,6 +650,13 @@ class SerialReaderUnit : public ReaderUnit {
   SerialReaderUnit(std::shared_ptr<SerialPortDataTransport> t, std::shared_ptr<ReaderUnitConfiguration> c) {
     transport = t;
     configuration = c;
+  }
+  // A new unit, with its display on its default adapter.
+  template <class U> static std::shared_ptr<U> make(const std::string& port = "") {
+    auto u = std::make_shared<U>(port);
+    u->lcd = std::make_shared<SerialLCDDisplay>();
+    u->lcd->adapter = u->getDefaultReaderCardAdapter();
+    return u;
   }
   std::string getName() override { return transport ? transport->getName() : name; }
   std::string getConnectedName() override { return readerConnected ? getName() : ""; }
@@ -715,7 +745,7 @@ SERIAL_UNIT(Deister, DeisterSerialPortDataTransport)
       return true; \
     } \
     std::shared_ptr<ReaderUnit> createReaderUnit() override { \
-      auto unit = std::make_shared<Family##ReaderUnit>("/dev/ttyS" + std::to_string(ports++)); \
+      auto unit = SerialReaderUnit::make<Family##ReaderUnit>("/dev/ttyS" + std::to_string(ports++)); \
       add(unit); \
       return unit; \
     } \
@@ -919,7 +949,7 @@ API(reader, void, STidSTRReaderUnitConfiguration_setAESKey, (void* p, void* k), 
 static void* chipList(ReaderUnit& u) { return new std::vector<std::shared_ptr<Chip>>(u.getChipList()); }
 #define UNIT_EXPORTS(Family) \
   UPCAST(reader, Family##ReaderUnit, ReaderUnit) DELETE_SHARED(reader, Family##ReaderUnit) \
-  NEW_SHARED(reader, Family##ReaderUnit, new_##Family##ReaderUnit) \
+  API(reader, void*, new_##Family##ReaderUnit, (), { return hold(SerialReaderUnit::make<Family##ReaderUnit>()); }) \
   API(reader, char*, Family##ReaderUnit_getName, (void* p), { return returnString(obj<Family##ReaderUnit>(p).getName()); }) \
   API(reader, char*, Family##ReaderUnit_getConnectedName, (void* p), { return returnString(obj<Family##ReaderUnit>(p).getConnectedName()); }) \
   API(reader, void, Family##ReaderUnit_setCardType, (void* p, const char* t), { obj<Family##ReaderUnit>(p).setCardType(str(t)); }) \
