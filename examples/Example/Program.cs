@@ -24,3 +24,5 @@ var wiegand = new Wiegand26Format();
 wiegand.setFacilityCode(18);
 ((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
 Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
+var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
+Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
