@@ -6,6 +6,7 @@
 // its family on that port (one per family and port name). That stand-in reader reads each frame in
 // its family's layout, acts on the stand-in card that its reader unit holds, and answers in a frame,
 // which reaches the transport in two pieces, as a serial port delivers what has arrived so far.
+#include <mutex>
 #include <openssl/hmac.h>
 #include "bits.hpp"
 #include "cipher.hpp"
@@ -491,19 +492,18 @@ class STidSTRReaderCardAdapter : public ISO7816ReaderCardAdapter {
       if (auto c = std::dynamic_pointer_cast<STidSTRReaderUnitConfiguration>(r->configuration)) return *c;
     return *ownConfig;
   }
-  // The command: its code (2 bytes, big endian) and data; for an ISO 7816 adapter, an APDU for the card.
-  ByteVector adaptCommand(const ByteVector& command) override {
-    unsigned short code = CMD_TRANSMIT;
-    ByteVector data = command;
-    if (!iso7816) {
-      if (command.size() < 2) throw std::invalid_argument("an STid command starts with its two-byte code");
-      code = command[0] << 8 | command[1];
-      data.erase(data.begin(), data.begin() + 2);
-    }
+  // The frame of a command code and its data.
+  ByteVector frame(unsigned short code, const ByteVector& data) {
     if (data.size() > 0xFFFF) throw std::invalid_argument("the STid command's data is too long");
     lastCode = code;
     ByteVector m{(unsigned char)type, (unsigned char)(code >> 8), (unsigned char)code, (unsigned char)(data.size() >> 8), (unsigned char)data.size()};
     return STidLink{config()}.frame(config().cmode, cat(m, data));
+  }
+  // The command: its code (2 bytes, big endian) and data; for an ISO 7816 adapter, an APDU for the card.
+  ByteVector adaptCommand(const ByteVector& command) override {
+    if (iso7816) return frame(CMD_TRANSMIT, command);
+    if (command.size() < 2) throw std::invalid_argument("an STid command starts with its two-byte code");
+    return frame(command[0] << 8 | command[1], ByteVector(command.begin() + 2, command.end()));
   }
   ByteVector adaptAnswer(const ByteVector& answer) override {
     int mode;
@@ -516,13 +516,8 @@ class STidSTRReaderCardAdapter : public ISO7816ReaderCardAdapter {
     return ByteVector(m.begin() + 6, m.end());
   }
   ByteVector sendCode(unsigned short code, const ByteVector& data, long timeout) {
-    if (iso7816) {
-      bool was = iso7816;
-      iso7816 = false;
-      try { auto a = sendCommand(cat({(unsigned char)(code >> 8), (unsigned char)code}, data), timeout); iso7816 = was; return a; }
-      catch (...) { iso7816 = was; throw; }
-    }
-    return sendCommand(cat({(unsigned char)(code >> 8), (unsigned char)code}, data), timeout);
+    if (!transport) throw std::runtime_error("the reader card adapter has no data transport");
+    return adaptAnswer(transport->sendCommand(frame(code, data), timeout));
   }
   ByteVector calculateHMAC(const ByteVector& buf) { return STidLink{config()}.hmac(buf); }
 };
@@ -592,7 +587,9 @@ class ISO7816OK5553ReaderCardAdapter : public ISO7816ReaderCardAdapter {
 
 // ---- the devices on the ports ----
 std::shared_ptr<SerialDevice> serialDevice(const std::string& family, const std::string& port) {
+  static std::mutex lock;
   static std::map<std::string, std::shared_ptr<SerialDevice>> devices;
+  std::lock_guard<std::mutex> guard(lock);
   auto& d = devices[family + ":" + port];
   if (!d) {
     if (family == "Elatec") d = std::make_shared<FramingDevice<elatecFrame, elatecPayload>>();
