@@ -24,11 +24,11 @@ var wiegand = new Wiegand26Format();
 wiegand.setFacilityCode(18);
 ((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
 Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
-var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
-Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
 var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
 pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
 if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
   Chip chip = pcscReader.getSingleChip();
   Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
 }
+var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
+Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
