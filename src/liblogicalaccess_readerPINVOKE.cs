@@ -677,6 +677,15 @@ class liblogicalaccess_readerPINVOKE : SWIGModule<liblogicalaccess_readerPINVOKE
   [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_transmit__SWIG_1(HandleRef arg0, HandleRef arg1, bool arg2);
   [DllImport(Lib)] public static extern IntPtr SAMKeyEntrySETAV2Commands_transmit__SWIG_2(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern void delete_SAMKeyEntrySETAV2Commands(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareUltralightOK5553Commands_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareUltralightOK5553Commands_getOK5553ReaderCardAdapter(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareUltralightOK5553Commands_readPage(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern void MifareUltralightOK5553Commands_writePage(HandleRef arg0, int arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern IntPtr OK5553ReaderCardAdapter_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void delete_MifareUltralightOK5553Commands(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_OK5553ReaderCardAdapter(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MifareUltralightOK5553Commands__SWIG_0();
+  [DllImport(Lib)] public static extern IntPtr new_MifareUltralightOK5553Commands__SWIG_1(string arg0);
 
 }
 

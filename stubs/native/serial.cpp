@@ -871,6 +871,12 @@ API(reader, void*, STidSTRReaderCardAdapter_sendCommand__SWIG_2, (void* p, void*
 API(reader, void*, STidSTRReaderCardAdapter_sendCommand__SWIG_3, (void* p, void* c), { return newBytes(obj<STidSTRReaderCardAdapter>(p).sendCommand(ref<ByteVector>(c))); })
 API(reader, void*, STidSTRReaderCardAdapter_calculateHMAC, (void* p, void* b), { return newBytes(obj<STidSTRReaderCardAdapter>(p).calculateHMAC(ref<ByteVector>(b))); })
 
+// The adapter that OK5553 readers' card commands go through: their commands as they are.
+class OK5553ReaderCardAdapter : public ReaderCardAdapter {
+ public:
+  NAMES(OK5553ReaderCardAdapter, ReaderCardAdapter)
+};
+DELETE_SHARED(reader, OK5553ReaderCardAdapter) UPCAST(reader, OK5553ReaderCardAdapter, ReaderCardAdapter)
 ADAPTER_EXPORTS(ISO7816OK5553ReaderCardAdapter, ISO7816ReaderCardAdapter)
 NEW_SHARED(reader, ISO7816OK5553ReaderCardAdapter, new_ISO7816OK5553ReaderCardAdapter)
 // The APDU (CLA INS P1 P2, then Lc and the data, then Le, where given) through the adapter; the
