@@ -43,6 +43,8 @@ if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
   Chip chip = pcscReader.getSingleChip();
   Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
 }
+var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
+Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
 var mifareReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList().Last();
 mifareReader.setCardType("Mifare1K");
 if (mifareReader.waitInsertion(1000) && mifareReader.connect()) {
