@@ -529,6 +529,14 @@ API(crypto, void*, ISO24727Crypto_k_enc__get, (void* p), { return &iso(p).k_enc;
 API(crypto, void, ISO24727Crypto_k_mac__set, (void* p, void* k), { iso(p).k_mac = ref<ByteVector>(k); })
 API(crypto, void*, ISO24727Crypto_k_mac__get, (void* p), { return &iso(p).k_mac; })
 
+// The ePassport's crypto (epass.cpp) is this one, its static keys derived from a machine readable zone.
+ISO24727Crypto* newISO24727Crypto() { return new ISO24727Crypto(); }
+void setISO24727StaticKeys(ISO24727Crypto& c, const ByteVector& kEnc, const ByteVector& kMac) { c.reset(); c.k_enc = kEnc; c.k_mac = kMac; }
+void computeISO24727SessionKeys(ISO24727Crypto& c, const ByteVector& kIcc, const ByteVector& rndIcc) { c.compute_session_keys(kIcc, rndIcc); }
+ByteVector computeISO24727Mac(ISO24727Crypto& c, void* cipher, const ByteVector& data, const ByteVector& kMac, const ByteVector& iv, const ByteVector& ssc) {
+  return c.compute_mac(obj<SymmetricCipher>(cipher), data, kMac, iv, ssc);
+}
+
 // ---- the key server's signed result ----
 struct SignatureResult {
   struct Description { ByteVector payload; uint32_t nonce = 0; ByteVector run_uuid; uint32_t timestamp = 0; };
