@@ -233,10 +233,10 @@ struct ISO15693Location : Location {
 };
 
 // Data from a location's block onward, across as many blocks as it takes.
-class ISO15693StorageCardService : public CardService {
+class ISO15693StorageCardService : public StorageCardService {
  public:
-  NAMES(ISO15693StorageCardService, CardService)
-  explicit ISO15693StorageCardService(std::shared_ptr<Chip> c) : CardService(c, CST_STORAGE) {}
+  NAMES(ISO15693StorageCardService, StorageCardService)
+  using StorageCardService::StorageCardService;
   std::shared_ptr<ISO15693Commands> commands() {
     auto c = std::dynamic_pointer_cast<ISO15693Commands>(lockChip().commands);
     if (!c) throw std::runtime_error("the chip has no ISO 15693 commands");
@@ -248,12 +248,12 @@ class ISO15693StorageCardService : public CardService {
     if (l->block < 0) throw std::out_of_range("a block number is not negative");
     return l->block;
   }
-  void erase(Location* location) {
+  void erase(Location* location, AccessInfo*) override {
     auto c = commands();
     unsigned b = firstBlock(location);
     c->writeBlock(b, ByteVector(c->readBlock(b).size()));
   }
-  void writeData(Location* location, const ByteVector& data) {
+  void writeData(Location* location, AccessInfo*, AccessInfo*, const ByteVector& data, int) override {
     auto c = commands();
     for (size_t b = firstBlock(location), done = 0; done < data.size(); ++b) {
       ByteVector block = c->readBlock(b);
@@ -263,7 +263,7 @@ class ISO15693StorageCardService : public CardService {
       done += n;
     }
   }
-  ByteVector readData(Location* location, unsigned length) {
+  ByteVector readData(Location* location, AccessInfo*, size_t length, int) override {
     auto c = commands();
     ByteVector out;
     for (size_t b = firstBlock(location); out.size() < length; ++b) {
@@ -338,10 +338,10 @@ API(card, void, ISO15693Location_block_set, (void* p, int b), { obj<ISO15693Loca
 API(card, int, ISO15693Location_block_get, (void* p), { return obj<ISO15693Location>(p).block; })
 
 #define SERVICE(p) obj<ISO15693StorageCardService>(p)
-DELETE_SHARED(card, ISO15693StorageCardService) UPCAST(card, ISO15693StorageCardService, CardService)
+DELETE_SHARED(card, ISO15693StorageCardService) UPCAST(card, ISO15693StorageCardService, StorageCardService)
 API(card, void*, new_ISO15693StorageCardService, (void* c), { return hold(std::make_shared<ISO15693StorageCardService>(sp<Chip>(c))); })
 API(card, char*, ISO15693StorageCardService_getCSType, (void* p), { return returnString(SERVICE(p).getCSType()); })
-API(card, void, ISO15693StorageCardService_erase, (void* p, void* l, void* ai), { SERVICE(p).erase(locationOrNull(l)); })
-API(card, void, ISO15693StorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int flags), { SERVICE(p).writeData(locationOrNull(l), ref<ByteVector>(d)); })
-API(card, void*, ISO15693StorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int flags), { return result(SERVICE(p).readData(locationOrNull(l), n)); })
-API(card, void*, ISO15693StorageCardService_readDataHeader, (void* p, void* l, void* ai), { SERVICE(p); return result({}); })
+API(card, void, ISO15693StorageCardService_erase, (void* p, void* l, void* ai), { SERVICE(p).erase(locationOrNull(l), nullptr); })
+API(card, void, ISO15693StorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int flags), { SERVICE(p).writeData(locationOrNull(l), nullptr, nullptr, ref<ByteVector>(d), flags); })
+API(card, void*, ISO15693StorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int flags), { return result(SERVICE(p).readData(locationOrNull(l), nullptr, n, flags)); })
+API(card, void*, ISO15693StorageCardService_readDataHeader, (void* p, void* l, void* ai), { return result(SERVICE(p).readDataHeader(locationOrNull(l), nullptr)); })

@@ -5,6 +5,7 @@
 #include "bits.hpp"
 #include "cipher.hpp"
 #include "iso7816.hpp"
+#include "pcsc.hpp"
 
 // ---- the stand-in card ----
 namespace iso7816 {
@@ -301,14 +302,14 @@ CARD_TYPE(Seos, t.uidLength = 8; t.transmit = iso7816::transmit; t.chip = [] { r
           })
 
 // ---- commands ----
-ByteVector ISO7816Commands::transmit(const ByteVector& apdu) {
+ByteVector ISO7816APDUCommands::transmit(const ByteVector& apdu) {
   if (adapter) return adapter->sendCommand(apdu);
   ByteVector answer = card().transmit(apdu);
   ISO7816ResultChecker().CheckResult(answer.data(), answer.size());
   return answer;
 }
 
-ByteVector ISO7816Commands::command(unsigned char ins, unsigned char p1, unsigned char p2, const ByteVector& data, int le) {
+ByteVector ISO7816APDUCommands::command(unsigned char ins, unsigned char p1, unsigned char p2, const ByteVector& data, int le) {
   if (data.size() > 255) throw std::invalid_argument("an APDU carries at most 255 bytes");
   if (le > 256) throw std::invalid_argument("an APDU expects at most 256 bytes");
   ByteVector apdu{0x00, ins, p1, p2};
@@ -323,46 +324,46 @@ static unsigned char hi(unsigned offset) {
   if (offset > 0x7FFF) throw std::out_of_range("an offset is at most 7FFF");
   return offset >> 8;
 }
-ByteVector ISO7816Commands::readBinary(unsigned length, unsigned offset, unsigned short efid) {
+ByteVector ISO7816APDUCommands::readBinary(unsigned length, unsigned offset, unsigned short efid) {
   selectEF(efid);
   return command(0xB0, hi(offset), offset, {}, length);
 }
-void ISO7816Commands::writeBinary(const ByteVector& data, unsigned offset, unsigned short efid) { selectEF(efid); command(0xD0, hi(offset), offset, data); }
-void ISO7816Commands::updateBinary(const ByteVector& data, unsigned offset, unsigned short efid) { selectEF(efid); command(0xD6, hi(offset), offset, data); }
-void ISO7816Commands::eraseBinary(unsigned offset, unsigned short efid) { selectEF(efid); command(0x0E, hi(offset), offset); }
-ByteVector ISO7816Commands::getData(unsigned short dataObject, unsigned length) { return command(0xCA, dataObject >> 8, dataObject, {}, length); }
-ByteVector ISO7816Commands::getDataList(const ByteVector& data, unsigned length, unsigned short efid) { return command(0xCB, efid >> 8, efid, data, length); }
-void ISO7816Commands::putData(const ByteVector& data, unsigned short dataObject) { command(0xDA, dataObject >> 8, dataObject, data); }
-ByteVector ISO7816Commands::getResponse(unsigned char maxlength) { return command(0xC0, 0, 0, {}, maxlength); }
-void ISO7816Commands::selectFile(unsigned char p1, unsigned char p2, const ByteVector& data) { command(0xA4, p1, p2, data); }
-ByteVector ISO7816Commands::readRecords(unsigned short fid, unsigned char startRecord, int mode) {
+void ISO7816APDUCommands::writeBinary(const ByteVector& data, unsigned offset, unsigned short efid) { selectEF(efid); command(0xD0, hi(offset), offset, data); }
+void ISO7816APDUCommands::updateBinary(const ByteVector& data, unsigned offset, unsigned short efid) { selectEF(efid); command(0xD6, hi(offset), offset, data); }
+void ISO7816APDUCommands::eraseBinary(unsigned offset, unsigned short efid) { selectEF(efid); command(0x0E, hi(offset), offset); }
+ByteVector ISO7816APDUCommands::getData(unsigned short dataObject, unsigned length) { return command(0xCA, dataObject >> 8, dataObject, {}, length); }
+ByteVector ISO7816APDUCommands::getDataList(const ByteVector& data, unsigned length, unsigned short efid) { return command(0xCB, efid >> 8, efid, data, length); }
+void ISO7816APDUCommands::putData(const ByteVector& data, unsigned short dataObject) { command(0xDA, dataObject >> 8, dataObject, data); }
+ByteVector ISO7816APDUCommands::getResponse(unsigned char maxlength) { return command(0xC0, 0, 0, {}, maxlength); }
+void ISO7816APDUCommands::selectFile(unsigned char p1, unsigned char p2, const ByteVector& data) { command(0xA4, p1, p2, data); }
+ByteVector ISO7816APDUCommands::readRecords(unsigned short fid, unsigned char startRecord, int mode) {
   selectEF(fid);
   return command(0xB2, startRecord, mode, {}, 0);
 }
-void ISO7816Commands::appendRecord(const ByteVector& data, unsigned short fid) { selectEF(fid); command(0xE2, 0, 0, data); }
-ByteVector ISO7816Commands::getChallenge(unsigned length) { return command(0x84, 0, 0, {}, length); }
+void ISO7816APDUCommands::appendRecord(const ByteVector& data, unsigned short fid) { selectEF(fid); command(0xE2, 0, 0, data); }
+ByteVector ISO7816APDUCommands::getChallenge(unsigned length) { return command(0x84, 0, 0, {}, length); }
 static unsigned char reference(bool globalReference, unsigned char keyno) { return (globalReference ? 0x00 : 0x80) | (keyno & 0x1F); }
-ByteVector ISO7816Commands::externalAuthenticate(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& data, int le) {
+ByteVector ISO7816APDUCommands::externalAuthenticate(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& data, int le) {
   return command(0x82, algorithm, reference(globalReference, keyno), data, le);
 }
-ByteVector ISO7816Commands::internalAuthenticate(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& rpcd2, unsigned length) {
+ByteVector ISO7816APDUCommands::internalAuthenticate(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& rpcd2, unsigned length) {
   return command(0x88, algorithm, reference(globalReference, keyno), rpcd2, length);
 }
-ByteVector ISO7816Commands::generalAuthenticate(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& dataField, unsigned char le) {
+ByteVector ISO7816APDUCommands::generalAuthenticate(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& dataField, unsigned char le) {
   return command(0x86, algorithm, reference(globalReference, keyno), dataField, le);
 }
 // The dynamic authentication template (7C) with an empty witness request (81), then with the response (82).
-ByteVector ISO7816Commands::generalAuthenticateChallenge(unsigned char algorithm, bool globalReference, unsigned char keyno) {
+ByteVector ISO7816APDUCommands::generalAuthenticateChallenge(unsigned char algorithm, bool globalReference, unsigned char keyno) {
   return generalAuthenticate(algorithm, globalReference, keyno, {0x7C, 0x02, 0x81, 0x00}, 0);
 }
-ByteVector ISO7816Commands::generalAuthenticateResponse(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& data) {
+ByteVector ISO7816APDUCommands::generalAuthenticateResponse(unsigned char algorithm, bool globalReference, unsigned char keyno, const ByteVector& data) {
   if (data.size() > 250) throw std::invalid_argument("the response is too long");
   ByteVector field = data;
   field.insert(field.begin(), {0x7C, (unsigned char)(data.size() + 2), 0x82, (unsigned char)data.size()});
   return generalAuthenticate(algorithm, globalReference, keyno, field, 0);
 }
-void ISO7816Commands::removeApplication(const ByteVector& data, int p1) { command(0xEC, p1, 0, data); }
-ByteVector ISO7816Commands::applicationManagementRequest(const ByteVector& data, int p1, unsigned char p2) { return command(0x40, p1, p2, data, 0); }
+void ISO7816APDUCommands::removeApplication(const ByteVector& data, int p1) { command(0xEC, p1, 0, data); }
+ByteVector ISO7816APDUCommands::applicationManagementRequest(const ByteVector& data, int p1, unsigned char p2) { return command(0x40, p1, p2, data, 0); }
 
 std::shared_ptr<ISO7816Commands> ISO7816CommandsOwner::getISO7816Commands() {
   if (!iso) iso = std::make_shared<ISO7816ISO7816Commands>();
@@ -389,6 +390,11 @@ REGISTER(commandsClasses, "ISO7816:Seos", [] { return std::make_shared<SeosComma
 std::shared_ptr<ISO7816Commands> ISO7816Chip::getISO7816Commands() {
   if (auto owner = std::dynamic_pointer_cast<ISO7816CommandsOwner>(commands)) return owner->getISO7816Commands();
   return std::dynamic_pointer_cast<ISO7816Commands>(commands);
+}
+std::shared_ptr<ISO7816APDUCommands> ISO7816Chip::apduCommands() {
+  auto c = std::dynamic_pointer_cast<ISO7816APDUCommands>(getISO7816Commands());
+  if (!c) throw std::runtime_error("the " + getCardType() + " chip has no ISO 7816 commands");
+  return c;
 }
 
 // The root node of an ISO 7816 card: its DFs and EFs, as the fresh card lays them out.
@@ -425,13 +431,12 @@ struct CPS3Location : ISO7816Location {
   std::string getDefaultXmlNodeName() override { return "CPS3Location"; }
 };
 
-std::shared_ptr<ISO7816Commands> ISO7816StorageCardService::commands() {
+std::shared_ptr<ISO7816APDUCommands> ISO7816StorageCardService::commands() {
   auto c = std::dynamic_pointer_cast<ISO7816Chip>(lockChip().shared_from_this());
-  auto commands = c ? c->getISO7816Commands() : nullptr;
-  if (!commands) throw std::runtime_error("the chip has no ISO 7816 commands");
-  return commands;
+  if (!c) throw std::runtime_error("the chip is not an ISO 7816 chip");
+  return c->apduCommands();
 }
-ISO7816Location& ISO7816StorageCardService::file(Location* location) {
+void ISO7816StorageCardService::selectFile(Location* location) {
   auto l = dynamic_cast<ISO7816Location*>(location);
   if (!l) throw std::invalid_argument("an ISO 7816 location is needed");
   if (!l->fileid) throw std::invalid_argument("the location names no file");
@@ -439,19 +444,18 @@ ISO7816Location& ISO7816StorageCardService::file(Location* location) {
   if (l->dfname.empty()) c->selectFile(0x00, 0x0C, {});
   else c->selectFile(0x04, 0x0C, l->dfname);
   c->selectEF(l->fileid);
-  return *l;
 }
-void ISO7816StorageCardService::erase(Location* location) { file(location); commands()->eraseBinary(0); }
-void ISO7816StorageCardService::writeData(Location* location, const ByteVector& data) {
-  file(location);
+void ISO7816StorageCardService::erase(Location* location, AccessInfo*) { selectFile(location); commands()->eraseBinary(0); }
+void ISO7816StorageCardService::writeData(Location* location, AccessInfo*, AccessInfo*, const ByteVector& data, int) {
+  selectFile(location);
   for (size_t done = 0; done < data.size(); done += 255)
     commands()->updateBinary(ByteVector(data.begin() + done, data.begin() + std::min(data.size(), done + 255)), done);
 }
-ByteVector ISO7816StorageCardService::readData(Location* location, unsigned length) {
-  file(location);
+ByteVector ISO7816StorageCardService::readData(Location* location, AccessInfo*, size_t length, int) {
+  selectFile(location);
   ByteVector out;
   while (out.size() < length) {
-    ByteVector part = commands()->readBinary(std::min<unsigned>(256, length - out.size()), out.size());
+    ByteVector part = commands()->readBinary(std::min<size_t>(256, length - out.size()), out.size());
     if (part.empty()) break;
     out.insert(out.end(), part.begin(), part.end());
   }
@@ -507,12 +511,12 @@ API(card, void*, new_CPS3Commands__SWIG_1, (const char* ct), { auto c = std::mak
   API(mod, void, L##_unSerialize, (void* p, void* n), { obj<L>(p).unSerialize(static_cast<xmlNodePtr>(n)); })
 LOCATION(card, CPS3Location)
 
-DELETE_SHARED(card, ISO7816StorageCardService) UPCAST(card, ISO7816StorageCardService, CardService)
+DELETE_SHARED(card, ISO7816StorageCardService) UPCAST(card, ISO7816StorageCardService, StorageCardService)
 DELETE_SHARED(card, CPS3StorageCardService) UPCAST(card, CPS3StorageCardService, ISO7816StorageCardService)
 API(card, void*, new_CPS3StorageCardService, (void* c), { return hold(std::make_shared<CPS3StorageCardService>(sp<Chip>(c))); })
 API(card, char*, CPS3StorageCardService_getCSType, (void* p), { return returnString(obj<CPS3StorageCardService>(p).getCSType()); })
 API(card, void*, CPS3StorageCardService_readData, (void* p, void* l, void* ai, unsigned length, int flags), {
-  return result(obj<CPS3StorageCardService>(p).readData(locationOrNull(l), length)); })
+  return result(obj<CPS3StorageCardService>(p).readData(locationOrNull(l), nullptr, length, flags)); })
 
 DELETE_SHARED(card, SeosChip) UPCAST(card, SeosChip, Chip) NEW_SHARED(card, SeosChip, new_SeosChip)
 API(card, char*, SeosChip_getGenericCardType, (void* p), { return returnString(obj<SeosChip>(p).getGenericCardType()); })
@@ -525,55 +529,63 @@ API(card, void*, new_SeosCommands__SWIG_1, (const char* ct), { auto c = std::mak
 API(card, void*, SeosCommands_getISO7816Commands, (void* p), { return hold(obj<SeosCommands>(p).getISO7816Commands()); })
 
 // The ISO 7816 commands, under each name that a wrapper calls them by (X_member).
-#define ISO7816_COMMANDS(mod, X) \
-  API(mod, void*, X##_readBinary__SWIG_0, (void* p, unsigned n, unsigned o, unsigned short ef), { return result(obj<X>(p).readBinary(n, o, ef)); }) \
-  API(mod, void*, X##_readBinary__SWIG_1, (void* p, unsigned n, unsigned o), { return result(obj<X>(p).readBinary(n, o)); }) \
-  API(mod, void, X##_writeBinary__SWIG_0, (void* p, void* d, unsigned o, unsigned short ef), { obj<X>(p).writeBinary(ref<ByteVector>(d), o, ef); }) \
-  API(mod, void, X##_writeBinary__SWIG_1, (void* p, void* d, unsigned o), { obj<X>(p).writeBinary(ref<ByteVector>(d), o); }) \
-  API(mod, void, X##_updateBinary__SWIG_0, (void* p, void* d, unsigned o, unsigned short ef), { obj<X>(p).updateBinary(ref<ByteVector>(d), o, ef); }) \
-  API(mod, void, X##_updateBinary__SWIG_1, (void* p, void* d, unsigned o), { obj<X>(p).updateBinary(ref<ByteVector>(d), o); }) \
-  API(mod, void, X##_eraseBinary__SWIG_0, (void* p, unsigned o, unsigned short ef), { obj<X>(p).eraseBinary(o, ef); }) \
-  API(mod, void, X##_eraseBinary__SWIG_1, (void* p, unsigned o), { obj<X>(p).eraseBinary(o); }) \
-  API(mod, void*, X##_getData, (void* p, unsigned short d, unsigned n), { return result(obj<X>(p).getData(d, n)); }) \
-  API(mod, void*, X##_getDataList__SWIG_0, (void* p, void* d, unsigned n, unsigned short ef), { return result(obj<X>(p).getDataList(ref<ByteVector>(d), n, ef)); }) \
-  API(mod, void*, X##_getDataList__SWIG_1, (void* p, void* d, unsigned n), { return result(obj<X>(p).getDataList(ref<ByteVector>(d), n)); }) \
-  API(mod, void, X##_putData, (void* p, void* d, unsigned short o), { obj<X>(p).putData(ref<ByteVector>(d), o); }) \
-  API(mod, void*, X##_getResponse__SWIG_0, (void* p, unsigned char n), { return result(obj<X>(p).getResponse(n)); }) \
-  API(mod, void*, X##_getResponse__SWIG_1, (void* p), { return result(obj<X>(p).getResponse()); }) \
-  API(mod, void, X##_selectFile, (void* p, unsigned char p1, unsigned char p2, void* d), { obj<X>(p).selectFile(p1, p2, bytesOr(d)); }) \
-  API(mod, void*, X##_readRecords__SWIG_0, (void* p, unsigned short f, unsigned char s, int m), { return result(obj<X>(p).readRecords(f, s, m)); }) \
-  API(mod, void*, X##_readRecords__SWIG_1, (void* p, unsigned short f, unsigned char s), { return result(obj<X>(p).readRecords(f, s)); }) \
-  API(mod, void*, X##_readRecords__SWIG_2, (void* p, unsigned short f), { return result(obj<X>(p).readRecords(f)); }) \
-  API(mod, void*, X##_readRecords__SWIG_3, (void* p), { return result(obj<X>(p).readRecords()); }) \
-  API(mod, void, X##_appendrecord__SWIG_0, (void* p, void* d, unsigned short f), { obj<X>(p).appendRecord(ref<ByteVector>(d), f); }) \
-  API(mod, void, X##_appendrecord__SWIG_1, (void* p, void* d), { obj<X>(p).appendRecord(ref<ByteVector>(d)); }) \
-  API(mod, void, X##_appendrecord__SWIG_2, (void* p), { obj<X>(p).appendRecord(); }) \
-  API(mod, void*, X##_getChallenge__SWIG_0, (void* p, unsigned n), { return result(obj<X>(p).getChallenge(n)); }) \
-  API(mod, void*, X##_getChallenge__SWIG_1, (void* p), { return result(obj<X>(p).getChallenge()); }) \
-  API(mod, void, X##_externalAuthenticate__SWIG_0, (void* p, unsigned char a, unsigned g, unsigned char k, void* d), { obj<X>(p).externalAuthenticate(a, g, k, ref<ByteVector>(d)); }) \
-  API(mod, void, X##_externalAuthenticate__SWIG_1, (void* p, unsigned char a, unsigned g, unsigned char k), { obj<X>(p).externalAuthenticate(a, g, k); }) \
-  API(mod, void, X##_externalAuthenticate__SWIG_2, (void* p, unsigned char a, unsigned g), { obj<X>(p).externalAuthenticate(a, g); }) \
-  API(mod, void, X##_externalAuthenticate__SWIG_3, (void* p, unsigned char a), { obj<X>(p).externalAuthenticate(a); }) \
-  API(mod, void, X##_externalAuthenticate__SWIG_4, (void* p), { obj<X>(p).externalAuthenticate(); }) \
+#define ISO7816_COMMANDS(mod, X, get) \
+  API(mod, void*, X##_readBinary__SWIG_0, (void* p, unsigned n, unsigned o, unsigned short ef), { return result(get(p).readBinary(n, o, ef)); }) \
+  API(mod, void*, X##_readBinary__SWIG_1, (void* p, unsigned n, unsigned o), { return result(get(p).readBinary(n, o)); }) \
+  API(mod, void, X##_writeBinary__SWIG_0, (void* p, void* d, unsigned o, unsigned short ef), { get(p).writeBinary(ref<ByteVector>(d), o, ef); }) \
+  API(mod, void, X##_writeBinary__SWIG_1, (void* p, void* d, unsigned o), { get(p).writeBinary(ref<ByteVector>(d), o); }) \
+  API(mod, void, X##_updateBinary__SWIG_0, (void* p, void* d, unsigned o, unsigned short ef), { get(p).updateBinary(ref<ByteVector>(d), o, ef); }) \
+  API(mod, void, X##_updateBinary__SWIG_1, (void* p, void* d, unsigned o), { get(p).updateBinary(ref<ByteVector>(d), o); }) \
+  API(mod, void, X##_eraseBinary__SWIG_0, (void* p, unsigned o, unsigned short ef), { get(p).eraseBinary(o, ef); }) \
+  API(mod, void, X##_eraseBinary__SWIG_1, (void* p, unsigned o), { get(p).eraseBinary(o); }) \
+  API(mod, void*, X##_getData, (void* p, unsigned short d, unsigned n), { return result(get(p).getData(d, n)); }) \
+  API(mod, void*, X##_getDataList__SWIG_0, (void* p, void* d, unsigned n, unsigned short ef), { return result(get(p).getDataList(ref<ByteVector>(d), n, ef)); }) \
+  API(mod, void*, X##_getDataList__SWIG_1, (void* p, void* d, unsigned n), { return result(get(p).getDataList(ref<ByteVector>(d), n)); }) \
+  API(mod, void, X##_putData, (void* p, void* d, unsigned short o), { get(p).putData(ref<ByteVector>(d), o); }) \
+  API(mod, void*, X##_getResponse__SWIG_0, (void* p, unsigned char n), { return result(get(p).getResponse(n)); }) \
+  API(mod, void*, X##_getResponse__SWIG_1, (void* p), { return result(get(p).getResponse()); }) \
+  API(mod, void, X##_selectFile, (void* p, unsigned char p1, unsigned char p2, void* d), { get(p).selectFile(p1, p2, bytesOr(d)); }) \
+  API(mod, void*, X##_readRecords__SWIG_0, (void* p, unsigned short f, unsigned char s, int m), { return result(get(p).readRecords(f, s, m)); }) \
+  API(mod, void*, X##_readRecords__SWIG_1, (void* p, unsigned short f, unsigned char s), { return result(get(p).readRecords(f, s)); }) \
+  API(mod, void*, X##_readRecords__SWIG_2, (void* p, unsigned short f), { return result(get(p).readRecords(f)); }) \
+  API(mod, void*, X##_readRecords__SWIG_3, (void* p), { return result(get(p).readRecords()); }) \
+  API(mod, void, X##_appendrecord__SWIG_0, (void* p, void* d, unsigned short f), { get(p).appendRecord(ref<ByteVector>(d), f); }) \
+  API(mod, void, X##_appendrecord__SWIG_1, (void* p, void* d), { get(p).appendRecord(ref<ByteVector>(d)); }) \
+  API(mod, void, X##_appendrecord__SWIG_2, (void* p), { get(p).appendRecord(); }) \
+  API(mod, void*, X##_getChallenge__SWIG_0, (void* p, unsigned n), { return result(get(p).getChallenge(n)); }) \
+  API(mod, void*, X##_getChallenge__SWIG_1, (void* p), { return result(get(p).getChallenge()); }) \
+  API(mod, void, X##_externalAuthenticate__SWIG_0, (void* p, unsigned char a, unsigned g, unsigned char k, void* d), { get(p).externalAuthenticate(a, g, k, ref<ByteVector>(d)); }) \
+  API(mod, void, X##_externalAuthenticate__SWIG_1, (void* p, unsigned char a, unsigned g, unsigned char k), { get(p).externalAuthenticate(a, g, k); }) \
+  API(mod, void, X##_externalAuthenticate__SWIG_2, (void* p, unsigned char a, unsigned g), { get(p).externalAuthenticate(a, g); }) \
+  API(mod, void, X##_externalAuthenticate__SWIG_3, (void* p, unsigned char a), { get(p).externalAuthenticate(a); }) \
+  API(mod, void, X##_externalAuthenticate__SWIG_4, (void* p), { get(p).externalAuthenticate(); }) \
   API(mod, void*, X##_externalAuthenticate__SWIG_5, (void* p, unsigned char a, unsigned g, unsigned char k, void* d, unsigned char le), { \
-    return result(obj<X>(p).externalAuthenticate(a, g, k, ref<ByteVector>(d), le)); }) \
+    return result(get(p).externalAuthenticate(a, g, k, ref<ByteVector>(d), le)); }) \
   API(mod, void*, X##_internalAuthenticate__SWIG_0, (void* p, unsigned char a, unsigned g, unsigned char k, void* d, unsigned n), { \
-    return result(obj<X>(p).internalAuthenticate(a, g, k, ref<ByteVector>(d), n)); }) \
-  API(mod, void*, X##_internalAuthenticate__SWIG_1, (void* p, unsigned char a, unsigned g, unsigned char k, void* d), { return result(obj<X>(p).internalAuthenticate(a, g, k, ref<ByteVector>(d))); }) \
-  API(mod, void*, X##_internalAuthenticate__SWIG_2, (void* p, unsigned char a, unsigned g, unsigned char k), { return result(obj<X>(p).internalAuthenticate(a, g, k)); }) \
-  API(mod, void*, X##_internalAuthenticate__SWIG_3, (void* p, unsigned char a, unsigned g), { return result(obj<X>(p).internalAuthenticate(a, g)); }) \
-  API(mod, void*, X##_internalAuthenticate__SWIG_4, (void* p, unsigned char a), { return result(obj<X>(p).internalAuthenticate(a)); }) \
-  API(mod, void*, X##_internalAuthenticate__SWIG_5, (void* p), { return result(obj<X>(p).internalAuthenticate()); }) \
+    return result(get(p).internalAuthenticate(a, g, k, ref<ByteVector>(d), n)); }) \
+  API(mod, void*, X##_internalAuthenticate__SWIG_1, (void* p, unsigned char a, unsigned g, unsigned char k, void* d), { return result(get(p).internalAuthenticate(a, g, k, ref<ByteVector>(d))); }) \
+  API(mod, void*, X##_internalAuthenticate__SWIG_2, (void* p, unsigned char a, unsigned g, unsigned char k), { return result(get(p).internalAuthenticate(a, g, k)); }) \
+  API(mod, void*, X##_internalAuthenticate__SWIG_3, (void* p, unsigned char a, unsigned g), { return result(get(p).internalAuthenticate(a, g)); }) \
+  API(mod, void*, X##_internalAuthenticate__SWIG_4, (void* p, unsigned char a), { return result(get(p).internalAuthenticate(a)); }) \
+  API(mod, void*, X##_internalAuthenticate__SWIG_5, (void* p), { return result(get(p).internalAuthenticate()); }) \
   API(mod, void*, X##_generalAuthenticate, (void* p, unsigned char a, unsigned g, unsigned char k, void* d, unsigned char le), { \
-    return result(obj<X>(p).generalAuthenticate(a, g, k, ref<ByteVector>(d), le)); }) \
-  API(mod, void*, X##_generalAuthenticate_challenge, (void* p, unsigned char a, unsigned g, unsigned char k), { return result(obj<X>(p).generalAuthenticateChallenge(a, g, k)); }) \
+    return result(get(p).generalAuthenticate(a, g, k, ref<ByteVector>(d), le)); }) \
+  API(mod, void*, X##_generalAuthenticate_challenge, (void* p, unsigned char a, unsigned g, unsigned char k), { return result(get(p).generalAuthenticateChallenge(a, g, k)); }) \
   API(mod, void*, X##_generalAuthenticate_response, (void* p, unsigned char a, unsigned g, unsigned char k, void* d), { \
-    return result(obj<X>(p).generalAuthenticateResponse(a, g, k, ref<ByteVector>(d))); }) \
-  API(mod, void, X##_removeApplication__SWIG_0, (void* p, void* d, int p1), { obj<X>(p).removeApplication(ref<ByteVector>(d), p1); }) \
-  API(mod, void, X##_removeApplication__SWIG_1, (void* p, void* d), { obj<X>(p).removeApplication(ref<ByteVector>(d)); }) \
-  API(mod, void*, X##_applicationManagementRequest__SWIG_0, (void* p, void* d, int p1, unsigned char p2), { return result(obj<X>(p).applicationManagementRequest(ref<ByteVector>(d), p1, p2)); }) \
-  API(mod, void*, X##_applicationManagementRequest__SWIG_1, (void* p, void* d, int p1), { return result(obj<X>(p).applicationManagementRequest(ref<ByteVector>(d), p1)); }) \
-  API(mod, void*, X##_applicationManagementRequest__SWIG_2, (void* p, void* d), { return result(obj<X>(p).applicationManagementRequest(ref<ByteVector>(d))); })
-ISO7816_COMMANDS(reader, ISO7816ISO7816Commands)
+    return result(get(p).generalAuthenticateResponse(a, g, k, ref<ByteVector>(d))); }) \
+  API(mod, void, X##_removeApplication__SWIG_0, (void* p, void* d, int p1), { get(p).removeApplication(ref<ByteVector>(d), p1); }) \
+  API(mod, void, X##_removeApplication__SWIG_1, (void* p, void* d), { get(p).removeApplication(ref<ByteVector>(d)); }) \
+  API(mod, void*, X##_applicationManagementRequest__SWIG_0, (void* p, void* d, int p1, unsigned char p2), { return result(get(p).applicationManagementRequest(ref<ByteVector>(d), p1, p2)); }) \
+  API(mod, void*, X##_applicationManagementRequest__SWIG_1, (void* p, void* d, int p1), { return result(get(p).applicationManagementRequest(ref<ByteVector>(d), p1)); }) \
+  API(mod, void*, X##_applicationManagementRequest__SWIG_2, (void* p, void* d), { return result(get(p).applicationManagementRequest(ref<ByteVector>(d))); })
+// The base class's exports reach the commands of whatever class implements them.
+static ISO7816APDUCommands& apdu(void* p) {
+  auto c = dynamic_cast<ISO7816APDUCommands*>(&obj<ISO7816Commands>(p));
+  if (!c) throw std::runtime_error("these commands do not send ISO 7816 commands");
+  return *c;
+}
+#define ISO7816ISO7816(p) obj<ISO7816ISO7816Commands>(p)
+ISO7816_COMMANDS(card, ISO7816Commands, apdu)
+ISO7816_COMMANDS(reader, ISO7816ISO7816Commands, ISO7816ISO7816)
 DELETE_SHARED(reader, ISO7816ISO7816Commands) UPCAST(reader, ISO7816ISO7816Commands, ISO7816Commands)
-API(reader, void*, ISO7816ISO7816Commands_getISO7816ReaderCardAdapter, (void* p), { return hold(obj<ISO7816ISO7816Commands>(p).adapter); })
+API(reader, void*, ISO7816ISO7816Commands_getISO7816ReaderCardAdapter, (void* p), { return hold(std::dynamic_pointer_cast<ISO7816ReaderCardAdapter>(obj<ISO7816ISO7816Commands>(p).adapter)); })

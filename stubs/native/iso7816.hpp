@@ -24,11 +24,12 @@ ByteVector encipherChallenge(const ByteVector& key, const ByteVector& challenge)
 }  // namespace iso7816
 
 // ---- commands ----
-// ISO 7816-4 commands: each builds its APDU and sends it through the adapter (the reader's result
-// checker raises a failing status word); the answer's data comes back without its status word.
-class ISO7816Commands : public Commands {
+// ISO 7816-4 commands (core.hpp's ISO7816Commands, with its commands): each builds its APDU and
+// sends it through the adapter (the reader's result checker raises a failing status word); the
+// answer's data comes back without its status word.
+class ISO7816APDUCommands : public ISO7816Commands {
  public:
-  NAMES(ISO7816Commands, Commands)
+  NAMES(ISO7816APDUCommands, ISO7816Commands)
   // Sends an APDU; without an adapter, straight to the card, its status word checked.
   virtual ByteVector transmit(const ByteVector& apdu);
   ByteVector command(unsigned char ins, unsigned char p1, unsigned char p2, const ByteVector& data = {}, int le = -1);
@@ -56,9 +57,9 @@ class ISO7816Commands : public Commands {
 };
 
 // The ISO 7816 commands sent through an ISO 7816 reader (PC/SC and the like).
-class ISO7816ISO7816Commands : public ISO7816Commands {
+class ISO7816ISO7816Commands : public ISO7816APDUCommands {
  public:
-  NAMES(ISO7816ISO7816Commands, ISO7816Commands)
+  NAMES(ISO7816ISO7816Commands, ISO7816APDUCommands)
 };
 
 // Commands classes that reach their card through ISO 7816 commands of their own (Seos, ePassport):
@@ -78,6 +79,7 @@ class ISO7816Chip : public Chip {
   std::string getGenericCardType() override { return "ISO7816"; }
   // The chip's commands as ISO 7816 commands (its own, or those its commands hold).
   std::shared_ptr<ISO7816Commands> getISO7816Commands();
+  std::shared_ptr<ISO7816APDUCommands> apduCommands();  // refused when there are none
   std::shared_ptr<Location> location;  // what createLocation hands out, kept by the chip
 };
 
@@ -99,13 +101,13 @@ struct ISO7816Location : Location {
   void unSerialize(xmlNodePtr node) override;
 };
 
-class ISO7816StorageCardService : public CardService {
+class ISO7816StorageCardService : public StorageCardService {
  public:
-  NAMES(ISO7816StorageCardService, CardService)
-  explicit ISO7816StorageCardService(std::shared_ptr<Chip> c) : CardService(c, CST_STORAGE) {}
-  std::shared_ptr<ISO7816Commands> commands();
-  ISO7816Location& file(Location* location);  // refused when it is not an ISO 7816 file
-  virtual void erase(Location* location);
-  virtual void writeData(Location* location, const ByteVector& data);
-  virtual ByteVector readData(Location* location, unsigned length);
+  NAMES(ISO7816StorageCardService, StorageCardService)
+  using StorageCardService::StorageCardService;
+  std::shared_ptr<ISO7816APDUCommands> commands();
+  void selectFile(Location* location);  // refused when it is not an ISO 7816 file
+  void erase(Location* location, AccessInfo*) override;
+  void writeData(Location* location, AccessInfo*, AccessInfo*, const ByteVector& data, int) override;
+  ByteVector readData(Location* location, AccessInfo*, size_t length, int) override;
 };
