@@ -69,7 +69,7 @@ namespace LibLogicalAccess.Card {
     public override CardService getService(CardServiceType serviceType) {
       global::System.IntPtr cPtr = liblogicalaccess_cardPINVOKE.SeosChip_getService(swigCPtr, (int)serviceType);
       // Ownership false is passed here, unlike the other getters in this class.
-      global::LibLogicalAccess.Card.CardService ret = liblogicalaccess_corePINVOKE.createCardService(cPtr, false);
+      global::LibLogicalAccess.CardService ret = liblogicalaccess_corePINVOKE.createCardService(cPtr, false);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }

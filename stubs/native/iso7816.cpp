@@ -276,7 +276,9 @@ CARD_TYPE(ISO7816, t.uidLength = 4; t.transmit = iso7816::transmit; t.chip = [] 
             iso7816::addRecordEF(c, "3F00/0002");
             iso7816::addDF(c, "3F00/5000", {0xA0, 0x00, 0x00, 0x00, 0x01, 0x01});
             iso7816::addEF(c, "3F00/5000/0101", ByteVector(32));
-            c.keys["key 01"] = ByteVector(16);
+            ByteVector key(16);
+            for (size_t i = 0; i < key.size(); ++i) key[i] = i;
+            c.keys["key 01"] = key;  // two-key 3DES: 00 01 02 ... 0F
           })
 
 // The CPS3 card: an ISO 7816 card with its health professional application and files (a stand-in
