@@ -116,7 +116,7 @@ public class ISOCardTests {
     iso.selectFile(0x04, 0x0C, Bytes(0xA0, 0x00, 0x00, 0x02, 0x47, 0x10, 0x01));
     Assert.ThrowsAny<Exception>(() => iso.readBinary(5, 0, 0x0101));  // 6982 before BAC
     // The stand-in passport is ICAO's specimen: its TD3 MRZ gives the same keys as the worked example.
-    using var crypto = new EPassCrypto("P<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<<<<<<<<<\nL898902C<3UTO6908061F9406236ZE184226B<<<<<10");
+    using var crypto = new EPassCrypto("P<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<<<<<<<<<\nL898902C<3UTO6908061F9406236ZE184226B<<<<<14");
     var response = iso.externalAuthenticate(0, true, 0, crypto.step1(iso.getChallenge(8)), 0x28);
     Assert.True(crypto.step2(response));
     Assert.Equal(new byte[] { 0x61, 0x5B, 0x5F, 0x1F, 0x58, (byte)'P' }, iso.readBinary(6, 0, 0x0101).ToArray());

@@ -4,6 +4,7 @@
 // SpringCard) a frame travels inside the direct transmit pseudo-APDU FF 00 00 00 Lc frame, and
 // its answer comes back with a status word. The commands, chip, location and storage service.
 #include <algorithm>
+#include <list>
 #include "bits.hpp"
 #include "core.hpp"
 #include "pcsc.hpp"
@@ -100,7 +101,7 @@ class FeliCaChip : public Chip {
  public:
   NAMES(FeliCaChip, Chip)
   using Chip::Chip;
-  std::shared_ptr<Location> location;  // what createLocation hands out, kept by the chip
+  std::list<std::shared_ptr<Location>> locations;  // what createLocation hands out, kept by the chip
   std::string getGenericCardType() override { return "FeliCa"; }
   // The services of the card type and their blocks, as a fresh card lays them out.
   std::shared_ptr<LocationNode> getRootLocationNode() override {
@@ -293,8 +294,7 @@ API(card, void*, FeliCaChip_getRootLocationNode, (void* p), { return hold(obj<Fe
 API(card, void*, FeliCaChip_getService, (void* p, int type), { return obj<FeliCaChip>(p).getService(type); })
 API(card, void*, FeliCaChip_createLocation, (void* p), {
   auto& c = obj<FeliCaChip>(p);
-  c.location = std::make_shared<FeliCaLocation>();
-  return &c.location; })
+  return &*c.locations.insert(c.locations.end(), std::make_shared<FeliCaLocation>()); })
 API(card, void*, FeliCaChip_getFeliCaCommands, (void* p), { return hold(std::dynamic_pointer_cast<FeliCaCommands>(obj<FeliCaChip>(p).commands)); })
 
 // The FeliCa commands, under each name that a wrapper calls them by.

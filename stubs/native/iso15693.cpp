@@ -4,6 +4,7 @@
 // state, AFI and DSFID that can be written and then locked, the system information, the block
 // security status and the quiet state. The commands, chips, location and storage service.
 #include <algorithm>
+#include <list>
 #include "bits.hpp"
 #include "core.hpp"
 
@@ -112,7 +113,7 @@ class ISO15693Chip : public Chip {
  public:
   NAMES(ISO15693Chip, Chip)
   using Chip::Chip;
-  std::shared_ptr<Location> location;  // what createLocation hands out, kept by the chip
+  std::list<std::shared_ptr<Location>> locations;  // what createLocation hands out, kept by the chip
   std::string getGenericCardType() override { return "ISO15693"; }
   // The blocks of the card type, as a fresh card lays them out.
   std::shared_ptr<LocationNode> getRootLocationNode() override {
@@ -291,8 +292,7 @@ API(card, void*, ISO15693Chip_getRootLocationNode, (void* p), { return hold(obj<
 API(card, void*, ISO15693Chip_getService, (void* p, int type), { return obj<ISO15693Chip>(p).getService(type); })
 API(card, void*, ISO15693Chip_createLocation, (void* p), {
   auto& c = obj<ISO15693Chip>(p);
-  c.location = std::make_shared<ISO15693Location>();
-  return &c.location; })
+  return &*c.locations.insert(c.locations.end(), std::make_shared<ISO15693Location>()); })
 API(card, void*, ISO15693Chip_getISO15693Commands, (void* p), { return hold(std::dynamic_pointer_cast<ISO15693Commands>(obj<ISO15693Chip>(p).commands)); })
 #define ISO15693_KIND(C, type) \
   DELETE_SHARED(card, C) UPCAST(card, C, ISO15693Chip) \

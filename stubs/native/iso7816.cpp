@@ -488,8 +488,7 @@ API(card, void*, new_ISO7816Chip__SWIG_0, (const char* ct), { return hold(std::m
 API(card, void*, new_ISO7816Chip__SWIG_1, (), { return hold(std::make_shared<ISO7816Chip>("ISO7816")); })
 API(card, void*, ISO7816Chip_createLocation, (void* p), {
   auto& c = obj<ISO7816Chip>(p);
-  c.location = std::make_shared<ISO7816Location>();
-  return &c.location; })
+  return &*c.locations.insert(c.locations.end(), std::make_shared<ISO7816Location>()); })
 API(card, void*, ISO7816Chip_getISO7816Commands, (void* p), { return hold(obj<ISO7816Chip>(p).getISO7816Commands()); })
 
 ISO7816_CHIP(CPS3Chip) UPCAST(card, CPS3Chip, ISO7816Chip)
@@ -497,8 +496,7 @@ API(card, void*, new_CPS3Chip__SWIG_0, (const char* ct), { return hold(std::make
 API(card, void*, new_CPS3Chip__SWIG_1, (), { return hold(std::make_shared<CPS3Chip>()); })
 API(card, void*, CPS3Chip_createLocation, (void* p), {
   auto& c = obj<CPS3Chip>(p);
-  c.location = std::make_shared<CPS3Location>();
-  return &c.location; })
+  return &*c.locations.insert(c.locations.end(), std::make_shared<CPS3Location>()); })
 API(card, void*, CPS3Chip_getCPS3Commands, (void* p), { return hold(std::dynamic_pointer_cast<CPS3Commands>(obj<CPS3Chip>(p).commands)); })
 DELETE_SHARED(card, CPS3Commands) UPCAST(card, CPS3Commands, Commands)
 API(card, void*, new_CPS3Commands__SWIG_0, (), { return hold(std::make_shared<CPS3Commands>()); })

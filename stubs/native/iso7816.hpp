@@ -4,6 +4,7 @@
 // build those APDUs and send them through the reader card adapter, whose result checker raises a
 // failing status word.
 #pragma once
+#include <list>
 #include "core.hpp"
 
 // ---- the stand-in ISO 7816 card ----
@@ -80,7 +81,7 @@ class ISO7816Chip : public Chip {
   // The chip's commands as ISO 7816 commands (its own, or those its commands hold).
   std::shared_ptr<ISO7816Commands> getISO7816Commands();
   std::shared_ptr<ISO7816APDUCommands> apduCommands();  // refused when there are none
-  std::shared_ptr<Location> location;  // what createLocation hands out, kept by the chip
+  std::list<std::shared_ptr<Location>> locations;  // what createLocation hands out, kept by the chip
 };
 
 // ---- a file as a location, and the storage service that reads and writes it ----
