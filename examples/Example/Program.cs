@@ -30,3 +30,9 @@ var storage = vicinity.waitInsertion(100) && vicinity.connect() ? (LibLogicalAcc
 var blockTwo = new LibLogicalAccess.Card.ISO15693Location { block = 2 };
 storage.writeData(blockTwo, null, null, bytes, LibLogicalAccess.Card.CardBehavior.CB_DEFAULT);
 Console.WriteLine($"iso 15693:  {BufferHelper.getHex(storage.readData(blockTwo, null, (uint)bytes.Count, LibLogicalAccess.Card.CardBehavior.CB_DEFAULT))} (from block 2 of a stand-in ICode 2)");
+var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
+pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
+if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
+  Chip chip = pcscReader.getSingleChip();
+  Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
+}
