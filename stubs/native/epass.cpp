@@ -134,7 +134,8 @@ API(reader, void*, new_EPassISO7816Commands__SWIG_1, (const char* ct), { auto c 
 API(reader, void*, EPassISO7816Commands_getISO7816Commands, (void* p), { return hold(obj<EPassISO7816Commands>(p).getISO7816Commands()); })
 
 // ---- the stand-in ePassport ----
-// The LDS application (its ICAO AID) with EF.COM and EF.DG1, readable after basic access control.
+// The LDS application (its ICAO AID) with EF.COM and EF.DG1, readable after basic access control
+// (in plain: this stand-in card does not require secure messaging afterwards).
 const ByteVector ldsApplication{0xA0, 0x00, 0x00, 0x02, 0x47, 0x10, 0x01};
 // The TD3 MRZ of the stand-in passport: ICAO 9303's specimen holder and document.
 static std::string specimenMrz() {

@@ -51,8 +51,9 @@ static ByteVector fcp(StandInCard& c, const std::string& path) {
     size_t n = c.memory[path].size();
     body.insert(body.end(), {0x80, 0x02, (unsigned char)(n >> 8), (unsigned char)n});
   }
-  ByteVector name = c.settings[path + " name"];
-  if (kind(c, path) == FDB_DF && !name.empty()) {
+  auto named = c.settings.find(path + " name");
+  ByteVector name = named == c.settings.end() ? ByteVector() : named->second;
+  if (!name.empty()) {
     body.insert(body.end(), {0x84, (unsigned char)name.size()});
     body.insert(body.end(), name.begin(), name.end());
   }
@@ -129,7 +130,7 @@ static bool findTag(const ByteVector& body, unsigned char tag, ByteVector& value
 ByteVector transmit(StandInCard& c, const ByteVector& raw) {
   Apdu a;
   if (!parse(raw, a)) return sw(0x6700);
-  if ((a.cla & 0x80) && a.ins != 0xEC) return sw(0x6E00);
+  if (a.cla & 0x80) return sw(0x6E00);  // proprietary classes: none on this card
   unsigned offset = (a.p1 & 0x7F) << 8 | a.p2;
   std::string ef, key = "key " + toHex({(unsigned char)(a.p2 & 0x1F)});
   unsigned short status;
@@ -139,7 +140,8 @@ ByteVector transmit(StandInCard& c, const ByteVector& raw) {
       if ((status = currentEF(c, FDB_TRANSPARENT, "read", ef)) != 0x9000) return sw(status);
       ByteVector& d = c.memory[ef];
       if (offset > d.size()) return sw(0x6B00);
-      size_t n = a.le < 0 || a.le == 256 ? d.size() - offset : std::min<size_t>(a.le, d.size() - offset);
+      size_t n = a.le < 0 ? d.size() - offset : std::min<size_t>(a.le, d.size() - offset);
+      // Fewer bytes than Le asked for (Le 00 asks up to 256): end of file reached
       return withSW(ByteVector(d.begin() + offset, d.begin() + offset + n), a.le > 0 && a.le != 256 && n < (size_t)a.le ? 0x6282 : 0x9000);
     }
     case 0xD0: case 0xD6: {  // WRITE BINARY (logical OR with what is there), UPDATE BINARY
