@@ -37,7 +37,7 @@ public class EPassCommands : Commands {
   }
 
   /// <summary>
-  /// Erases the memory at location, opened with aiToUse.
+  /// The ISO 7816 commands that reach the passport, sharing these commands' chip and adapter.
   /// </summary>
   public virtual ISO7816Commands getISO7816Commands() {
     IntPtr cPtr = liblogicalaccess_cardPINVOKE.EPassCommands_getISO7816Commands(swigCPtr);
