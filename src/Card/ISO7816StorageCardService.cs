@@ -35,10 +35,6 @@ public class ISO7816StorageCardService : StorageCardService {
       base.Dispose();
     }
   }
-
-  /// <summary>
-  /// Erases the memory at location, opened with aiToUse.
-  /// </summary>
 }
 
 }
