@@ -30,6 +30,12 @@ var storage = vicinity.waitInsertion(100) && vicinity.connect() ? (LibLogicalAcc
 var blockTwo = new LibLogicalAccess.Card.ISO15693Location { block = 2 };
 storage.writeData(blockTwo, null, null, bytes, LibLogicalAccess.Card.CardBehavior.CB_DEFAULT);
 Console.WriteLine($"iso 15693:  {BufferHelper.getHex(storage.readData(blockTwo, null, (uint)bytes.Count, LibLogicalAccess.Card.CardBehavior.CB_DEFAULT))} (from block 2 of a stand-in ICode 2)");
+var ultralightReader = LibLogicalAccess.Reader.PCSCReaderUnit.createPCSCReaderUnit("Stand-in PC/SC Reader 0");
+ultralightReader.setCardType("MifareUltralight");
+var pages = ultralightReader.waitInsertion(100) && ultralightReader.connect() ? ((LibLogicalAccess.Card.MifareUltralightChip)ultralightReader.getSingleChip()).getMifareUltralightCommands() : null;
+int lastPage = 3 + (bytes.Count + 3) / 4;  // the input from page 4 on, its last page filled with zeros
+pages.writePages(4, lastPage, new ByteVector(bytes.Concat(new byte[(lastPage - 3) * 4 - bytes.Count]).ToArray()));
+Console.WriteLine($"ultralight: {BufferHelper.getHex(pages.readPages(4, lastPage))} (pages 4-{lastPage})");
 var pcscReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[0];
 pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
 if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {

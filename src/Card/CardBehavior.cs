@@ -1,10 +1,10 @@
 namespace LibLogicalAccess.Card {
 
 /// <summary>
-/// How a storage card service goes about a read or a write; flags that a caller may combine.
+/// How a storage service may act on the card while it reads or writes (flags).
 /// </summary>
 public enum CardBehavior {
-  CB_DEFAULT = 0x0000
+  CB_DEFAULT = 0
 }
 
 }

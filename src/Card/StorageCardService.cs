@@ -46,7 +46,7 @@ public class StorageCardService : CardService {
   }
 
   /// <summary>
-  /// Writes data at location, opened with aiToUse; aiToWrite is what the card keeps for later access.
+  /// Writes data at location, opened with aiToUse; aiToWrite is what the card keeps afterwards.
   /// </summary>
   public virtual void writeData(Location location, AccessInfo aiToUse, AccessInfo aiToWrite, ByteVector data, CardBehavior behaviorFlags) {
     liblogicalaccess_cardPINVOKE.StorageCardService_writeData(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse), AccessInfo.getCPtr(aiToWrite), ByteVector.getCPtr(data), (int)behaviorFlags);
