@@ -464,6 +464,11 @@ class liblogicalaccess_corePINVOKE : SWIGModule<liblogicalaccess_corePINVOKE> {
   [DllImport(Lib)] public static extern IntPtr new_StringFormatInfosMap();
   [DllImport(Lib)] public static extern IntPtr new_StringFormatMap();
   [DllImport(Lib)] public static extern IntPtr new_StringKeyMap();
+  [DllImport(Lib)] public static extern void UShortCollection_Add(HandleRef arg0, ushort arg1);
+  [DllImport(Lib)] public static extern ushort UShortCollection_getitem(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern int UShortCollection_size(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_UShortCollection(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_UShortCollection();
 
   // The factories: each builds the most derived wrapper of a native object (see
   // SWIGModule.CreateWrapper); zero gives null.
