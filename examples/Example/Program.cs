@@ -51,3 +51,12 @@ if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
 }
 var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
 Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
+var mifareReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList().Last();
+mifareReader.setCardType("Mifare1K");
+if (mifareReader.waitInsertion(1000) && mifareReader.connect()) {
+  var mifare = (LibLogicalAccess.Card.MifareCommands)mifareReader.getSingleChip().getCommands();
+  mifare.loadKey(0, LibLogicalAccess.Card.MifareKeyType.KT_KEY_A, new LibLogicalAccess.Card.MifareKey("FFFFFFFFFFFF"), true);
+  mifare.authenticate(4, 0, LibLogicalAccess.Card.MifareKeyType.KT_KEY_A);
+  mifare.updateBinary(4, new ByteVector(bytes.Concat(new byte[16]).Take(16).ToArray()));
+  Console.WriteLine($"mifare 1k:  block 4 {BufferHelper.getHex(mifare.readBinary(4, 16))} (written and read under key A FFFFFFFFFFFF)");
+}
