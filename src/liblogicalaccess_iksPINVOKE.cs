@@ -29,6 +29,12 @@ class liblogicalaccess_iksPINVOKE : SWIGModule<liblogicalaccess_iksPINVOKE> {
   [DllImport(Lib)] public static extern void SignatureResult_Description_timestamp_set(HandleRef arg0, uint arg1);
   [DllImport(Lib)] public static extern uint SignatureResult_Description_timestamp_get(HandleRef arg0);
   [DllImport(Lib)] public static extern IntPtr new_SignatureResult_Description();
+  [DllImport(Lib)] public static extern IntPtr MyDivInfo_div_input_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MyDivInfo_div_input_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern string MyDivInfo_div_type_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MyDivInfo_div_type_set(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern void delete_MyDivInfo(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MyDivInfo();
 
 }
 

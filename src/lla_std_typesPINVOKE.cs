@@ -59,6 +59,11 @@ class lla_std_typesPINVOKE : SWIGModule<lla_std_typesPINVOKE> {
   [DllImport(Lib)] public static extern uint UIntCollection_getitem(HandleRef arg0, int arg1);
   [DllImport(Lib)] public static extern void UIntCollection_setitem(HandleRef arg0, int arg1, uint arg2);
   [DllImport(Lib)] public static extern void UIntCollection_Add(HandleRef arg0, uint arg1);
+  [DllImport(Lib)] public static extern void UShortCollection_Add(HandleRef arg0, ushort arg1);
+  [DllImport(Lib)] public static extern ushort UShortCollection_getitem(HandleRef arg0, int arg1);
+  [DllImport(Lib)] public static extern int UShortCollection_size(HandleRef arg0);
+  [DllImport(Lib)] public static extern void delete_UShortCollection(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_UShortCollection();
 
 }
 

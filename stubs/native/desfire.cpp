@@ -389,7 +389,7 @@ API(card, void*, DESFireCrypto_getKey__SWIG_1, (void* p, unsigned char slot, uns
 API(card, void*, DESFireCrypto_get_last_signature, (void* p), { dc(p); throw std::runtime_error("no signature: no read went through the key server"); return nullptr; })
 API(card, int, DESFireCrypto_d_auth_method_get, (void* p), { return dc(p).session.method; })
 API(card, void, DESFireCrypto_d_auth_method_set, (void* p, int m), { dc(p).session.method = m ? ISO : LEGACY; })
-API(card, void*, DESFireCrypto_d_cipher_get, (void* p), { return newCipherHandle(dc(p).cipher); })
+API(card, void*, DESFireCrypto_d_cipher_get, (void* p), { auto& c = dc(p); return newCipherHandle(c.cipher.empty() ? algorithm(c.getKey(0, 0)->type) : c.cipher); })
 API(card, void, DESFireCrypto_d_cipher_set, (void* p, void* c), { dc(p).cipher = cipherAlgorithm(c); })
 API(card, unsigned, DESFireCrypto_d_mac_size_get, (void* p), { return dc(p).session.macSize(); })
 API(card, void, DESFireCrypto_d_mac_size_set, (void* p, unsigned n), {

@@ -89,7 +89,7 @@ class DESFireCrypto {
   ROOT_NAMES(DESFireCrypto)
   virtual ~DESFireCrypto() {}
   desfire::Session session;
-  std::string cipher = "DES";  // d_cipher's algorithm
+  std::string cipher;  // d_cipher's algorithm as set; else that of the current application's keys
   ByteVector authkey, identifier, buffer;
   unsigned currentAid = 0;
   std::map<std::tuple<unsigned, unsigned char, unsigned char>, std::shared_ptr<DESFireKey>> keys;

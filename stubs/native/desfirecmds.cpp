@@ -341,7 +341,7 @@ class DESFireEV1ISO7816Commands : public DESFireISO7816Commands {
  public:
   NAMES(DESFireEV1ISO7816Commands, DESFireISO7816Commands)
 };
-typedef DESFireEV1ISO7816Commands DESFireEV1Commands;
+typedef DESFireCommands DESFireEV1Commands;
 
 // ---- the chip ----
 class DESFireChip : public Chip {
@@ -390,23 +390,24 @@ REGISTER(commandsClasses, "PCSC:DESFireEV1", [] { return std::make_shared<DESFir
 REGISTER(commandsClasses, "ISO7816:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
 
 // ---- services ----
-class DESFireStorageCardService : public CardService {
+class DESFireStorageCardService : public StorageCardService {
  public:
-  NAMES(DESFireStorageCardService, CardService)
-  explicit DESFireStorageCardService(std::shared_ptr<Chip> c) : CardService(c, CST_STORAGE) {}
+  NAMES(DESFireStorageCardService, StorageCardService)
+  explicit DESFireStorageCardService(std::shared_ptr<Chip> c) : StorageCardService(c) {}
   std::shared_ptr<DESFireCommands> cmd() {
     auto* chip = dynamic_cast<DESFireEV1Chip*>(&lockChip());
     if (!chip) throw std::invalid_argument("the DESFire storage service needs a DESFire chip");
     return chip->desfire();
   }
-  static DESFireLocation& location(void* p) {
-    auto* l = dynamic_cast<DESFireLocation*>(&obj<Location>(p));
+  static DESFireLocation& location(Location* p) {
+    auto* l = dynamic_cast<DESFireLocation*>(p);
     if (!l) throw std::invalid_argument("a DESFire location is expected");
     return *l;
   }
-  static DESFireAccessInfo* accessInfo(void* p) {
+  static DESFireLocation& location(void* p) { return location(p ? &obj<Location>(p) : nullptr); }
+  static DESFireAccessInfo* accessInfo(AccessInfo* p) {
     if (!p) return nullptr;
-    auto* ai = dynamic_cast<DESFireAccessInfo*>(&obj<AccessInfo>(p));
+    auto* ai = dynamic_cast<DESFireAccessInfo*>(p);
     if (!ai) throw std::invalid_argument("a DESFire access info is expected");
     return ai;
   }
@@ -423,19 +424,19 @@ class DESFireStorageCardService : public CardService {
     }
     return mode;
   }
-  ByteVector readData(void* l, void* ai, unsigned length) {
+  ByteVector readData(Location* l, AccessInfo* ai, size_t length, int) override {
     auto& loc = location(l);
     int mode = prepare(loc, accessInfo(ai), true);
     return cmd()->readData(loc.file, loc.byte_, length, mode);
   }
-  void writeData(void* l, void* ai, const ByteVector& data) {
+  void writeData(Location* l, AccessInfo* ai, AccessInfo*, const ByteVector& data, int) override {
     auto& loc = location(l);
     int mode = prepare(loc, accessInfo(ai), false);
     cmd()->writeData(loc.file, loc.byte_, data, mode);
   }
   // Erasing a location deletes its file (with the application master key of the access info);
   // erasing the card formats it with the card master key that the commands hold.
-  void erase(void* l, void* ai) {
+  void erase(Location* l, AccessInfo* ai) override {
     auto& loc = location(l);
     auto c = cmd();
     c->selectApplication(loc.aid);
@@ -448,10 +449,20 @@ class DESFireStorageCardService : public CardService {
 // capability container (file 1) and the NDEF file (file 2), both free to read and write.
 extern "C" void* NdefMessage_encode(void* p);
 extern "C" void* new_NdefMessage__SWIG_1(void* data);
-class DESFireEV1NFCTag4CardService : public CardService {
+class ISO7816NFCTag4CardService : public CardService {
  public:
-  NAMES(DESFireEV1NFCTag4CardService, CardService)
-  explicit DESFireEV1NFCTag4CardService(std::shared_ptr<Chip> c) : CardService(c, CST_NFC_TAG) {}
+  NAMES(ISO7816NFCTag4CardService, CardService)
+  explicit ISO7816NFCTag4CardService(std::shared_ptr<Chip> c) : CardService(c, CST_NFC_TAG) {}
+  // The NDEF message of the NDEF file (of an ISO FID) in the application of a DF name (the NFC
+  // one when empty): a new NdefMessage handle, null when the file holds none.
+  virtual void* readNDEFFile(const ByteVector& dfName, unsigned short fid) = 0;
+  virtual void writeNDEF(void* message) = 0;
+  virtual void eraseNDEF() = 0;
+};
+class DESFireEV1NFCTag4CardService : public ISO7816NFCTag4CardService {
+ public:
+  NAMES(DESFireEV1NFCTag4CardService, ISO7816NFCTag4CardService)
+  using ISO7816NFCTag4CardService::ISO7816NFCTag4CardService;
   static inline const ByteVector NFC_DF_NAME = {0xD2, 0x76, 0x00, 0x00, 0x85, 0x01, 0x01};
   std::shared_ptr<DESFireCommands> cmd() {
     auto* chip = dynamic_cast<DESFireEV1Chip*>(&lockChip());
@@ -496,7 +507,7 @@ class DESFireEV1NFCTag4CardService : public CardService {
     for (size_t i = 0; i < fids.size() && i < files.size(); ++i) if (fids[i] == fid) return files[i];
     throw std::runtime_error("no file of ISO FID " + std::to_string(fid) + " in the NFC application");
   }
-  void* readNDEFFile(const ByteVector& dfName, unsigned short fid) {
+  void* readNDEFFile(const ByteVector& dfName, unsigned short fid) override {
     selectNFC(dfName);
     unsigned char file = fileOf(fid);
     ByteVector nlen = cmd()->readData(file, 0, 2, PLAIN);
@@ -505,7 +516,7 @@ class DESFireEV1NFCTag4CardService : public CardService {
     ByteVector message = cmd()->readData(file, 2, length, PLAIN);
     return new_NdefMessage__SWIG_1(&message);
   }
-  void writeNDEF(void* message) {
+  void writeNDEF(void* message) override {
     std::unique_ptr<ByteVector> encoded(static_cast<ByteVector*>(NdefMessage_encode(message)));
     if (!encoded) throw std::invalid_argument("the NDEF message could not be encoded");
     selectNFC({});
@@ -514,14 +525,58 @@ class DESFireEV1NFCTag4CardService : public CardService {
     if (data.size() > cmd()->fileLength(file)) throw std::out_of_range("the NDEF message does not fit in the NDEF file");
     cmd()->writeData(file, 0, data, PLAIN);
   }
-  void eraseNDEF() {
+  void eraseNDEF() override {
     selectNFC({});
     unsigned char file = fileOf(0xE104);
     cmd()->writeData(file, 0, ByteVector(cmd()->fileLength(file)), PLAIN);
   }
 };
 
+// The JSON dump: the template is a JSON array of the names to dump, among "uid", "version",
+// "free_memory", "applications" and "app AAAAAA file NN" (a file free to read, in hex).
+class DESFireJsonDumpCardService : public JsonDumpCardService {
+ public:
+  NAMES(DESFireJsonDumpCardService, JsonDumpCardService)
+  using JsonDumpCardService::JsonDumpCardService;
+  std::string dump() override {
+    auto* chip = dynamic_cast<DESFireEV1Chip*>(&lockChip());
+    if (!chip) throw std::invalid_argument("the DESFire JSON dump needs a DESFire chip");
+    auto c = chip->desfire();
+    std::vector<std::string> names;
+    for (size_t i = jsonTemplate.find('"'); i != std::string::npos; i = jsonTemplate.find('"', i + 1)) {
+      size_t end = jsonTemplate.find('"', i + 1);
+      if (end == std::string::npos) throw std::invalid_argument("the JSON template has an unterminated string");
+      names.push_back(jsonTemplate.substr(i + 1, end - i - 1));
+      i = end;
+    }
+    std::string out = "{";
+    for (auto& name : names) {
+      std::string value;
+      unsigned aid = 0, file = 0;
+      c->selectApplication(0);
+      if (name == "uid") { auto v = c->getVersion(); value = quoted(toHex(ByteVector(v.uid, v.uid + 7))); }
+      else if (name == "version") { auto v = c->getVersion(); value = quoted(toHex(ByteVector(&v.hardwareVendor, &v.hardwareVendor + 14))); }
+      else if (name == "free_memory") value = std::to_string(c->getFreeMem());
+      else if (name == "applications") {
+        for (unsigned a : c->getApplicationIDs()) {
+          char hex[8];
+          snprintf(hex, sizeof hex, "%06X", a);
+          value += (value.empty() ? "" : ",") + quoted(hex);
+        }
+        value = "[" + value + "]";
+      } else if (sscanf(name.c_str(), "app %6x file %2x", &aid, &file) == 2) {
+        c->selectApplication(aid);
+        value = quoted(toHex(c->readData(file, 0, 0, PLAIN)));
+      } else throw std::invalid_argument("the DESFire JSON dump knows no " + name);
+      out += (out.size() > 1 ? "," : "") + quoted(name) + ":" + value;
+    }
+    return out + "}";
+  }
+  static std::string quoted(const std::string& s) { return "\"" + s + "\""; }
+};
+
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireStorageCardService>(c); })
+REGISTER(cardServices, std::to_string(CST_JSON_DUMP) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireJsonDumpCardService>(c); })
 REGISTER(cardServices, std::to_string(CST_NFC_TAG) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireEV1NFCTag4CardService>(c); })
 
 // ---- exports: locations, access info, records, collections ----
@@ -586,10 +641,10 @@ NEW_PLAIN(card, DFNameVector, new_DFNameVector) DELETE_PLAIN(card, DFNameVector,
 API(card, unsigned, DFNameVector_size, (void* v), { return ref<DFNameVector>(v).size(); })
 API(card, void*, DFNameVector_getitem, (void* v, int i), { return new DFName(ref<DFNameVector>(v).at(i)); })
 API(card, void, DFNameVector_Add, (void* v, void* x), { ref<DFNameVector>(v).push_back(ref<DFName>(x)); })
-NEW_PLAIN(core, UShortCollection, new_UShortCollection) DELETE_PLAIN(core, UShortCollection, UShortCollection)
-API(core, unsigned, UShortCollection_size, (void* v), { return ref<UShortCollection>(v).size(); })
-API(core, unsigned short, UShortCollection_getitem, (void* v, int i), { return ref<UShortCollection>(v).at(i); })
-API(core, void, UShortCollection_Add, (void* v, unsigned short x), { ref<UShortCollection>(v).push_back(x); })
+NEW_PLAIN(std, UShortCollection, new_UShortCollection) DELETE_PLAIN(std, UShortCollection, UShortCollection)
+API(std, unsigned, UShortCollection_size, (void* v), { return ref<UShortCollection>(v).size(); })
+API(std, unsigned short, UShortCollection_getitem, (void* v, int i), { return ref<UShortCollection>(v).at(i); })
+API(std, void, UShortCollection_Add, (void* v, unsigned short x), { ref<UShortCollection>(v).push_back(x); })
 NEW_PLAIN(card, DESFireAccessRights, new_DESFireAccessRights) DELETE_PLAIN(card, DESFireAccessRights, DESFireAccessRights)
 PLAIN_FIELD(DESFireAccessRights, DESFireAccessRights, unsigned char, readAccess)
 PLAIN_FIELD(DESFireAccessRights, DESFireAccessRights, unsigned char, writeAccess)
@@ -740,6 +795,9 @@ API(card, void, DESFireEV1Commands_createCyclicRecordFile__SWIG_1, (void* p, uns
 API(reader, void*, new_DESFireEV1ISO7816Commands__SWIG_0, (), { return hold(std::make_shared<DESFireEV1ISO7816Commands>()); })
 API(reader, void*, new_DESFireEV1ISO7816Commands__SWIG_1, (const char* type), { auto c = std::make_shared<DESFireEV1ISO7816Commands>(); c->cmdType = str(type); return hold(c); })
 DELETE_SHARED(reader, DESFireEV1ISO7816Commands)
+DELETE_SHARED(reader, DESFireISO7816Commands)
+API(reader, void*, DESFireISO7816Commands_SWIGSmartPtrUpcast, (void* p), { return p ? new std::shared_ptr<DESFireCommands>(sp<DESFireISO7816Commands>(p)) : nullptr; })
+API(reader, void, DESFireEV1ISO7816Commands_selectApplication, (void* p, unsigned aid), { dfc(p).selectApplication(aid); })
 API(reader, void*, DESFireEV1ISO7816Commands_SWIGSmartPtrUpcast, (void* p), { return p ? new std::shared_ptr<DESFireISO7816Commands>(sp<DESFireEV1ISO7816Commands>(p)) : nullptr; })
 DF_COMMON(DESFireEV1ISO7816Commands, reader)
 API(reader, void, DESFireEV1ISO7816Commands_authenticate, (void* p, unsigned char n, void* k), { dfc(p).authenticate(n, keyOf(k)); })
@@ -795,17 +853,32 @@ API(card, void*, DESFireEV1Chip_createLocation, (void* p), {
 API(card, void*, DESFireEV1Chip_getDESFireEV1Commands, (void* p), { return hold(std::static_pointer_cast<DESFireCommands>(obj<DESFireEV1Chip>(p).desfire())); })
 
 // ---- exports: services ----
-#define SERVICE_COMMON(C) \
-  API(card, void*, new_##C, (void* chip), { return hold(std::make_shared<C>(sp<Chip>(chip))); }) \
-  DELETE_SHARED(card, C) UPCAST(card, C, CardService) \
-  API(card, char*, C##_getCSType, (void* p), { return returnString(obj<C>(p).getCSType()); })
-SERVICE_COMMON(DESFireStorageCardService)
-API(card, void*, DESFireStorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int behavior), { return new ByteVector(obj<DESFireStorageCardService>(p).readData(l, ai, n)); })
-API(card, void, DESFireStorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int behavior), { obj<DESFireStorageCardService>(p).writeData(l, ai, ref<ByteVector>(d)); })
-API(card, void*, DESFireStorageCardService_readDataHeader, (void* p, void* l, void* ai), { obj<DESFireStorageCardService>(p); return new ByteVector(); })
+static Location* loc(void* p) { return p ? &obj<Location>(p) : nullptr; }
+static AccessInfo* info(void* p) { return p ? &obj<AccessInfo>(p) : nullptr; }
+// StorageCardService's members, for every card's storage service.
+API(card, void*, StorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int behavior), { return new ByteVector(obj<StorageCardService>(p).readData(loc(l), info(ai), n, behavior)); })
+API(card, void, StorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int behavior), { obj<StorageCardService>(p).writeData(loc(l), info(ai), info(aiw), ref<ByteVector>(d), behavior); })
+#define SERVICE_UPCAST(C, Base) API(card, void*, C##_SWIGSmartPtrUpcast, (void* p), { return p ? new std::shared_ptr<Base>(sp<C>(p)) : nullptr; })
+API(card, void*, new_DESFireStorageCardService, (void* chip), { return hold(std::make_shared<DESFireStorageCardService>(sp<Chip>(chip))); })
+DELETE_SHARED(card, DESFireStorageCardService) SERVICE_UPCAST(DESFireStorageCardService, StorageCardService)
+API(card, char*, DESFireStorageCardService_getCSType, (void* p), { return returnString(obj<DESFireStorageCardService>(p).getCSType()); })
+API(card, void*, DESFireStorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int behavior), { return new ByteVector(obj<DESFireStorageCardService>(p).readData(loc(l), info(ai), n, behavior)); })
+API(card, void, DESFireStorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int behavior), { obj<DESFireStorageCardService>(p).writeData(loc(l), info(ai), info(aiw), ref<ByteVector>(d), behavior); })
+API(card, void*, DESFireStorageCardService_readDataHeader, (void* p, void* l, void* ai), { return new ByteVector(obj<DESFireStorageCardService>(p).readDataHeader(loc(l), info(ai))); })
 API(card, void, DESFireStorageCardService_erase__SWIG_0, (void* p), { obj<DESFireStorageCardService>(p).cmd()->erase(); })
-API(card, void, DESFireStorageCardService_erase__SWIG_1, (void* p, void* l, void* ai), { obj<DESFireStorageCardService>(p).erase(l, ai); })
-SERVICE_COMMON(DESFireEV1NFCTag4CardService)
+API(card, void, DESFireStorageCardService_erase__SWIG_1, (void* p, void* l, void* ai), { obj<DESFireStorageCardService>(p).erase(loc(l), info(ai)); })
+DELETE_SHARED(card, ISO7816NFCTag4CardService) SERVICE_UPCAST(ISO7816NFCTag4CardService, CardService)
+#define NFC_MEMBERS(C) \
+  API(card, void*, C##_readNDEFFile__SWIG_0, (void* p, void* name, unsigned short fid), { return obj<C>(p).readNDEFFile(ref<ByteVector>(name), fid); }) \
+  API(card, void*, C##_readNDEFFile__SWIG_1, (void* p, void* name), { return obj<C>(p).readNDEFFile(ref<ByteVector>(name), 0xE104); }) \
+  API(card, void*, C##_readNDEFFile__SWIG_2, (void* p), { return obj<C>(p).readNDEFFile({}, 0xE104); }) \
+  API(card, void, C##_writeNDEF, (void* p, void* m), { obj<C>(p).writeNDEF(m); }) \
+  API(card, void, C##_eraseNDEF, (void* p), { obj<C>(p).eraseNDEF(); })
+NFC_MEMBERS(ISO7816NFCTag4CardService)
+NFC_MEMBERS(DESFireEV1NFCTag4CardService)
+API(card, void*, new_DESFireEV1NFCTag4CardService, (void* chip), { return hold(std::make_shared<DESFireEV1NFCTag4CardService>(sp<Chip>(chip))); })
+DELETE_SHARED(card, DESFireEV1NFCTag4CardService) SERVICE_UPCAST(DESFireEV1NFCTag4CardService, ISO7816NFCTag4CardService)
+API(card, char*, DESFireEV1NFCTag4CardService_getCSType, (void* p), { return returnString(obj<DESFireEV1NFCTag4CardService>(p).getCSType()); })
 #define NFC(p) obj<DESFireEV1NFCTag4CardService>(p)
 API(card, void, DESFireEV1NFCTag4CardService_createNFCApplication__SWIG_0, (void* p, unsigned aid, void* k, unsigned short a, unsigned short cc, unsigned short nd, unsigned short size), { NFC(p).createNFCApplication(aid, keyOf(k), a, cc, nd, size); })
 API(card, void, DESFireEV1NFCTag4CardService_createNFCApplication__SWIG_1, (void* p, unsigned aid, void* k, unsigned short a, unsigned short cc, unsigned short nd), { NFC(p).createNFCApplication(aid, keyOf(k), a, cc, nd, 0xFF); })
@@ -813,13 +886,10 @@ API(card, void, DESFireEV1NFCTag4CardService_createNFCApplication__SWIG_2, (void
 API(card, void, DESFireEV1NFCTag4CardService_createNFCApplication__SWIG_3, (void* p, unsigned aid, void* k, unsigned short a), { NFC(p).createNFCApplication(aid, keyOf(k), a, 0xE103, 0xE104, 0xFF); })
 API(card, void, DESFireEV1NFCTag4CardService_createNFCApplication__SWIG_4, (void* p, unsigned aid, void* k), { NFC(p).createNFCApplication(aid, keyOf(k), 0xE105, 0xE103, 0xE104, 0xFF); })
 API(card, void, DESFireEV1NFCTag4CardService_deleteNFCApplication, (void* p, unsigned aid, void* k), { NFC(p).deleteNFCApplication(aid, keyOf(k)); })
-API(card, void*, DESFireEV1NFCTag4CardService_readNDEFFile__SWIG_0, (void* p, void* name, unsigned short fid), { return NFC(p).readNDEFFile(ref<ByteVector>(name), fid); })
-API(card, void*, DESFireEV1NFCTag4CardService_readNDEFFile__SWIG_1, (void* p, void* name), { return NFC(p).readNDEFFile(ref<ByteVector>(name), 0xE104); })
-API(card, void*, DESFireEV1NFCTag4CardService_readNDEFFile__SWIG_2, (void* p), { return NFC(p).readNDEFFile({}, 0xE104); })
-API(card, void, DESFireEV1NFCTag4CardService_writeNDEF, (void* p, void* m), { NFC(p).writeNDEF(m); })
-API(card, void, DESFireEV1NFCTag4CardService_eraseNDEF, (void* p), { NFC(p).eraseNDEF(); })
 API(card, void, DESFireCrypto_setDefaultKeysAt, (void* p, void* l), {
   auto& loc = locationOf(l);
   auto& c = obj<DESFireCrypto>(p);
   for (auto& [k, key] : c.keys) if (std::get<0>(k) == loc.aid) key = std::make_shared<DESFireKey>();
 })
+API(card, void*, new_DESFireJsonDumpCardService, (void* chip), { return hold(std::make_shared<DESFireJsonDumpCardService>(sp<Chip>(chip))); })
+DELETE_SHARED(card, DESFireJsonDumpCardService) SERVICE_UPCAST(DESFireJsonDumpCardService, JsonDumpCardService)

@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+using LibLogicalAccess;
+using LibLogicalAccess.Card;
+using LibLogicalAccess.Reader;
+using Xunit;
+
+// Job 13 and the DESFire part of job 7: a DESFire EV1 card in a stand-in PC/SC reader, its
+// applications, files, keys and authentication, the DESFire crypto and the card services.
+public class DESFireTests {
+  const uint Aid = 0x000521;
+  static readonly byte[] Data = { 0x48, 0x65, 0x6C, 0x6C, 0x6F };
+
+  static DESFireEV1Chip Insert() {
+    ReaderUnit reader = new PCSCReaderProvider().getReaderList().First(r => r.getName().StartsWith("HID Global OMNIKEY 5021"));
+    reader.setCardType("DESFireEV1");
+    Assert.True(reader.waitInsertion(100));
+    Assert.True(reader.connect());
+    return Assert.IsType<DESFireEV1Chip>(reader.getSingleChip());
+  }
+  static DESFireKey Key(DESFireKeyType type, string hex) {
+    var key = new DESFireKey(hex);
+    key.setKeyType(type);  // a 16-byte key keeps its bytes
+    return key;
+  }
+  static DESFireKey AesKey => Key(DESFireKeyType.DF_KEY_AES, "00112233445566778899AABBCCDDEEFF");
+  static DESFireAccessRights Rights(byte read, byte write, byte readWrite, byte change) =>
+    new DESFireAccessRights { readAccess = read, writeAccess = write, readAndWriteAccess = readWrite, changeAccess = change };
+
+  // An AES application at Aid whose key 1 is AesKey; the commands are left authenticated with it.
+  static DESFireEV1ISO7816Commands AesApplication(DESFireEV1Chip chip) {
+    var cmd = Assert.IsType<DESFireEV1ISO7816Commands>(chip.getCommands());
+    cmd.selectApplication(0);
+    cmd.authenticate(0, new DESFireKey());  // the factory PICC master key: DES, all zeros
+    cmd.createApplication(Aid, DESFireKeySettings.KS_DEFAULT, 2, DESFireKeyType.DF_KEY_AES, FidSupport.FIDS_ISO_FID, 0xE105);
+    cmd.selectApplication(Aid);
+    cmd.authenticate(0, Key(DESFireKeyType.DF_KEY_AES, "00000000000000000000000000000000"));
+    cmd.changeKey(1, AesKey);
+    cmd.authenticate(1, AesKey);
+    return cmd;
+  }
+
+  [Fact]
+  public void AnApplicationAndAFileWrittenUnderAnAESKeyReadBackAfterItsAuthentication() {
+    var cmd = AesApplication(Insert());
+    cmd.createStdDataFile(1, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 32, 0xE101);
+    cmd.writeData(1, 0, new ByteVector(Data), EncryptionMode.CM_ENCRYPT);
+
+    cmd.selectApplication(Aid);
+    Assert.ThrowsAny<Exception>(() => cmd.readData(1, 0, 5, EncryptionMode.CM_ENCRYPT));  // not authenticated
+    cmd.authenticate(1, AesKey);
+    Assert.Equal(Data, cmd.readData(1, 0, 5, EncryptionMode.CM_ENCRYPT).ToArray());
+    Assert.Equal(new ushort[] { 0xE101 }, cmd.getISOFileIDs().ToArray());
+    cmd.selectApplication(0);
+    Assert.Contains(Aid, cmd.getApplicationIDs());
+  }
+
+  [Fact]
+  public void CRC32AndCMACGiveThePublishedValues() {
+    byte[] check = System.Text.Encoding.ASCII.GetBytes("123456789");
+    IntPtr p = Marshal.AllocHGlobal(check.Length);
+    try {
+      Marshal.Copy(check, 0, p, check.Length);
+      Assert.Equal(0x340BC6D9u, DESFireCrypto.desfire_crc32(p, (uint)check.Length));  // CRC-32/JAMCRC, as DESFire appends it
+      Assert.Equal(unchecked((short)0xBF05), DESFireCrypto.desfire_crc16(p, (uint)check.Length));  // CRC_A of ISO/IEC 14443-3
+    } finally {
+      Marshal.FreeHGlobal(p);
+    }
+    // NIST SP 800-38B, AES-128, example 2: T = 070a16b4 6b4d4144 f79bdd9d d04a287c (DESFire keeps its first 8 bytes).
+    var crypto = new DESFireCrypto();
+    crypto.createApplication(1, 1, 1, DESFireKeyType.DF_KEY_AES);
+    crypto.selectApplication(1);
+    var key = BufferHelper.fromHexString("2b7e151628aed2a6abf7158809cf4f3c");
+    var mac = crypto.desfire_cmac(key, crypto.d_cipher, BufferHelper.fromHexString("6bc1bee22e409f96e93d7e117393172a"));
+    Assert.Equal("070A16B46B4D4144", BufferHelper.getHex(mac));
+  }
+
+  [Fact]
+  public void AWrongKeyIsRefused() {
+    var cmd = AesApplication(Insert());
+    var wrong = Key(DESFireKeyType.DF_KEY_AES, "FF112233445566778899AABBCCDDEEFF");
+    Assert.ThrowsAny<Exception>(() => cmd.authenticate(1, wrong));
+    cmd.selectApplication(0);
+    Assert.ThrowsAny<Exception>(() => cmd.authenticate(0, Key(DESFireKeyType.DF_KEY_DES, "0102030405060708090A0B0C0D0E0F10")));
+  }
+
+  [Fact]
+  public void AReadWithoutTheAccessRightIsRefused() {
+    var cmd = AesApplication(Insert());
+    cmd.createStdDataFile(2, EncryptionMode.CM_MAC, Rights(0, 1, 0, 0), 8, 0xE102);  // read: key 0 only
+    cmd.writeData(2, 0, new ByteVector(Data), EncryptionMode.CM_MAC);
+    Assert.ThrowsAny<Exception>(() => cmd.readData(2, 0, 5, EncryptionMode.CM_MAC));  // key 1 has no read right
+    cmd.authenticate(0, Key(DESFireKeyType.DF_KEY_AES, "00000000000000000000000000000000"));
+    Assert.Equal(Data, cmd.readData(2, 0, 5, EncryptionMode.CM_MAC).ToArray());
+  }
+
+  [Fact]
+  public void AValueFileCreditsAndDebitsWithinItsLimits() {
+    var cmd = AesApplication(Insert());
+    var dfc = (DESFireCommands)cmd;
+    dfc.createValueFile(3, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 0, 100, 10, false);
+    dfc.credit(3, 50, EncryptionMode.CM_ENCRYPT);
+    dfc.commitTransaction();
+    Assert.Equal(60, cmd.getValue(3, EncryptionMode.CM_ENCRYPT));
+    Assert.ThrowsAny<Exception>(() => dfc.credit(3, 41, EncryptionMode.CM_ENCRYPT));  // past the upper limit
+    cmd.authenticate(1, AesKey);
+    Assert.ThrowsAny<Exception>(() => dfc.debit(3, 61, EncryptionMode.CM_ENCRYPT));  // past the lower limit
+    cmd.authenticate(1, AesKey);
+    dfc.debit(3, 60, EncryptionMode.CM_ENCRYPT);
+    dfc.abortTransaction();
+    Assert.Equal(60, cmd.getValue(3, EncryptionMode.CM_ENCRYPT));  // aborted: unchanged
+  }
+
+  [Fact]
+  public void AnNDEFMessageWrittenThroughTheNFCType4TagServiceReadsBack() {
+    var chip = Insert();
+    var nfc = Assert.IsType<DESFireEV1NFCTag4CardService>(chip.getService(CardServiceType.CST_NFC_TAG));
+    nfc.createNFCApplication(0x000001, new DESFireKey());
+    var message = new NdefMessage();
+    message.addTextRecord("hello DESFire", "en");
+    nfc.writeNDEF(message);
+    NdefMessage read = nfc.readNDEFFile();
+    Assert.Equal(BufferHelper.getHex(message.encode()), BufferHelper.getHex(read.encode()));
+    nfc.eraseNDEF();
+    Assert.Null(nfc.readNDEFFile());
+  }
+}
