@@ -30,3 +30,17 @@ if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
   Chip chip = pcscReader.getSingleChip();
   Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
 }
+var desfireReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[1];
+desfireReader.setCardType("DESFireEV1");
+if (desfireReader.waitInsertion(1000) && desfireReader.connect() && desfireReader.getSingleChip().getCommands() is LibLogicalAccess.Reader.DESFireEV1ISO7816Commands desfire) {
+  var aes = new LibLogicalAccess.Card.DESFireKey("00000000000000000000000000000000");  // a new AES application's key 0
+  aes.setKeyType(LibLogicalAccess.Card.DESFireKeyType.DF_KEY_AES);
+  desfire.selectApplication(0);
+  desfire.authenticate(0, new LibLogicalAccess.Card.DESFireKey());  // the factory card master key (DES)
+  desfire.createApplication(0x000521, LibLogicalAccess.Card.DESFireKeySettings.KS_DEFAULT, 1, LibLogicalAccess.Card.DESFireKeyType.DF_KEY_AES);
+  desfire.selectApplication(0x000521);
+  desfire.authenticate(0, aes);
+  desfire.createStdDataFile(1, LibLogicalAccess.Card.EncryptionMode.CM_ENCRYPT, new LibLogicalAccess.Card.DESFireAccessRights { readAccess = 0, writeAccess = 0, readAndWriteAccess = 0, changeAccess = 0 }, (uint)bytes.Count);
+  desfire.writeData(1, 0, bytes, LibLogicalAccess.Card.EncryptionMode.CM_ENCRYPT);
+  Console.WriteLine($"desfire:    {BufferHelper.getHex(desfire.readData(1, 0, (uint)bytes.Count, LibLogicalAccess.Card.EncryptionMode.CM_ENCRYPT))} (AES application 000521, file 1, enciphered)");
+}
