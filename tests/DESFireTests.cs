@@ -125,4 +125,77 @@ public class DESFireTests {
     nfc.eraseNDEF();
     Assert.Null(nfc.readNDEFFile());
   }
+
+  [Fact]
+  public void TheStorageServiceReadsAndWritesAtALocationWithAnAccessInfo() {
+    var chip = Insert();
+    var cmd = AesApplication(chip);
+    cmd.createStdDataFile(4, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 16, 0xE104);
+    var location = new DESFireEV1Location { aid = Aid, file = 4, byte_ = 2 };
+    var ai = new DESFireAccessInfo { readKey = AesKey, writeKey = AesKey, readKeyno = 1, writeKeyno = 1 };
+    var storage = Assert.IsType<DESFireStorageCardService>(chip.getService(CardServiceType.CST_STORAGE));
+    storage.writeData(location, ai, ai, new ByteVector(Data), CardBehavior.CB_DEFAULT);
+    Assert.Equal(Data, storage.readData(location, ai, 5, CardBehavior.CB_DEFAULT).ToArray());
+    ai.readKey = Key(DESFireKeyType.DF_KEY_AES, "0F0E0D0C0B0A09080706050403020100");
+    Assert.ThrowsAny<Exception>(() => storage.readData(location, ai, 5, CardBehavior.CB_DEFAULT));  // a wrong read key
+  }
+
+  [Fact]
+  public void TheJsonDumpDumpsWhatItsTemplateNames() {
+    var chip = Insert();
+    var cmd = AesApplication(chip);
+    cmd.createStdDataFile(5, EncryptionMode.CM_PLAIN, Rights(14, 1, 1, 0), 4, 0xE105);  // free to read
+    cmd.writeData(5, 0, new ByteVector(new byte[] { 1, 2, 3, 4 }), EncryptionMode.CM_PLAIN);
+    var dump = Assert.IsType<DESFireJsonDumpCardService>(chip.getService(CardServiceType.CST_JSON_DUMP));
+    dump.configure("[\"applications\", \"app 000521 file 05\"]");
+    Assert.Equal("{\"applications\":[\"000521\"],\"app 000521 file 05\":\"01020304\"}", dump.dump());
+  }
+
+  [Fact]
+  public void RecordsWrapDeletedThingsAreGoneAndTheCardAnswersItsVersionAndFreeMemory() {
+    var cmd = AesApplication(Insert());
+    var dfc = (DESFireCommands)cmd;
+    uint free = cmd.getFreeMem();
+    cmd.createCyclicRecordFile(6, EncryptionMode.CM_MAC, Rights(1, 1, 1, 0), 2, 3, 0xE106);
+    Assert.Equal(free - 32, cmd.getFreeMem());
+    for (byte i = 1; i <= 4; ++i) {
+      dfc.writeRecord(6, 0, new ByteVector(new byte[] { i, i }), EncryptionMode.CM_MAC);
+      dfc.commitTransaction();
+    }
+    Assert.Equal(new byte[] { 2, 2, 3, 3, 4, 4 }, cmd.readRecords(6, 0, 0, EncryptionMode.CM_MAC).ToArray());  // the oldest dropped
+    dfc.deleteFile(6);
+    Assert.DoesNotContain((byte)6, cmd.getFileIDs());
+    Assert.ThrowsAny<Exception>(() => cmd.readRecords(6, 0, 0, EncryptionMode.CM_MAC));
+    cmd.selectApplication(0);
+    cmd.authenticate(0, new DESFireKey());
+    dfc.deleteApplication(Aid);
+    Assert.DoesNotContain(Aid, cmd.getApplicationIDs());
+    Assert.Throws<ApplicationException>(() => cmd.selectApplication(Aid));
+    cmd.authenticate(0, new DESFireKey());  // an error ends the authentication
+    var version = cmd.getVersion();
+    Assert.Equal(0x04, version.hardwareVendor);
+    Assert.Equal(cmd.getCardUID().ToArray(), version.uid);
+  }
+
+  [Fact]
+  public void LegacyAndThreeKeyAuthenticationsRunOnTheirApplicationsKeys() {
+    var cmd = Assert.IsType<DESFireEV1ISO7816Commands>(Insert().getCommands());
+    cmd.selectApplication(0);
+    cmd.authenticate(0, new DESFireKey());
+    cmd.createApplication(1, DESFireKeySettings.KS_DEFAULT, 2, DESFireKeyType.DF_KEY_DES);
+    cmd.createApplication(2, DESFireKeySettings.KS_DEFAULT, 2, DESFireKeyType.DF_KEY_3K3DES);
+    cmd.selectApplication(1);
+    cmd.authenticate(0, new DESFireKey());  // legacy DESFire authentication
+    var des = Key(DESFireKeyType.DF_KEY_DES, "00112233445566778899AABBCCDDEEFF");
+    des.setKeyVersion(0x5A);  // carried in the key's parity bits
+    cmd.changeKey(1, des);
+    cmd.authenticate(1, des);
+    cmd.selectApplication(2);
+    var threeKey = new DESFireKey();
+    threeKey.setKeyType(DESFireKeyType.DF_KEY_3K3DES);  // 24 zero bytes
+    cmd.iso_authenticate(threeKey, DESFireISOAlgorithm.DF_ALG_3K3DES, false, 0);
+    cmd.getKeySettings(out DESFireKeySettings settings, out byte maxNbKeys, out DESFireKeyType keyType);
+    Assert.Equal((DESFireKeySettings.KS_DEFAULT, (byte)2, DESFireKeyType.DF_KEY_3K3DES), (settings, maxNbKeys, keyType));
+    Assert.ThrowsAny<Exception>(() => cmd.authenticate(1, des));  // a DES key on a 3K3DES application
+  }
 }
