@@ -708,6 +708,13 @@ static void setConfigKey(DESFireCommands& c, DESFireKey& k) {
   c.setConfiguration(0x01, cat(key, {k.version}));
 }
 
+// The ISO 7816 commands beside the DESFire ones: the same chip, through the same adapter.
+static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
+  auto iso = std::make_shared<ISO7816Commands>();
+  iso->chip = c.chip;
+  iso->adapter = c.adapter;
+  return iso;
+}
 // The members that every DESFire commands export prefix shares.
 #define DF_COMMON(P, mod) \
   API(mod, void, P##_selectApplication__SWIG_1, (void* p, unsigned aid), { dfc(p).selectApplication(aid); }) \
@@ -724,7 +731,7 @@ static void setConfigKey(DESFireCommands& c, DESFireKey& k) {
   API(mod, void, P##_setConfiguration__SWIG_0, (void* p, unsigned f, unsigned r), { setConfig(dfc(p), f, r); }) \
   API(mod, void, P##_setConfiguration__SWIG_1, (void* p, void* k), { setConfigKey(dfc(p), obj<DESFireKey>(k)); }) \
   API(mod, void, P##_setConfiguration__SWIG_2, (void* p, void* ats), { dfc(p).setConfiguration(0x02, ref<ByteVector>(ats)); }) \
-  API(mod, void*, P##_getISO7816Commands, (void* p), { dfc(p); throw std::runtime_error("the DESFire stand-in answers DESFire native commands only"); return nullptr; })
+  API(mod, void*, P##_getISO7816Commands, (void* p), { return hold(isoCommands(dfc(p))); })
 
 DELETE_SHARED(card, DESFireCommands) UPCAST(card, DESFireCommands, Commands)
 API(card, void, DESFireCommands_erase, (void* p), { dfc(p).erase(); })
@@ -838,7 +845,11 @@ API(reader, void*, DESFireEV1ISO7816Commands_getChip, (void* p), {
 API(reader, void*, DESFireEV1ISO7816Commands_getReaderCardAdapter, (void* p), { return hold(dfc(p).adapter); })
 
 DELETE_SHARED(card, DESFireChip) UPCAST(card, DESFireChip, Chip)
-API(card, void*, DESFireChip_getApplicationLocation, (void* p), { return hold(obj<DESFireEV1Chip>(p).applicationLocation()); })
+API(card, void*, DESFireChip_getApplicationLocation, (void* p), {
+  auto* chip = dynamic_cast<DESFireEV1Chip*>(&obj<DESFireChip>(p));
+  if (!chip) throw std::invalid_argument("not a DESFire EV1 chip");
+  return hold(chip->applicationLocation());
+})
 DELETE_SHARED(card, DESFireEV1Chip) UPCAST(card, DESFireEV1Chip, DESFireChip)
 API(card, void*, new_DESFireEV1Chip__SWIG_0, (), { return hold(std::make_shared<DESFireEV1Chip>()); })
 API(card, void*, new_DESFireEV1Chip__SWIG_1, (const char* type), { return hold(std::make_shared<DESFireEV1Chip>(str(type))); })
@@ -893,3 +904,133 @@ API(card, void, DESFireCrypto_setDefaultKeysAt, (void* p, void* l), {
 })
 API(card, void*, new_DESFireJsonDumpCardService, (void* chip), { return hold(std::make_shared<DESFireJsonDumpCardService>(sp<Chip>(chip))); })
 DELETE_SHARED(card, DESFireJsonDumpCardService) SERVICE_UPCAST(DESFireJsonDumpCardService, JsonDumpCardService)
+
+// ---- the DESFire EV1 commands of an STid STR reader ----
+// The reader keeps keys of its own: one in RAM (the last volatile load) and others in EEPROM, by
+// index in the order they were loaded; it authenticates with them, and changes a card key from
+// one index to another. Its PPS baud rates are kept; releasing the RF field resets the card.
+class DESFireEV1STidSTRCommands : public DESFireCommands {
+ public:
+  NAMES(DESFireEV1STidSTRCommands, DESFireCommands)
+  enum KeyLocation { RAM = 0, INDEXED = 1 };
+  std::shared_ptr<DESFireKey> ramKey;
+  std::vector<std::shared_ptr<DESFireKey>> eeprom;
+  int readerToChip = 0, chipToReader = 0;
+
+  void loadKey(std::shared_ptr<DESFireKey> key, bool diversify, bool isVolatile) {
+    if (diversify) {
+      auto d = std::make_shared<DESFireKey>();
+      d->setKeyType(key->type);
+      d->bytes = desfire::diversify(key->type, key->bytes, card().uid);
+      key = d;
+    }
+    if (isVolatile) ramKey = key;
+    else eeprom.push_back(key);
+  }
+  std::shared_ptr<DESFireKey> readerKey(int location, unsigned char index, int type) {
+    std::shared_ptr<DESFireKey> k = location == RAM ? ramKey : index < eeprom.size() ? eeprom[index] : nullptr;
+    if (!k) throw std::invalid_argument("the reader holds no key at " + std::string(location == RAM ? "RAM" : "EEPROM index " + std::to_string(index)));
+    auto typed = std::make_shared<DESFireKey>(*k);
+    typed->setKeyType(type);
+    return typed;
+  }
+  void changeKeyIndex(unsigned char keyno, int type, unsigned char version, unsigned char newIndex, unsigned char oldIndex) {
+    crypto->setKey(currentAid(), 0, keyno, readerKey(INDEXED, oldIndex, type));
+    auto key = readerKey(INDEXED, newIndex, type);
+    key->version = version;
+    changeKey(keyno, key);
+  }
+  void changePPS(int r2c, int c2r) {
+    if (r2c < 0 || r2c > 3 || c2r < 0 || c2r > 3) throw std::invalid_argument("unknown DESFire baud rate");
+    readerToChip = r2c; chipToReader = c2r;
+  }
+  void releaseRFIDField() { card().session.clear(); crypto->selectApplication(0); }
+};
+REGISTER(commandsClasses, "STidSTR:DESFireEV1", [] { return std::make_shared<DESFireEV1STidSTRCommands>(); })
+
+static DESFireEV1STidSTRCommands& stid(void* p) { return obj<DESFireEV1STidSTRCommands>(p); }
+API(reader, void*, new_DESFireEV1STidSTRCommands__SWIG_0, (), { return hold(std::make_shared<DESFireEV1STidSTRCommands>()); })
+API(reader, void*, new_DESFireEV1STidSTRCommands__SWIG_1, (const char* type), { auto c = std::make_shared<DESFireEV1STidSTRCommands>(); c->cmdType = str(type); return hold(c); })
+DELETE_SHARED(reader, DESFireEV1STidSTRCommands) UPCAST(reader, DESFireEV1STidSTRCommands, Commands)
+#define STID DESFireEV1STidSTRCommands
+#define S(name) DESFireEV1STidSTRCommands_##name
+API(reader, void*, S(scanDESFire), (void* p), { return new ByteVector(stid(p).card().uid); })
+API(reader, void, S(releaseRFIDField), (void* p), { stid(p).releaseRFIDField(); })
+API(reader, void, S(changePPS), (void* p, int r2c, int c2r), { stid(p).changePPS(r2c, c2r); })
+API(reader, void, S(loadKey__SWIG_0), (void* p, void* k), { stid(p).loadKey(keyOf(k), false, true); })
+API(reader, void, S(loadKey__SWIG_1), (void* p, void* k, unsigned div, unsigned isVolatile), {
+  auto key = std::make_shared<DESFireKey>();
+  key->setKeyType(ref<ByteVector>(k).size() == 24 ? KT_3K3DES : KT_DES);
+  key->setBytes(ref<ByteVector>(k));
+  stid(p).loadKey(key, div, isVolatile);
+})
+API(reader, void, S(authenticate__SWIG_0), (void* p, int loc, unsigned char keyno, int type, unsigned char index), { stid(p).authenticate(keyno, stid(p).readerKey(loc, index, type)); })
+API(reader, void, S(authenticate__SWIG_1), (void* p, unsigned char keyno), { stid(p).authenticate(keyno); })
+API(reader, void, S(authenticate__SWIG_2), (void* p, unsigned char keyno, void* k), { stid(p).authenticate(keyno, keyOf(k)); })
+API(reader, void, S(authenticateAES), (void* p, unsigned char keyno), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
+API(reader, void, S(authenticateISO__SWIG_0), (void* p, unsigned char keyno, int alg), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
+API(reader, void, S(authenticateISO__SWIG_1), (void* p, unsigned char keyno), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
+API(reader, void, S(changeKeyIndex), (void* p, unsigned char keyno, int type, unsigned char version, unsigned char newIndex, unsigned char oldIndex), { stid(p).changeKeyIndex(keyno, type, version, newIndex, oldIndex); })
+API(reader, unsigned char, S(getKeyVersion), (void* p, unsigned char keyno), { return stid(p).command(0x64, {keyno}).at(0); })
+API(reader, void, S(getVersion), (void* p, void* v), { ref<DESFireCardVersion>(v) = stid(p).getVersion(); })
+API(reader, void, S(getFileSettings), (void* p, unsigned char f, void* fs), { ref<FileSetting>(fs) = stid(p).getFileSettings(f); })
+API(reader, void, S(getValue), (void* p, unsigned char f, int m, unsigned* v), { if (!v) throw std::invalid_argument("null value"); *v = stid(p).getValue(f, m); })
+API(reader, void, S(getKeySettings__SWIG_0), (void* p, int* s, unsigned char* n), { stid(p).getKeySettings(s, n, nullptr); })
+API(reader, void, S(getKeySettings__SWIG_1), (void* p, int* s, unsigned char* n, int* t), { stid(p).getKeySettings(s, n, t); })
+API(reader, void*, S(getSTidSTRReaderCardAdapter), (void* p), {
+  auto& a = stid(p).adapter;
+  if (a && a->classNames().find("STidSTRReaderCardAdapter") == std::string::npos) throw std::runtime_error("the commands' adapter is not an STid STR one");
+  return hold(a);
+})
+API(reader, char*, S(STidKeyLocationTypeStr), (int t), {
+  if (t != STID::RAM && t != STID::INDEXED) throw std::invalid_argument("unknown STid key location");
+  return returnString(t == STID::RAM ? "STID_DF_KEYLOC_RAM" : "STID_DF_KEYLOC_INDEXED");
+})
+API(reader, void, S(selectApplication), (void* p, unsigned aid), { stid(p).selectApplication(aid); })
+API(reader, void, S(deleteApplication), (void* p, unsigned aid), { stid(p).deleteApplication(aid); })
+API(reader, void, S(createApplication__SWIG_0), (void* p, unsigned aid, int s, unsigned char n), { stid(p).createApplication(aid, s, n); })
+API(reader, void, S(createApplication__SWIG_1), (void* p, unsigned aid, int s, unsigned char n, int t, int fid, unsigned short isoFid, void* name), { stid(p).createApplication(aid, s, n, t, fid, isoFid, ref<ByteVector>(name)); })
+API(reader, void, S(createApplication__SWIG_2), (void* p, unsigned aid, int s, unsigned char n, int t, int fid, unsigned short isoFid), { stid(p).createApplication(aid, s, n, t, fid, isoFid); })
+API(reader, void, S(createApplication__SWIG_3), (void* p, unsigned aid, int s, unsigned char n, int t, int fid), { stid(p).createApplication(aid, s, n, t, fid); })
+API(reader, void, S(createApplication__SWIG_4), (void* p, unsigned aid, int s, unsigned char n, int t), { stid(p).createApplication(aid, s, n, t); })
+API(reader, void, S(createStdDataFile__SWIG_0), (void* p, unsigned char f, int m, void* ar, unsigned size), { stid(p).createDataFile(0xCD, f, m, rightsOf(ar), size, 0, false); })
+API(reader, void, S(createStdDataFile__SWIG_1), (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned short fid), { stid(p).createDataFile(0xCD, f, m, rightsOf(ar), size, fid, true); })
+API(reader, void, S(createBackupFile__SWIG_0), (void* p, unsigned char f, int m, void* ar, unsigned size), { stid(p).createDataFile(0xCB, f, m, rightsOf(ar), size, 0, false); })
+API(reader, void, S(createBackupFile__SWIG_1), (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned short fid), { stid(p).createDataFile(0xCB, f, m, rightsOf(ar), size, fid, true); })
+API(reader, void, S(createLinearRecordFile__SWIG_0), (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max), { stid(p).createRecordFile(0xC1, f, m, rightsOf(ar), size, max, 0, false); })
+API(reader, void, S(createLinearRecordFile__SWIG_1), (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max, unsigned short fid), { stid(p).createRecordFile(0xC1, f, m, rightsOf(ar), size, max, fid, true); })
+API(reader, void, S(createCyclicRecordFile__SWIG_0), (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max), { stid(p).createRecordFile(0xC0, f, m, rightsOf(ar), size, max, 0, false); })
+API(reader, void, S(createCyclicRecordFile__SWIG_1), (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max, unsigned short fid), { stid(p).createRecordFile(0xC0, f, m, rightsOf(ar), size, max, fid, true); })
+API(reader, void, S(createValueFile), (void* p, unsigned char f, int m, void* ar, int lo, int hi, int v, unsigned lc), { stid(p).createValueFile(f, m, rightsOf(ar), lo, hi, v, lc); })
+API(reader, void, S(deleteFile), (void* p, unsigned char f), { stid(p).deleteFile(f); })
+API(reader, void, S(changeFileSettings), (void* p, unsigned char f, int m, void* ar, unsigned plain), { stid(p).changeFileSettings(f, m, rightsOf(ar), plain); })
+API(reader, void, S(changeKeySettings), (void* p, int s), { stid(p).changeKeySettings(s); })
+API(reader, void, S(changeKey), (void* p, unsigned char n, void* k), { stid(p).changeKey(n, keyOf(k)); })
+API(reader, void*, S(getApplicationIDs), (void* p), { return new std::vector<unsigned>(stid(p).getApplicationIDs()); })
+API(reader, void*, S(getFileIDs), (void* p), { return new ByteVector(stid(p).getFileIDs()); })
+API(reader, void*, S(getDFNames), (void* p), { return new DFNameVector(stid(p).getDFNames()); })
+API(reader, void*, S(getISOFileIDs), (void* p), { return new UShortCollection(stid(p).getISOFileIDs()); })
+API(reader, unsigned, S(getFreeMem), (void* p), { return stid(p).getFreeMem(); })
+API(reader, void*, S(getCardUID), (void* p), { return new ByteVector(stid(p).getCardUID()); })
+API(reader, void*, S(readData), (void* p, unsigned char f, unsigned off, unsigned len, int m), { return new ByteVector(stid(p).readData(f, off, len, m)); })
+API(reader, void, S(writeData), (void* p, unsigned char f, unsigned off, void* d, int m), { stid(p).writeData(f, off, ref<ByteVector>(d), m); })
+API(reader, void*, S(readRecords), (void* p, unsigned char f, unsigned off, unsigned n, int m), { return new ByteVector(stid(p).readRecords(f, off, n, m)); })
+API(reader, void, S(writeRecord), (void* p, unsigned char f, unsigned off, void* d, int m), { stid(p).writeRecord(f, off, ref<ByteVector>(d), m); })
+API(reader, void, S(clearRecordFile), (void* p, unsigned char f), { stid(p).command(0xEB, {f}); })
+API(reader, void, S(credit), (void* p, unsigned char f, unsigned v, int m), { stid(p).valueOp(0x0C, f, v, m); })
+API(reader, void, S(debit), (void* p, unsigned char f, unsigned v, int m), { stid(p).valueOp(0xDC, f, v, m); })
+API(reader, void, S(limitedCredit), (void* p, unsigned char f, unsigned v, int m), { stid(p).valueOp(0x1C, f, v, m); })
+API(reader, void, S(commitTransaction), (void* p), { stid(p).command(0xC7, {}); })
+API(reader, void, S(abortTransaction), (void* p), { stid(p).command(0xA7, {}); })
+API(reader, void, S(erase), (void* p), { stid(p).erase(); })
+API(reader, void, S(setConfiguration__SWIG_0), (void* p, unsigned f, unsigned r), { setConfig(stid(p), f, r); })
+API(reader, void, S(setConfiguration__SWIG_1), (void* p, void* k), { setConfigKey(stid(p), obj<DESFireKey>(k)); })
+API(reader, void, S(setConfiguration__SWIG_2), (void* p, void* ats), { stid(p).setConfiguration(0x02, ref<ByteVector>(ats)); })
+API(reader, void*, S(getChip), (void* p), {
+  auto& c = stid(p);
+  c.heldChip = c.chip.lock();
+  return c.heldChip ? &c.heldChip : nullptr;
+})
+API(reader, void*, S(getReaderCardAdapter), (void* p), { return hold(stid(p).adapter); })
+#undef S
+#undef STID
