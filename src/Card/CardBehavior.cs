@@ -1,10 +1,10 @@
 namespace LibLogicalAccess.Card {
 
 /// <summary>
-/// How a storage service acts on the card: the stand-in's services know the default behaviour only.
+/// How a storage service may act on the card while it reads or writes (flags).
 /// </summary>
 public enum CardBehavior {
-  CB_DEFAULT = 0x0000
+  CB_DEFAULT = 0
 }
 
 }

@@ -866,9 +866,6 @@ API(card, void*, DESFireEV1Chip_getDESFireEV1Commands, (void* p), { return hold(
 // ---- exports: services ----
 static Location* loc(void* p) { return p ? &obj<Location>(p) : nullptr; }
 static AccessInfo* info(void* p) { return p ? &obj<AccessInfo>(p) : nullptr; }
-// StorageCardService's members, for every card's storage service.
-API(card, void*, StorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int behavior), { return new ByteVector(obj<StorageCardService>(p).readData(loc(l), info(ai), n, behavior)); })
-API(card, void, StorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int behavior), { obj<StorageCardService>(p).writeData(loc(l), info(ai), info(aiw), ref<ByteVector>(d), behavior); })
 #define SERVICE_UPCAST(C, Base) API(card, void*, C##_SWIGSmartPtrUpcast, (void* p), { return p ? new std::shared_ptr<Base>(sp<C>(p)) : nullptr; })
 API(card, void*, new_DESFireStorageCardService, (void* chip), { return hold(std::make_shared<DESFireStorageCardService>(sp<Chip>(chip))); })
 DELETE_SHARED(card, DESFireStorageCardService) SERVICE_UPCAST(DESFireStorageCardService, StorageCardService)
