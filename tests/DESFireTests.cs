@@ -141,6 +141,24 @@ public class DESFireTests {
   }
 
   [Fact]
+  public void TheAccessControlServiceWritesAFormatInAFileAndReadsItBack() {
+    var chip = Insert();
+    var cmd = AesApplication(chip);
+    cmd.createStdDataFile(7, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 4, 0xE107);
+    var location = new DESFireEV1Location { aid = Aid, file = 7 };
+    var ai = new DESFireAccessInfo { readKey = AesKey, writeKey = AesKey, readKeyno = 1, writeKeyno = 1 };
+    var written = new Wiegand26Format();
+    written.setFacilityCode(18);
+    ((NumberDataField)written.getFieldFromName("CardNumber")).setValue(12345);
+    var service = (AccessControlCardService)chip.getService(CardServiceType.CST_ACCESS_CONTROL);
+    Assert.True(service.writeFormat(written, location, ai, ai));
+    var read = new Wiegand26Format();
+    service.readFormat(read, location, ai);
+    Assert.Equal(12345L, ((NumberDataField)read.getFieldFromName("CardNumber")).getValue());
+    Assert.ThrowsAny<Exception>(() => service.readFormat(new Wiegand26Format(), location, new DESFireAccessInfo { readKeyno = 1 }));  // a wrong key
+  }
+
+  [Fact]
   public void TheJsonDumpDumpsWhatItsTemplateNames() {
     var chip = Insert();
     var cmd = AesApplication(chip);

@@ -576,6 +576,7 @@ class DESFireJsonDumpCardService : public JsonDumpCardService {
 };
 
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireStorageCardService>(c); })
+REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":DESFireEV1", newAccessControlCardService)
 REGISTER(cardServices, std::to_string(CST_JSON_DUMP) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireJsonDumpCardService>(c); })
 REGISTER(cardServices, std::to_string(CST_NFC_TAG) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireEV1NFCTag4CardService>(c); })
 
