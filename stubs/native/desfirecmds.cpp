@@ -718,9 +718,6 @@ static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
 }
 // The members that every DESFire commands export prefix shares.
 #define DF_COMMON(P, mod) \
-  API(mod, void, P##_selectApplication__SWIG_1, (void* p, unsigned aid), { dfc(p).selectApplication(aid); }) \
-  API(mod, void, P##_selectApplication__SWIG_0, (void* p, void* l), { dfc(p).selectApplication(locationOf(l).aid); }) \
-  API(mod, void, P##_createStdDataFile__SWIG_0, (void* p, void* l, void* ar, unsigned size), { createStdFromLocation(dfc(p), l, ar, size); }) \
   API(mod, unsigned, P##_getFreeMem, (void* p), { return dfc(p).getFreeMem(); }) \
   API(mod, void*, P##_getDFNames, (void* p), { return new DFNameVector(dfc(p).getDFNames()); }) \
   API(mod, void*, P##_getISOFileIDs, (void* p), { return new UShortCollection(dfc(p).getISOFileIDs()); }) \
@@ -785,6 +782,9 @@ API(card, void*, DESFireCommands_IKS_getLastReadSignature, (void* p), { dfc(p); 
 UPCAST(card, DESFireEV1Commands, Commands)
 DELETE_SHARED(card, DESFireEV1Commands)
 DF_COMMON(DESFireEV1Commands, card)
+API(card, void, DESFireEV1Commands_selectApplication__SWIG_1, (void* p, unsigned aid), { dfc(p).selectApplication(aid); })
+API(card, void, DESFireEV1Commands_selectApplication__SWIG_0, (void* p, void* l), { dfc(p).selectApplication(locationOf(l).aid); })
+API(card, void, DESFireEV1Commands_createStdDataFile__SWIG_0, (void* p, void* l, void* ar, unsigned size), { createStdFromLocation(dfc(p), l, ar, size); })
 API(card, void, DESFireEV1Commands_createApplication__SWIG_0, (void* p, void* l, int s, unsigned char n), { createFromLocation(dfc(p), l, s, n); })
 API(card, void, DESFireEV1Commands_createApplication__SWIG_1, (void* p, unsigned aid, int s, unsigned char n, int t, int fid, unsigned short isoFid, void* name), { dfc(p).createApplication(aid, s, n, t, fid, isoFid, ref<ByteVector>(name)); })
 API(card, void, DESFireEV1Commands_createApplication__SWIG_2, (void* p, unsigned aid, int s, unsigned char n, int t, int fid, unsigned short isoFid), { dfc(p).createApplication(aid, s, n, t, fid, isoFid); })
