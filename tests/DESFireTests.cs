@@ -77,6 +77,14 @@ public class DESFireTests {
   }
 
   [Fact]
+  public void AKeyDiversifiesAsAN10922Publishes() {
+    // AN10922's AES-128 example: the UID 04782E21801D80, the AID 3042F5 and the system identifier "NXP Abu".
+    var keydiv = new ByteVector();
+    DESFireCrypto.getKey(AesKey, BufferHelper.fromHexString("04782E21801D803042F54E585020416275"), keydiv);
+    Assert.Equal("A8DD63A3B89D54B37CA802473FDA9175", BufferHelper.getHex(keydiv));
+  }
+
+  [Fact]
   public void AWrongKeyIsRefused() {
     var cmd = AesApplication(Insert());
     var wrong = Key(DESFireKeyType.DF_KEY_AES, "FF112233445566778899AABBCCDDEEFF");
