@@ -43,6 +43,8 @@ if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
   Chip chip = pcscReader.getSingleChip();
   Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
 }
+var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
+Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
 var desfireReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[1];
 desfireReader.setCardType("DESFireEV1");
 if (desfireReader.waitInsertion(1000) && desfireReader.connect() && desfireReader.getSingleChip().getCommands() is LibLogicalAccess.Reader.DESFireEV1ISO7816Commands desfire) {
