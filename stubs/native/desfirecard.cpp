@@ -61,6 +61,7 @@ struct DESFireCard {
   Session s;
   unsigned aid = 0;
   unsigned char ins = 0;
+  std::vector<size_t> frameSizes;  // a long answer's frames (the last one takes the rest, with its MAC)
 
   explicit DESFireCard(StandInCard& card) : c(card) {
     if (c.session.count("aid")) aid = fromLe(c.session["aid"], 0, 3);
@@ -422,7 +423,17 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
   switch (ins) {
     case 0x0A: return {authenticate(LEGACY, d), MORE};
     case 0x1A: case 0xAA: return {authenticate(ISO, d), MORE};
-    case 0xAF: return {authenticateEnd(d), OK};
+    case 0xAF: {
+      if (c.session.count("auth")) return {authenticateEnd(d), OK};
+      // The next frame of a long answer.
+      need(d.empty() && c.session.count("frames"), ILLEGAL_COMMAND);
+      ByteVector& frames = c.session["frames"];
+      ByteVector next = part(frames, 1, frames.at(0));
+      frames.erase(frames.begin(), frames.begin() + 1 + next.size());
+      bool last = frames.empty();
+      if (last) c.session.erase("frames");
+      return {next, last ? OK : MORE};
+    }
     case 0x5A: {
       need(d.size() == 3, LENGTH_ERROR);
       unsigned a = fromLe(d, 0, 3);
@@ -455,9 +466,10 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
         ByteVector& info = app(a);
         if (!info[3]) continue;
         ByteVector entry = cat(cat(le(a, 3), {info[5], info[4]}), c.settings[appAddr(a) + " dfname"]);
-        r = cat(cat(r, {(unsigned char)entry.size()}), entry);  // the stand-in's frame: each entry after its length
+        frameSizes.push_back(entry.size());
+        r = cat(r, entry);
       }
-      return {out(r, PLAIN), OK};
+      return {out(r, PLAIN), OK};  // one frame for each application
     }
     case 0x45: {
       plainIn(d);
@@ -545,6 +557,7 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
       plainIn(d);
       ByteVector v{0x04, 0x01, 0x01, 0x01, 0x00, 0x1A, 0x05, 0x04, 0x01, 0x01, 0x01, 0x04, 0x1A, 0x05};
       v = cat(cat(v, part(cat(c.uid, ByteVector(7)), 0, 7)), {0xBA, 0x7C, 0x11, 0x00, 0x00, 0x12, 0x26});
+      frameSizes = {7, 7, 14};  // hardware, software, then UID, batch and production date
       return {out(v, PLAIN), OK};
     }
     case 0x6E: plainIn(d); return {out(le(freeMemory(), 3), PLAIN), OK};
@@ -583,7 +596,20 @@ ByteVector transmit(StandInCard& card, const ByteVector& apdu) {
   DESFireCard x(card);
   x.ins = apdu[1];
   try {
+    if (x.ins != 0xAF) card.session.erase("frames");
     auto [answer, status] = x.run(data);
+    // A long answer goes in frames: the first now (91 AF), the others on each AF command.
+    if (x.frameSizes.size() > 1 && status == OK) {
+      size_t first = x.frameSizes[0];
+      ByteVector rest;
+      for (size_t i = 1, pos = first; i < x.frameSizes.size(); pos += x.frameSizes[i++]) {
+        size_t n = i + 1 == x.frameSizes.size() ? answer.size() - pos : x.frameSizes[i];
+        rest = cat(cat(rest, {(unsigned char)n}), part(answer, pos, n));
+      }
+      card.session["frames"] = rest;
+      answer.resize(first);
+      status = MORE;
+    }
     x.save();
     return withSW(answer, 0x9100 | status);
   } catch (Refusal& r) {

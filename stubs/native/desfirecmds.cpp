@@ -120,6 +120,7 @@ class DESFireCommands : public Commands {
   NAMES(DESFireCommands, Commands)
   std::shared_ptr<DESFireCrypto> crypto = std::make_shared<DESFireCrypto>();
   std::shared_ptr<Chip> heldChip;  // getChip's holder
+  std::vector<size_t> frameSizes;  // the frames of the last answer
   Session& session() { return crypto->session; }
 
   // One native command: its frame sent in an APDU, the card's status checked.
@@ -131,11 +132,19 @@ class DESFireCommands : public Commands {
       apdu = cat(apdu, data);
     }
     apdu.push_back(0x00);
-    ByteVector answer = card().transmit(apdu);
-    if (answer.size() < 2 || answer[answer.size() - 2] != 0x91) throw std::runtime_error("the card did not answer as a DESFire card");
-    unsigned char status = answer.back();
-    answer.resize(answer.size() - 2);
-    if (status == (more ? 0xAF : 0x00)) return answer;
+    ByteVector answer;
+    unsigned char status = 0xAF;
+    frameSizes.clear();
+    while (status == 0xAF) {
+      ByteVector frame = card().transmit(apdu);
+      if (frame.size() < 2 || frame[frame.size() - 2] != 0x91) throw std::runtime_error("the card did not answer as a DESFire card");
+      status = frame.back();
+      frame.resize(frame.size() - 2);
+      answer = cat(answer, frame);
+      frameSizes.push_back(frame.size());
+      if (status == (more ? 0xAF : 0x00)) return answer;
+      apdu = {0x90, 0xAF, 0x00, 0x00, 0x00};  // the answer's next frame
+    }
     session() = {};
     throw std::runtime_error("DESFire error " + statusText(status));
   }
@@ -215,10 +224,10 @@ class DESFireCommands : public Commands {
     return ids;
   }
   DFNameVector getDFNames() {
-    ByteVector r = command(0x6D, {});
+    ByteVector r = command(0x6D, {});  // one frame for each application (its MAC after the last)
     DFNameVector names;
-    for (size_t i = 0; i < r.size(); i += 1 + r[i]) {
-      ByteVector e = part(r, i + 1, r[i]);
+    for (size_t i = 0, pos = 0; pos < r.size(); pos += frameSizes[i++]) {
+      ByteVector e = part(r, pos, i + 1 < frameSizes.size() ? frameSizes[i] : r.size() - pos);
       names.push_back({fromLe(e, 0, 3), (unsigned short)(e[3] | e[4] << 8), toHex(part(e, 5, e.size() - 5))});
     }
     return names;
