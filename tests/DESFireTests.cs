@@ -179,11 +179,12 @@ public class DESFireTests {
 
   [Fact]
   public void RecordsWrapDeletedThingsAreGoneAndTheCardAnswersItsVersionAndFreeMemory() {
-    var cmd = AesApplication(Insert());
+    var chip = Insert();
+    var cmd = AesApplication(chip);
     var dfc = (DESFireCommands)cmd;
     uint free = cmd.getFreeMem();
     cmd.createCyclicRecordFile(6, EncryptionMode.CM_MAC, Rights(1, 1, 1, 0), 2, 3, 0xE106);
-    Assert.Equal(free - 32, cmd.getFreeMem());
+    Assert.Equal(free - 32, chip.getDESFireEV1Commands().getFreeMem());  // the EV1 commands of the same chip
     for (byte i = 1; i <= 4; ++i) {
       dfc.writeRecord(6, 0, new ByteVector(new byte[] { i, i }), EncryptionMode.CM_MAC);
       dfc.commitTransaction();
