@@ -216,7 +216,10 @@ public class DESFireTests {
     var des = Key(DESFireKeyType.DF_KEY_DES, "00112233445566778899AABBCCDDEEFF");
     des.setKeyVersion(0x5A);  // carried in the key's parity bits
     cmd.changeKey(1, des);
+    cmd.createStdDataFile(1, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 8);
     cmd.authenticate(1, des);
+    cmd.writeData(1, 0, new ByteVector(Data), EncryptionMode.CM_ENCRYPT);  // legacy: CRC16, enciphered in CBC "send" mode
+    Assert.Equal(Data, cmd.readData(1, 0, 5, EncryptionMode.CM_ENCRYPT).ToArray());
     cmd.selectApplication(2);
     var threeKey = new DESFireKey();
     threeKey.setKeyType(DESFireKeyType.DF_KEY_3K3DES);  // 24 zero bytes

@@ -699,6 +699,15 @@ static DESFireAccessRights& rightsOf(void* p) { return ref<DESFireAccessRights>(
 static std::shared_ptr<DESFireKey> keyOf(void* p) { obj<DESFireKey>(p); return sp<DESFireKey>(p); }
 static DESFireLocation& locationOf(void* p) { return DESFireStorageCardService::location(p); }
 static std::string noSAM(const char* what) { return std::string(what) + " needs a SAM or the key server, which this reader does not have"; }
+// A key for an ISO authentication of an algorithm (DESFireISOAlgorithm; 0: the card's): refused
+// when the key is of another cipher.
+static std::shared_ptr<DESFireKey> isoKey(std::shared_ptr<DESFireKey> key, int algorithm) {
+  static const std::map<int, int> types = {{0x02, KT_DES}, {0x04, KT_3K3DES}, {0x09, KT_AES}};
+  auto it = types.find(algorithm);
+  if (algorithm != 0x00 && it == types.end()) throw std::invalid_argument("unknown DESFire ISO algorithm " + std::to_string(algorithm));
+  if (algorithm != 0x00 && it->second != key->type) throw std::invalid_argument("the key is not of the ISO algorithm's cipher");
+  return key;
+}
 static void getKeySettingsOut(DESFireCommands& c, int* s, unsigned char* n, int* t) { c.getKeySettings(s, n, t); }
 static void createFromLocation(DESFireCommands& c, void* l, int settings, unsigned char maxNbKeys) {
   auto& loc = locationOf(l);
@@ -733,7 +742,7 @@ static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
   API(mod, void*, P##_getCardUID, (void* p), { return new ByteVector(dfc(p).getCardUID()); }) \
   API(mod, void, P##_getKeySettings, (void* p, int* s, unsigned char* n, int* t), { getKeySettingsOut(dfc(p), s, n, t); }) \
   API(mod, void, P##_authenticateAES, (void* p, unsigned char keyno), { auto& c = dfc(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); }) \
-  API(mod, void, P##_authenticateISO__SWIG_0, (void* p, unsigned char keyno, int alg), { auto& c = dfc(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); }) \
+  API(mod, void, P##_authenticateISO__SWIG_0, (void* p, unsigned char keyno, int alg), { auto& c = dfc(p); c.authenticate(keyno, isoKey(c.crypto->getKey(0, keyno), alg), ISO); }) \
   API(mod, void, P##_authenticateISO__SWIG_1, (void* p, unsigned char keyno), { auto& c = dfc(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); }) \
   API(mod, void, P##_setConfiguration__SWIG_0, (void* p, unsigned f, unsigned r), { setConfig(dfc(p), f, r); }) \
   API(mod, void, P##_setConfiguration__SWIG_1, (void* p, void* k), { setConfigKey(dfc(p), obj<DESFireKey>(k)); }) \
@@ -826,9 +835,9 @@ API(reader, void, DESFireEV1ISO7816Commands_createStdDataFile, (void* p, unsigne
 API(reader, void, DESFireEV1ISO7816Commands_createBackupFile, (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned short fid), { dfc(p).createDataFile(0xCB, f, m, rightsOf(ar), size, fid, true); })
 API(reader, void, DESFireEV1ISO7816Commands_createLinearRecordFile, (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max, unsigned short fid), { dfc(p).createRecordFile(0xC1, f, m, rightsOf(ar), size, max, fid, true); })
 API(reader, void, DESFireEV1ISO7816Commands_createCyclicRecordFile, (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max, unsigned short fid), { dfc(p).createRecordFile(0xC0, f, m, rightsOf(ar), size, max, fid, true); })
-API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_0, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p).authenticate(n, keyOf(k), ISO); })
-API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_1, (void* p, void* k, int alg, unsigned master), { dfc(p).authenticate(0, keyOf(k), ISO); })
-API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_2, (void* p, void* k, int alg), { dfc(p).authenticate(0, keyOf(k), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_0, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p).authenticate(n, isoKey(keyOf(k), alg), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_1, (void* p, void* k, int alg, unsigned master), { dfc(p).authenticate(0, isoKey(keyOf(k), alg), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_2, (void* p, void* k, int alg), { dfc(p).authenticate(0, isoKey(keyOf(k), alg), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_3, (void* p, void* k), { dfc(p).authenticate(0, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_0, (void* p, void* k, unsigned master, unsigned char n), { dfc(p).authenticate(n, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_1, (void* p, void* k, unsigned master), { dfc(p).authenticate(0, keyOf(k), ISO); })
@@ -975,7 +984,7 @@ API(reader, void, S(authenticate__SWIG_0), (void* p, int loc, unsigned char keyn
 API(reader, void, S(authenticate__SWIG_1), (void* p, unsigned char keyno), { stid(p).authenticate(keyno); })
 API(reader, void, S(authenticate__SWIG_2), (void* p, unsigned char keyno, void* k), { stid(p).authenticate(keyno, keyOf(k)); })
 API(reader, void, S(authenticateAES), (void* p, unsigned char keyno), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
-API(reader, void, S(authenticateISO__SWIG_0), (void* p, unsigned char keyno, int alg), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
+API(reader, void, S(authenticateISO__SWIG_0), (void* p, unsigned char keyno, int alg), { auto& c = stid(p); c.authenticate(keyno, isoKey(c.crypto->getKey(0, keyno), alg), ISO); })
 API(reader, void, S(authenticateISO__SWIG_1), (void* p, unsigned char keyno), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
 API(reader, void, S(changeKeyIndex), (void* p, unsigned char keyno, int type, unsigned char version, unsigned char newIndex, unsigned char oldIndex), { stid(p).changeKeyIndex(keyno, type, version, newIndex, oldIndex); })
 API(reader, unsigned char, S(getKeyVersion), (void* p, unsigned char keyno), { return stid(p).command(0x64, {keyno}).at(0); })
