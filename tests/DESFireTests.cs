@@ -132,6 +132,11 @@ public class DESFireTests {
     Assert.Equal(BufferHelper.getHex(message.encode()), BufferHelper.getHex(read.encode()));
     nfc.eraseNDEF();
     Assert.Null(nfc.readNDEFFile());
+
+    // The same files through the ISO 7816 commands: the capability container names the NDEF file E104.
+    var iso = ((DESFireEV1ISO7816Commands)chip.getCommands()).getISO7816Commands();
+    iso.selectFile(0x04, 0x00, BufferHelper.fromHexString("D2760000850101"));
+    Assert.Equal("000F20003B00340406E10400FF0000", BufferHelper.getHex(iso.readBinary(15, 0, 0xE103)));
   }
 
   [Fact]

@@ -1,8 +1,10 @@
 // Stand-in of the native library: the stand-in DESFire EV1 card. It answers DESFire native
-// commands wrapped in ISO 7816 APDUs (90 INS 00 00 Lc data 00, answered data 91 status) on the
+// commands wrapped in ISO 7816 APDUs (90 INS 00 00 Lc data 00, answered data 91 status), and the
+// ISO 7816-4 SELECT, READ BINARY and UPDATE BINARY on its files, on the
 // shared card model: its PICC and applications (key settings, keys with versions, ISO FID and DF
 // name), its files (standard and backup data, value, linear and cyclic record; communication mode
 // and access rights) and the session of the last authentication, with the card's rules.
+#include <algorithm>
 #include <cstdio>
 #include "desfire.hpp"
 
@@ -583,7 +585,59 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
   refuse(ILLEGAL_COMMAND);
 }
 
+// ISO 7816-4 commands (CLA 00) on the DESFire file system, as EV1 answers them: SELECT by DF name
+// or by ISO FID (an application at the PICC level, else a file of the selected application),
+// READ BINARY and UPDATE BINARY on a standard or backup file whose access is free.
+ByteVector isoTransmit(StandInCard& card, const ByteVector& apdu) {
+  DESFireCard x(card);
+  unsigned char ins = apdu[1], p1 = apdu[2], p2 = apdu[3];
+  size_t lc = apdu.size() > 5 ? apdu[4] : 0;
+  if (5 + lc > apdu.size() && lc) return sw(0x6700);
+  ByteVector data(apdu.begin() + (lc ? 5 : 4), apdu.begin() + (lc ? 5 + lc : 4));
+  size_t le = apdu.size() == 5 ? (apdu[4] ? apdu[4] : 256) : apdu.size() > 5 + lc ? (apdu[5 + lc] ? apdu[5 + lc] : 256) : 0;
+  auto selectApp = [&](unsigned a) { x.commit(false); x.resetAuth(); x.aid = a; card.session.erase("iso file"); x.save(); };
+  if (ins == 0xA4) {
+    if (p1 == 0x04) {
+      for (unsigned a : x.apps())
+        if (card.settings[appAddr(a)][3] && card.settings[appAddr(a) + " dfname"] == data) { selectApp(a); return sw(0x9000); }
+      return sw(0x6A82);
+    }
+    if ((p1 != 0x00 && p1 != 0x02) || data.size() != 2) return sw(0x6A86);
+    if (data == ByteVector{0x3F, 0x00}) { selectApp(0); return sw(0x9000); }
+    if (x.aid == 0) {
+      for (unsigned a : x.apps()) {
+        auto& info = card.settings[appAddr(a)];
+        if (info[3] && info[4] == data[0] && info[5] == data[1]) { selectApp(a); return sw(0x9000); }
+      }
+      return sw(0x6A82);
+    }
+    for (int no : x.files())
+      if (card.settings.count(fileAddr(x.aid, no) + " fid") && card.settings[fileAddr(x.aid, no) + " fid"] == data) {
+        card.session["iso file"] = {(unsigned char)no};
+        return sw(0x9000);
+      }
+    return sw(0x6A82);
+  }
+  if (ins != 0xB0 && ins != 0xD6) return sw(0x6D00);
+  if (!card.session.count("iso file")) return sw(0x6986);
+  int no = card.session["iso file"][0];
+  File f = File::decode(card.settings[fileAddr(x.aid, no)]);
+  if (f.type != STD && f.type != BACKUP) return sw(0x6981);
+  bool read = ins == 0xB0;
+  if ((read ? f.read : f.write) != 0xE && f.readWrite != 0xE) return sw(0x6982);
+  size_t offset = (p1 & 0x7F) << 8 | p2;
+  ByteVector& content = card.memory[fileAddr(x.aid, no)];
+  if (read) {
+    if (offset > content.size()) return sw(0x6B00);
+    return withSW(part(content, offset, std::min(le, content.size() - offset)), 0x9000);
+  }
+  if (offset + data.size() > content.size()) return sw(0x6700);
+  std::copy(data.begin(), data.end(), content.begin() + offset);
+  return sw(0x9000);
+}
+
 ByteVector transmit(StandInCard& card, const ByteVector& apdu) {
+  if (apdu.size() >= 4 && apdu[0] == 0x00) return isoTransmit(card, apdu);
   if (apdu.size() < 4 || apdu[0] != 0x90) return sw(0x6E00);
   if (apdu[2] || apdu[3]) return sw(0x6A86);
   ByteVector data;

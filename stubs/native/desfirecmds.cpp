@@ -5,6 +5,7 @@
 #include <list>
 #include "bits.hpp"
 #include "desfire.hpp"
+#include "iso7816.hpp"
 
 using namespace desfire;
 
@@ -398,6 +399,16 @@ CARD_TYPE(DESFireEV1, t.uidLength = 7; t.init = desfireInit; t.transmit = desfir
 REGISTER(commandsClasses, "PCSC:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
 REGISTER(commandsClasses, "ISO7816:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
 
+// The ISO 7816 commands beside the DESFire ones: the same chip, through the same adapter. An ISO
+// SELECT ends the card's DESFire authentication, and so the commands' session.
+static std::shared_ptr<ISO7816ISO7816Commands> isoCommands(DESFireCommands& c) {
+  auto iso = std::make_shared<ISO7816ISO7816Commands>();
+  iso->chip = c.chip;
+  iso->adapter = c.adapter;
+  c.session() = {};
+  return iso;
+}
+
 // ---- services ----
 class DESFireStorageCardService : public StorageCardService {
  public:
@@ -455,7 +466,8 @@ class DESFireStorageCardService : public StorageCardService {
 };
 
 // The NFC Forum Type 4 tag on a DESFire EV1: an application of DF name D2760000850101 holding the
-// capability container (file 1) and the NDEF file (file 2), both free to read and write.
+// capability container (file 1) and the NDEF file (file 2), both free to read and write; made with
+// DESFire commands, read and written with ISO 7816 ones.
 extern "C" void* NdefMessage_encode(void* p);
 extern "C" void* new_NdefMessage__SWIG_1(void* data);
 class ISO7816NFCTag4CardService : public CardService {
@@ -499,46 +511,33 @@ class DESFireEV1NFCTag4CardService : public ISO7816NFCTag4CardService {
     c->authenticate(0, piccKey);
     c->deleteApplication(aid);
   }
-  // The NFC application (by DF name, the NFC one by default) selected; answers its AID.
-  unsigned selectNFC(const ByteVector& dfName) {
-    auto c = cmd();
-    c->selectApplication(0);
-    std::string name = toHex(dfName.empty() ? NFC_DF_NAME : dfName);
-    for (auto& n : c->getDFNames())
-      if (n.DF_Name == name) { c->selectApplication(n.AID); return n.AID; }
-    throw std::runtime_error("no application of DF name " + name + " on the card");
-  }
-  // The file of an ISO FID in the selected application (the NDEF file, E104, by default).
-  unsigned char fileOf(unsigned short fid) {
-    auto c = cmd();
-    ByteVector files = c->getFileIDs();
-    UShortCollection fids = c->getISOFileIDs();
-    for (size_t i = 0; i < fids.size() && i < files.size(); ++i) if (fids[i] == fid) return files[i];
-    throw std::runtime_error("no file of ISO FID " + std::to_string(fid) + " in the NFC application");
+  // Reads and writes go through ISO 7816: SELECT of the application by DF name, of the NDEF file
+  // by its FID, then READ BINARY and UPDATE BINARY of at most 255 bytes each.
+  std::shared_ptr<ISO7816ISO7816Commands> selectNFC(const ByteVector& dfName, unsigned short fid) {
+    auto iso = isoCommands(*cmd());
+    iso->selectFile(0x04, 0x00, dfName.empty() ? NFC_DF_NAME : dfName);
+    iso->selectEF(fid);
+    return iso;
   }
   void* readNDEFFile(const ByteVector& dfName, unsigned short fid) override {
-    selectNFC(dfName);
-    unsigned char file = fileOf(fid);
-    ByteVector nlen = cmd()->readData(file, 0, 2, PLAIN);
-    size_t length = nlen[0] << 8 | nlen[1];
+    auto iso = selectNFC(dfName, fid);
+    ByteVector nlen = iso->readBinary(2, 0);
+    size_t length = nlen.at(0) << 8 | nlen.at(1);
     if (length == 0) return nullptr;
-    ByteVector message = cmd()->readData(file, 2, length, PLAIN);
+    ByteVector message;
+    while (message.size() < length) message = cat(message, iso->readBinary(std::min<size_t>(255, length - message.size()), 2 + message.size()));
     return new_NdefMessage__SWIG_1(&message);
+  }
+  void update(ISO7816ISO7816Commands& iso, const ByteVector& data) {
+    for (size_t pos = 0; pos < data.size(); pos += 255) iso.updateBinary(part(data, pos, std::min<size_t>(255, data.size() - pos)), pos);
   }
   void writeNDEF(void* message) override {
     std::unique_ptr<ByteVector> encoded(static_cast<ByteVector*>(NdefMessage_encode(message)));
     if (!encoded) throw std::invalid_argument("the NDEF message could not be encoded");
-    selectNFC({});
-    unsigned char file = fileOf(0xE104);
-    ByteVector data = cat({(unsigned char)(encoded->size() >> 8), (unsigned char)encoded->size()}, *encoded);
-    if (data.size() > cmd()->fileLength(file)) throw std::out_of_range("the NDEF message does not fit in the NDEF file");
-    cmd()->writeData(file, 0, data, PLAIN);
+    auto iso = selectNFC({}, 0xE104);
+    update(*iso, cat({(unsigned char)(encoded->size() >> 8), (unsigned char)encoded->size()}, *encoded));
   }
-  void eraseNDEF() override {
-    selectNFC({});
-    unsigned char file = fileOf(0xE104);
-    cmd()->writeData(file, 0, ByteVector(cmd()->fileLength(file)), PLAIN);
-  }
+  void eraseNDEF() override { update(*selectNFC({}, 0xE104), {0x00, 0x00}); }
 };
 
 // The JSON dump: the template is a JSON array of the names to dump, among "uid", "version",
@@ -727,13 +726,6 @@ static void setConfigKey(DESFireCommands& c, DESFireKey& k) {
   c.setConfiguration(0x01, cat(key, {k.version}));
 }
 
-// The ISO 7816 commands beside the DESFire ones: the same chip, through the same adapter.
-static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
-  auto iso = std::make_shared<ISO7816Commands>();
-  iso->chip = c.chip;
-  iso->adapter = c.adapter;
-  return iso;
-}
 // The members that every DESFire commands export prefix shares.
 #define DF_COMMON(P, mod) \
   API(mod, unsigned, P##_getFreeMem, (void* p), { return dfc(p).getFreeMem(); }) \
