@@ -2,6 +2,7 @@
 // DESFire native commands, wrapped in ISO 7816 APDUs, with the secure messaging of desfire.hpp),
 // its locations and access info, and its storage and NFC Type 4 tag services.
 #include <algorithm>
+#include <cstddef>
 #include <list>
 #include "bits.hpp"
 #include "desfire.hpp"
@@ -289,7 +290,7 @@ class DESFireCommands : public Commands {
     command(ins, cat(cat(cat(cat({fileno}, fidOf(fid, withFid)), {(unsigned char)comm}), rights(ar)), le(size, 3)));
   }
   void createValueFile(unsigned char fileno, int comm, DESFireAccessRights& ar, int lower, int upper, int value, bool limitedCredit) {
-    command(0xCC, cat(cat(cat(cat(cat(cat({fileno, (unsigned char)comm}, rights(ar)), le(lower, 4)), le(upper, 4)), le(value, 4)), {(unsigned char)limitedCredit}), {}));
+    command(0xCC, cat(cat(cat(cat(cat({fileno, (unsigned char)comm}, rights(ar)), le(lower, 4)), le(upper, 4)), le(value, 4)), {(unsigned char)limitedCredit}));
   }
   void createRecordFile(unsigned char ins, unsigned char fileno, int comm, DESFireAccessRights& ar, unsigned size, unsigned max, unsigned short fid, bool withFid) {
     command(ins, cat(cat(cat(cat(cat({fileno}, fidOf(fid, withFid)), {(unsigned char)comm}), rights(ar)), le(size, 3)), le(max, 3)));
