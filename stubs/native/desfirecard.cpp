@@ -1,8 +1,10 @@
 // Stand-in of the native library: the stand-in DESFire EV1 card. It answers DESFire native
-// commands wrapped in ISO 7816 APDUs (90 INS 00 00 Lc data 00, answered data 91 status) on the
+// commands wrapped in ISO 7816 APDUs (90 INS 00 00 Lc data 00, answered data 91 status), and the
+// ISO 7816-4 SELECT, READ BINARY and UPDATE BINARY on its files, on the
 // shared card model: its PICC and applications (key settings, keys with versions, ISO FID and DF
 // name), its files (standard and backup data, value, linear and cyclic record; communication mode
 // and access rights) and the session of the last authentication, with the card's rules.
+#include <algorithm>
 #include <cstdio>
 #include "desfire.hpp"
 
@@ -61,6 +63,7 @@ struct DESFireCard {
   Session s;
   unsigned aid = 0;
   unsigned char ins = 0;
+  std::vector<size_t> frameSizes;  // a long answer's frames (the last one takes the rest, with its MAC)
 
   explicit DESFireCard(StandInCard& card) : c(card) {
     if (c.session.count("aid")) aid = fromLe(c.session["aid"], 0, 3);
@@ -422,7 +425,17 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
   switch (ins) {
     case 0x0A: return {authenticate(LEGACY, d), MORE};
     case 0x1A: case 0xAA: return {authenticate(ISO, d), MORE};
-    case 0xAF: return {authenticateEnd(d), OK};
+    case 0xAF: {
+      if (c.session.count("auth")) return {authenticateEnd(d), OK};
+      // The next frame of a long answer.
+      need(d.empty() && c.session.count("frames"), ILLEGAL_COMMAND);
+      ByteVector& frames = c.session["frames"];
+      ByteVector next = part(frames, 1, frames.at(0));
+      frames.erase(frames.begin(), frames.begin() + 1 + next.size());
+      bool last = frames.empty();
+      if (last) c.session.erase("frames");
+      return {next, last ? OK : MORE};
+    }
     case 0x5A: {
       need(d.size() == 3, LENGTH_ERROR);
       unsigned a = fromLe(d, 0, 3);
@@ -455,9 +468,10 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
         ByteVector& info = app(a);
         if (!info[3]) continue;
         ByteVector entry = cat(cat(le(a, 3), {info[5], info[4]}), c.settings[appAddr(a) + " dfname"]);
-        r = cat(cat(r, {(unsigned char)entry.size()}), entry);  // the stand-in's frame: each entry after its length
+        frameSizes.push_back(entry.size());
+        r = cat(r, entry);
       }
-      return {out(r, PLAIN), OK};
+      return {out(r, PLAIN), OK};  // one frame for each application
     }
     case 0x45: {
       plainIn(d);
@@ -545,6 +559,7 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
       plainIn(d);
       ByteVector v{0x04, 0x01, 0x01, 0x01, 0x00, 0x1A, 0x05, 0x04, 0x01, 0x01, 0x01, 0x04, 0x1A, 0x05};
       v = cat(cat(v, part(cat(c.uid, ByteVector(7)), 0, 7)), {0xBA, 0x7C, 0x11, 0x00, 0x00, 0x12, 0x26});
+      frameSizes = {7, 7, 14};  // hardware, software, then UID, batch and production date
       return {out(v, PLAIN), OK};
     }
     case 0x6E: plainIn(d); return {out(le(freeMemory(), 3), PLAIN), OK};
@@ -570,7 +585,59 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
   refuse(ILLEGAL_COMMAND);
 }
 
+// ISO 7816-4 commands (CLA 00) on the DESFire file system, as EV1 answers them: SELECT by DF name
+// or by ISO FID (an application at the PICC level, else a file of the selected application),
+// READ BINARY and UPDATE BINARY on a standard or backup file whose access is free.
+ByteVector isoTransmit(StandInCard& card, const ByteVector& apdu) {
+  DESFireCard x(card);
+  unsigned char ins = apdu[1], p1 = apdu[2], p2 = apdu[3];
+  size_t lc = apdu.size() > 5 ? apdu[4] : 0;
+  if (5 + lc > apdu.size() && lc) return sw(0x6700);
+  ByteVector data(apdu.begin() + (lc ? 5 : 4), apdu.begin() + (lc ? 5 + lc : 4));
+  size_t le = apdu.size() == 5 ? (apdu[4] ? apdu[4] : 256) : apdu.size() > 5 + lc ? (apdu[5 + lc] ? apdu[5 + lc] : 256) : 0;
+  auto selectApp = [&](unsigned a) { x.commit(false); x.resetAuth(); x.aid = a; card.session.erase("iso file"); x.save(); };
+  if (ins == 0xA4) {
+    if (p1 == 0x04) {
+      for (unsigned a : x.apps())
+        if (card.settings[appAddr(a)][3] && card.settings[appAddr(a) + " dfname"] == data) { selectApp(a); return sw(0x9000); }
+      return sw(0x6A82);
+    }
+    if ((p1 != 0x00 && p1 != 0x02) || data.size() != 2) return sw(0x6A86);
+    if (data == ByteVector{0x3F, 0x00}) { selectApp(0); return sw(0x9000); }
+    if (x.aid == 0) {
+      for (unsigned a : x.apps()) {
+        auto& info = card.settings[appAddr(a)];
+        if (info[3] && info[4] == data[0] && info[5] == data[1]) { selectApp(a); return sw(0x9000); }
+      }
+      return sw(0x6A82);
+    }
+    for (int no : x.files())
+      if (card.settings.count(fileAddr(x.aid, no) + " fid") && card.settings[fileAddr(x.aid, no) + " fid"] == data) {
+        card.session["iso file"] = {(unsigned char)no};
+        return sw(0x9000);
+      }
+    return sw(0x6A82);
+  }
+  if (ins != 0xB0 && ins != 0xD6) return sw(0x6D00);
+  if (!card.session.count("iso file")) return sw(0x6986);
+  int no = card.session["iso file"][0];
+  File f = File::decode(card.settings[fileAddr(x.aid, no)]);
+  if (f.type != STD && f.type != BACKUP) return sw(0x6981);
+  bool read = ins == 0xB0;
+  if ((read ? f.read : f.write) != 0xE && f.readWrite != 0xE) return sw(0x6982);
+  size_t offset = (p1 & 0x7F) << 8 | p2;
+  ByteVector& content = card.memory[fileAddr(x.aid, no)];
+  if (read) {
+    if (offset > content.size()) return sw(0x6B00);
+    return withSW(part(content, offset, std::min(le, content.size() - offset)), 0x9000);
+  }
+  if (offset + data.size() > content.size()) return sw(0x6700);
+  std::copy(data.begin(), data.end(), content.begin() + offset);
+  return sw(0x9000);
+}
+
 ByteVector transmit(StandInCard& card, const ByteVector& apdu) {
+  if (apdu.size() >= 4 && apdu[0] == 0x00) return isoTransmit(card, apdu);
   if (apdu.size() < 4 || apdu[0] != 0x90) return sw(0x6E00);
   if (apdu[2] || apdu[3]) return sw(0x6A86);
   ByteVector data;
@@ -583,7 +650,20 @@ ByteVector transmit(StandInCard& card, const ByteVector& apdu) {
   DESFireCard x(card);
   x.ins = apdu[1];
   try {
+    if (x.ins != 0xAF) card.session.erase("frames");
     auto [answer, status] = x.run(data);
+    // A long answer goes in frames: the first now (91 AF), the others on each AF command.
+    if (x.frameSizes.size() > 1 && status == OK) {
+      size_t first = x.frameSizes[0];
+      ByteVector rest;
+      for (size_t i = 1, pos = first; i < x.frameSizes.size(); pos += x.frameSizes[i++]) {
+        size_t n = i + 1 == x.frameSizes.size() ? answer.size() - pos : x.frameSizes[i];
+        rest = cat(cat(rest, {(unsigned char)n}), part(answer, pos, n));
+      }
+      card.session["frames"] = rest;
+      answer.resize(first);
+      status = MORE;
+    }
     x.save();
     return withSW(answer, 0x9100 | status);
   } catch (Refusal& r) {
