@@ -1,6 +1,5 @@
 // Stand-in of the native library: symmetric ciphers, hashes, random bytes, certificates and
-// signatures through OpenSSL's libcrypto (EVP), the ISO 24727-3 secure messaging, and the signed
-// result of the key server.
+// signatures through OpenSSL's libcrypto (EVP), and the ISO 24727-3 secure messaging.
 #include <algorithm>
 #include <cstring>
 #include <ctime>
@@ -528,27 +527,3 @@ API(crypto, void, ISO24727Crypto_k_enc__set, (void* p, void* k), { iso(p).k_enc 
 API(crypto, void*, ISO24727Crypto_k_enc__get, (void* p), { return &iso(p).k_enc; })
 API(crypto, void, ISO24727Crypto_k_mac__set, (void* p, void* k), { iso(p).k_mac = ref<ByteVector>(k); })
 API(crypto, void*, ISO24727Crypto_k_mac__get, (void* p), { return &iso(p).k_mac; })
-
-// ---- the key server's signed result ----
-struct SignatureResult {
-  struct Description { ByteVector payload; uint32_t nonce = 0; ByteVector run_uuid; uint32_t timestamp = 0; };
-  Description desc;
-  ByteVector signature;
-};
-typedef SignatureResult::Description Description;
-NEW_PLAIN(iks, SignatureResult, new_SignatureResult)
-DELETE_PLAIN(iks, SignatureResult, SignatureResult)
-API(iks, void, SignatureResult_desc_set, (void* p, void* d), { ref<SignatureResult>(p).desc = ref<Description>(d); })
-API(iks, void*, SignatureResult_desc_get, (void* p), { return new Description(ref<SignatureResult>(p).desc); })
-API(iks, void, SignatureResult_signature_set, (void* p, void* s), { ref<SignatureResult>(p).signature = ref<ByteVector>(s); })
-API(iks, void*, SignatureResult_signature_get, (void* p), { return &ref<SignatureResult>(p).signature; })
-NEW_PLAIN(iks, Description, new_SignatureResult_Description)
-DELETE_PLAIN(iks, SignatureResult_Description, Description)
-API(iks, void, SignatureResult_Description_payload_set, (void* p, void* v), { ref<Description>(p).payload = ref<ByteVector>(v); })
-API(iks, void*, SignatureResult_Description_payload_get, (void* p), { return &ref<Description>(p).payload; })
-API(iks, void, SignatureResult_Description_nonce_set, (void* p, uint32_t v), { ref<Description>(p).nonce = v; })
-API(iks, uint32_t, SignatureResult_Description_nonce_get, (void* p), { return ref<Description>(p).nonce; })
-API(iks, void, SignatureResult_Description_run_uuid_set, (void* p, void* v), { ref<Description>(p).run_uuid = ref<ByteVector>(v); })
-API(iks, void*, SignatureResult_Description_run_uuid_get, (void* p), { return &ref<Description>(p).run_uuid; })
-API(iks, void, SignatureResult_Description_timestamp_set, (void* p, uint32_t v), { ref<Description>(p).timestamp = v; })
-API(iks, uint32_t, SignatureResult_Description_timestamp_get, (void* p), { return ref<Description>(p).timestamp; })

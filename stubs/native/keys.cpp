@@ -24,6 +24,11 @@ std::string Key::toString() const {
   return s;
 }
 
+void Key::serializeFields(xmlNodePtr node) {
+  addChild(node, "Data", toString());
+  if (storage) storage->serialize(node);
+}
+
 // A key class of a fixed length and XML node name.
 #define FIXED_KEY(Name, length) \
   class Name : public Key { \

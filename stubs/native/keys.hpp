@@ -3,9 +3,14 @@
 #pragma once
 #include "xml.hpp"
 
+class KeyStorage;
+// The key storage that a key's node names (an IKSStorage, iks.cpp), null when it names none.
+std::shared_ptr<KeyStorage> keyStorageIn(xmlNodePtr keyNode);
+
 class Key : public XmlSerializable {
  public:
   ByteVector bytes;
+  std::shared_ptr<KeyStorage> storage;  // where the key is kept: null is this computer's memory
   std::string text;  // what getData hands out, valid until the next call
 
   // expected: the key's length in bytes, 0 for any length.
@@ -19,8 +24,8 @@ class Key : public XmlSerializable {
 
   void serialize(xmlNodePtr parent) override { serializeFields(addChild(parent, getDefaultXmlNodeName())); }
   void unSerialize(xmlNodePtr node) override { unSerializeFields(node); }
-  virtual void serializeFields(xmlNodePtr node) { addChild(node, "Data", toString()); }
-  virtual void unSerializeFields(xmlNodePtr node) { fromString(childText(node, "Data")); }
+  virtual void serializeFields(xmlNodePtr node);
+  virtual void unSerializeFields(xmlNodePtr node) { fromString(childText(node, "Data")); storage = keyStorageIn(node); }
 
  protected:
   size_t expected;
