@@ -52,6 +52,12 @@ class liblogicalaccess_cardPINVOKE : SWIGModule<liblogicalaccess_cardPINVOKE> {
   [DllImport(Lib)] public static extern bool SeosKey_IsEqual(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern bool SeosKey_IsDifferent(HandleRef arg0, HandleRef arg1);
   [DllImport(Lib)] public static extern string SeosKey_SeosKeyTypeStr(int arg0);
+  [DllImport(Lib)] public static extern IntPtr IKSCryptoWrapper_last_sig_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void IKSCryptoWrapper_last_sig_set(HandleRef arg0, HandleRef arg1);
+  [DllImport(Lib)] public static extern string IKSCryptoWrapper_remote_key_name_get(HandleRef arg0);
+  [DllImport(Lib)] public static extern void IKSCryptoWrapper_remote_key_name_set(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern void delete_IKSCryptoWrapper(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_IKSCryptoWrapper();
 
 }
 

@@ -175,6 +175,20 @@ class liblogicalaccess_corePINVOKE : SWIGModule<liblogicalaccess_corePINVOKE> {
   [DllImport(Lib)] public static extern string XmlSerializable_getDefaultXmlNodeName(HandleRef arg0);
   [DllImport(Lib)] public static extern void XmlSerializable_serializeToFile(HandleRef arg0, string arg1);
   [DllImport(Lib)] public static extern void XmlSerializable_unSerializeFromFile(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern IntPtr IKSStorage_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern string IKSStorage_getDefaultXmlNodeName(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr IKSStorage_getIKSConfig(HandleRef arg0);
+  [DllImport(Lib)] public static extern string IKSStorage_getKeyIdentity(HandleRef arg0);
+  [DllImport(Lib)] public static extern bool IKSStorage_getSerializeIKSConfig(HandleRef arg0);
+  [DllImport(Lib)] public static extern int IKSStorage_getType(HandleRef arg0);
+  [DllImport(Lib)] public static extern void IKSStorage_serialize(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern void IKSStorage_setIKSConfig(HandleRef arg0, string arg1, ushort arg2, string arg3, string arg4, string arg5);
+  [DllImport(Lib)] public static extern void IKSStorage_setKeyIdentity(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern void IKSStorage_setSerializeIKSConfig(HandleRef arg0, bool arg1);
+  [DllImport(Lib)] public static extern void IKSStorage_unSerialize(HandleRef arg0, IntPtr arg1);
+  [DllImport(Lib)] public static extern void delete_IKSStorage(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_IKSStorage__SWIG_0(string arg0);
+  [DllImport(Lib)] public static extern IntPtr new_IKSStorage__SWIG_1();
 
 }
 

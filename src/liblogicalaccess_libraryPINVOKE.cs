@@ -9,6 +9,10 @@ using System.Runtime.InteropServices;
 class liblogicalaccess_libraryPINVOKE : SWIGModule<liblogicalaccess_libraryPINVOKE> {
   [DllImport(Lib)] static extern void SWIGRegisterExceptionCallbacks_liblogicalaccess_library(ExceptionDelegate application, ExceptionArgumentDelegate argument, ExceptionArgumentDelegate argumentOutOfRange);
   [DllImport(Lib)] static extern void SWIGRegisterStringCallback_liblogicalaccess_library(StringDelegate callback);
+  [DllImport(Lib)] public static extern string IDynLibrary_getName(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr IDynLibrary_getSymbol(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern bool IDynLibrary_hasSymbol(HandleRef arg0, string arg1);
+  [DllImport(Lib)] public static extern void delete_IDynLibrary(HandleRef arg0);
 
   static liblogicalaccess_libraryPINVOKE() {
     Register(SWIGRegisterExceptionCallbacks_liblogicalaccess_library, SWIGRegisterStringCallback_liblogicalaccess_library);
