@@ -1,0 +1,95 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using LibLogicalAccess;
+using Xunit;
+
+// The stand-in key server (stubs/keyserver), started on a free local port with a CA, server and
+// client certificates made here, and one AES key ("k1") that only the server holds.
+public sealed class KeyServerFixture : IDisposable {
+  public readonly string Dir = Directory.CreateTempSubdirectory("keyserver").FullName;
+  public readonly ushort Port;
+  public readonly byte[] K1 = RandomNumberGenerator.GetBytes(16), K2 = RandomNumberGenerator.GetBytes(16);
+  public string File(string name) => Path.Combine(Dir, name);
+  public string ServerPublicKey;
+  readonly Process server;
+
+  public KeyServerFixture() {
+    var now = DateTimeOffset.UtcNow;
+    X509Certificate2 Ca(string name) {
+      var request = new CertificateRequest("CN=" + name, ECDsa.Create(), HashAlgorithmName.SHA256);
+      request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
+      return request.CreateSelfSigned(now.AddDays(-1), now.AddYears(1));
+    }
+    void Leaf(X509Certificate2 ca, string name, string file) {
+      var key = ECDsa.Create();
+      var request = new CertificateRequest("CN=" + name, key, HashAlgorithmName.SHA256);
+      using var cert = request.Create(ca, now.AddDays(-1), now.AddMonths(1), RandomNumberGenerator.GetBytes(8));
+      System.IO.File.WriteAllText(File(file + ".pem"), cert.ExportCertificatePem());
+      System.IO.File.WriteAllText(File(file + ".key"), key.ExportPkcs8PrivateKeyPem());
+      if (file == "server") ServerPublicKey = key.ExportSubjectPublicKeyInfoPem();
+    }
+    using var ca = Ca("Test CA");
+    using var stranger = Ca("Another CA");
+    System.IO.File.WriteAllText(File("ca.pem"), ca.ExportCertificatePem());
+    Leaf(ca, "localhost", "server");
+    Leaf(ca, "client", "client");
+    Leaf(stranger, "client", "stranger");
+    System.IO.File.WriteAllText(File("keys.txt"), $"k1 AES {Convert.ToHexString(K1)} 0\nk2 AES {Convert.ToHexString(K2)}\n");
+
+    var listener = new TcpListener(IPAddress.Loopback, 0);
+    listener.Start();
+    Port = (ushort)((IPEndPoint)listener.LocalEndpoint).Port;
+    listener.Stop();
+    var dir = new DirectoryInfo(AppContext.BaseDirectory);
+    while (dir != null && !System.IO.File.Exists(Path.Combine(dir.FullName, "build/native/keyserver/keyserver"))) dir = dir.Parent;
+    Assert.NotNull(dir);
+    server = Process.Start(new ProcessStartInfo(Path.Combine(dir.FullName, "build/native/keyserver/keyserver"),
+        new[] { "127.0.0.1", Port.ToString(), File("keys.txt"), File("server.pem"), File("server.key"), File("ca.pem") }) { RedirectStandardOutput = true });
+    Assert.StartsWith("listening on", server.StandardOutput.ReadLine());
+  }
+
+  // Points the library at the server with a client certificate: ours, or one of another CA.
+  public void Configure(string client = "client") =>
+      GalladorKeyServer.configureGlobalInstance("127.0.0.1", Port, File(client + ".pem"), File(client + ".key"), File("ca.pem"));
+
+  public void Dispose() {
+    server.Kill();
+    server.WaitForExit();
+    Directory.Delete(Dir, true);
+  }
+}
+
+// Job 20 and its rules: the key server's configuration, keys held on it, its signed results.
+public class KeyServerTests : IClassFixture<KeyServerFixture> {
+  readonly KeyServerFixture ks;
+  public KeyServerTests(KeyServerFixture fixture) { ks = fixture; }
+
+  [Fact]
+  public void ConfigurationIsAnsweredAndSerializedOnlyWhenAsked() {
+    ks.Configure();
+    using (var config = GalladorKeyServer.get_global_config()) {
+      Assert.Equal($"127.0.0.1:{ks.Port}", config.get_target());
+      Assert.Equal(File.ReadAllText(ks.File("client.pem")), config.get_client_cert_pem());
+      Assert.Equal(File.ReadAllText(ks.File("ca.pem")), config.get_root_ca_pem());
+    }
+    var storage = new IKSStorage("k1");
+    Assert.Equal(KeyStorageType.KST_SERVER, storage.getType());
+    Assert.DoesNotContain("IKSConfig", storage.serialize());
+    storage.setSerializeIKSConfig(true);
+    string xml = storage.serialize();
+    Assert.Contains($"<Port>{ks.Port}</Port>", xml);
+
+    var copy = new IKSStorage();
+    copy.unSerialize(xml, "");
+    Assert.Equal("k1", copy.getKeyIdentity());
+    Assert.True(copy.getSerializeIKSConfig());
+    using (var config = copy.getIKSConfig()) Assert.Equal(ks.File("client.key"), config.client_key);
+    using var unset = new GalladorKeyServer.IKSConfig();
+    Assert.Throws<ApplicationException>(() => unset.get_client_key_pem());
+  }
+}
