@@ -527,3 +527,8 @@ API(crypto, void, ISO24727Crypto_k_enc__set, (void* p, void* k), { iso(p).k_enc 
 API(crypto, void*, ISO24727Crypto_k_enc__get, (void* p), { return &iso(p).k_enc; })
 API(crypto, void, ISO24727Crypto_k_mac__set, (void* p, void* k), { iso(p).k_mac = ref<ByteVector>(k); })
 API(crypto, void*, ISO24727Crypto_k_mac__get, (void* p), { return &iso(p).k_mac; })
+
+std::string cipherAlgorithm(void* p) { return p ? (obj<OpenSSLSymmetricCipher>(p).algorithm == OpenSSLSymmetricCipher::AES ? "AES" : "DES") : ""; }
+void* newCipherHandle(const std::string& algorithm) {
+  return hold(std::make_shared<OpenSSLSymmetricCipher>(algorithm == "AES" ? OpenSSLSymmetricCipher::AES : OpenSSLSymmetricCipher::DES, OpenSSLSymmetricCipher::CBC));
+}
