@@ -5,10 +5,10 @@
 //   keyserver ADDRESS PORT KEYFILE SERVER_CERT SERVER_KEY CLIENT_CA
 //
 // PORT 0 takes any free port. Once it listens, it prints "listening on ADDRESS:PORT". The key file
-// holds one key a line, "name type hex [version]" (type AES, DES or 3K3DES; DES keys have 16
-// bytes, 3K3DES keys 24); '#' starts a comment. Answers are signed (SHA-512) with SERVER_KEY, the
-// key of SERVER_CERT; the wire form and the signed text are those of stubs/native/keyserver.hpp.
-#include <algorithm>
+// holds one key a line, "name type hex [version]" (type AES, DES or 3K3DES, as DESFire keys: DES
+// keys have 16 bytes, 3K3DES keys 24); '#' starts a comment. Its crypto is the DESFire crypto of
+// the native stand-in (stubs/native/desfire.hpp). Answers are signed (SHA-512) with SERVER_KEY,
+// the key of SERVER_CERT; the wire form and the signed text are those of stubs/native/keyserver.hpp.
 #include <arpa/inet.h>
 #include <csignal>
 #include <cstdio>
@@ -21,12 +21,12 @@
 #include <unistd.h>
 #include <openssl/err.h>
 #include <openssl/pem.h>
-#include "../native/cipher.hpp"
+#include "../native/desfire.hpp"
 #include "../native/keyserver.hpp"
 
-struct NamedKey { std::string type; ByteVector bytes; unsigned char version = 0; };
-// An authentication in progress: the key, both randoms and the IV that the next message chains on.
-struct AuthContext { std::string identity; NamedKey key; ByteVector rndA, rndB, iv; };
+struct NamedKey { int type; ByteVector bytes; unsigned char version = 0; };
+// An authentication in progress: the key's identity, and the host side of the DESFire exchange.
+struct AuthContext { std::string identity; DESFireCrypto crypto; };
 
 static std::map<std::string, NamedKey> keys;  // the file's keys, and session keys under their names
 static std::map<ByteVector, AuthContext> contexts;
@@ -45,64 +45,22 @@ static void loadKeys(const std::string& path) {
     if (!(s >> name)) continue;
     if (!(s >> type >> hex)) throw std::runtime_error("malformed key line: " + line);
     s >> version;
-    ByteVector b = fromHex(hex);
-    size_t expected = type == "3K3DES" ? 24 : 16;
-    if ((type != "AES" && type != "DES" && type != "3K3DES") || b.size() != expected) throw std::runtime_error("bad key " + name);
-    keys[name] = {type, b, (unsigned char)version};
+    int t = DESFireKey::typeOf(type);
+    keys[name] = {t, desfire::cipherKey(t, fromHex(hex)), (unsigned char)version};
   }
 }
 
-static std::string algorithm(const NamedKey& k) { return k.type == "AES" ? "AES" : "DES"; }
-static size_t blockSize(const NamedKey& k) { return k.type == "AES" ? 16 : 8; }
-static ByteVector lastBlock(const ByteVector& b, size_t n) { return ByteVector(b.end() - n, b.end()); }
-static ByteVector cat(ByteVector a, const ByteVector& b) { a.insert(a.end(), b.begin(), b.end()); return a; }
-static ByteVector part(const ByteVector& b, size_t from, size_t len) { return ByteVector(b.begin() + from, b.begin() + from + len); }
-static ByteVector rotl(ByteVector b) { std::rotate(b.begin(), b.begin() + 1, b.end()); return b; }
-
-// CMAC subkey doubling (NIST SP 800-38B).
-static ByteVector dbl(const ByteVector& l) {
-  ByteVector k(16);
-  for (size_t i = 0; i < 16; ++i) k[i] = l[i] << 1 | (i < 15 ? l[i + 1] >> 7 : 0);
-  if (l[0] & 0x80) k[15] ^= 0x87;
-  return k;
-}
-// NXP AN10922, AES-128: the CMAC of 01 || input over 32 bytes (padded 80 00.. with subkey K2 when short).
-static ByteVector diversifyAV2(const ByteVector& key, const ByteVector& input) {
-  ByteVector d = cat({0x01}, input);
-  if (d.size() > 32) throw std::invalid_argument("diversification input longer than 31 bytes");
-  ByteVector k1 = dbl(blockCipher(true, "AES", "ECB", key, ByteVector(16))), sub = k1;
-  if (d.size() < 32) { sub = dbl(k1); d.push_back(0x80); d.resize(32); }
-  for (size_t i = 0; i < 16; ++i) d[16 + i] ^= sub[i];
-  return lastBlock(blockCipher(true, "AES", "CBC", key, d), 16);
-}
-
+// A named key, diversified as asked: div type "" (none) or "AN10922" with its input.
 static NamedKey keyOf(const std::string& name, const ByteVector& divType, const ByteVector& divInput) {
   auto it = keys.find(name);
   if (it == keys.end()) throw std::invalid_argument("unknown key " + name);
   NamedKey k = it->second;
-  if (text(divType) == "NXPAV2" && k.type == "AES") k.bytes = diversifyAV2(k.bytes, divInput);
-  else if (!divType.empty()) throw std::invalid_argument("diversification " + text(divType) + " is not held for key " + name);
+  if (text(divType) == "AN10922") k.bytes = desfire::diversify(k.type, k.bytes, divInput);
+  else if (!divType.empty()) throw std::invalid_argument("unknown diversification " + text(divType));
   return k;
 }
-
-// The DESFire session key from both randoms.
-static ByteVector sessionKey(const NamedKey& k, const ByteVector& a, const ByteVector& b) {
-  ByteVector s = cat(part(a, 0, 4), part(b, 0, 4));
-  if (k.type == "AES") return cat(cat(s, part(a, 12, 4)), part(b, 12, 4));
-  if (k.type == "3K3DES") return cat(cat(cat(cat(s, part(a, 6, 4)), part(b, 6, 4)), part(a, 12, 4)), part(b, 12, 4));
-  bool single = part(k.bytes, 0, 8) == part(k.bytes, 8, 8);
-  return single ? cat(s, s) : cat(cat(s, part(a, 4, 4)), part(b, 4, 4));
-}
-
-// The CRC32 of DESFire: IEEE 802.3's, reflected, without the final inversion; low byte first.
-static ByteVector crc32(const ByteVector& data) {
-  uint32_t crc = 0xFFFFFFFF;
-  for (unsigned char c : data) {
-    crc ^= c;
-    for (int i = 0; i < 8; ++i) crc = crc & 1 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-  }
-  return {(unsigned char)crc, (unsigned char)(crc >> 8), (unsigned char)(crc >> 16), (unsigned char)(crc >> 24)};
-}
+static ByteVector versioned(const NamedKey& k) { return desfire::versioned(k.type, k.bytes, k.version); }
+static bool set(const ByteVector& flag) { return flag.size() == 1 && flag[0]; }
 
 // The results of one request (its fields after the operation and the nonce).
 static Fields handle(const std::string& op, const Fields& a) {
@@ -110,22 +68,19 @@ static Fields handle(const std::string& op, const Fields& a) {
   if (op == "aes_encrypt" || op == "aes_decrypt") {
     need(3);
     NamedKey k = keyOf(text(a[0]), {}, {});
-    if (k.type != "AES") throw std::invalid_argument("key " + text(a[0]) + " is not an AES key");
+    if (k.type != desfire::KT_AES) throw std::invalid_argument("key " + text(a[0]) + " is not an AES key");
     return {blockCipher(op == "aes_encrypt", "AES", "CBC", k.bytes, a[2], a[1])};
   }
   if (op == "iso_authenticate_step1" || op == "aes_authenticate_step1") {
     need(4);
     bool iso = op[0] == 'i';
     NamedKey k = keyOf(text(a[0]), a[2], a[3]);
-    if (iso == (k.type == "AES")) throw std::invalid_argument("key " + text(a[0]) + " is not for " + (iso ? "ISO" : "AES") + " authentication");
-    size_t n = k.type == "DES" ? 8 : 16;
-    if (a[1].size() != n) throw std::invalid_argument("the card's random has " + std::to_string(a[1].size()) + " bytes, not " + std::to_string(n));
-    AuthContext c{text(a[0]), k, randomBytes(n), blockCipher(false, algorithm(k), "CBC", k.bytes, a[1])};
-    ByteVector cryptogram = blockCipher(true, algorithm(k), "CBC", k.bytes, cat(c.rndA, rotl(c.rndB)), lastBlock(a[1], blockSize(k)));
-    c.iv = lastBlock(cryptogram, blockSize(k));
+    if (iso == (k.type == desfire::KT_AES)) throw std::invalid_argument("key " + text(a[0]) + " is not for " + (iso ? "ISO" : "AES") + " authentication");
+    AuthContext c{text(a[0])};
+    ByteVector cryptogram = c.crypto.step1(desfire::ISO, k.type, k.bytes, a[1], k.type == desfire::KT_DES ? 8 : 16);
     ByteVector id = randomBytes(16);
     contexts[id] = c;
-    return {{1}, iso ? c.rndA : ByteVector(), cryptogram, id};
+    return {{1}, iso ? c.crypto.rndA : ByteVector(), cryptogram, id};
   }
   if (op == "iso_authenticate_step2" || op == "aes_authenticate_step2") {
     need(5);
@@ -133,31 +88,23 @@ static Fields handle(const std::string& op, const Fields& a) {
     if (it == contexts.end() || it->second.identity != text(a[0])) throw std::invalid_argument("unknown authentication context");
     AuthContext c = it->second;
     contexts.erase(it);
-    if (a[1].size() != c.rndA.size() || blockCipher(false, algorithm(c.key), "CBC", c.key.bytes, a[1], c.iv) != rotl(c.rndA)) return {{0}, {}, {}};
+    try { c.crypto.step2(0, a[1]); }
+    catch (const std::runtime_error&) { return {{0}, {}, {}}; }  // the card's answer does not match
     std::string ref = "session-" + toHex(randomBytes(16));
-    NamedKey s{c.key.type == "AES" ? "AES" : c.key.type, sessionKey(c.key, c.rndA, c.rndB)};
-    keys[ref] = s;
-    return {{1}, s.bytes, field(ref)};
+    keys[ref] = {c.crypto.session.keyType, c.crypto.session.key};
+    return {{1}, c.crypto.session.key, field(ref)};
   }
   if (op == "change_key") {
     need(11);
     NamedKey newKey = keyOf(text(a[1]), a[7], a[8]);
-    NamedKey session;
-    if (!a[3].empty()) session = keyOf(text(a[3]), {}, {});
-    else session = {newKey.type == "AES" ? "AES" : "DES", a[4]};
+    NamedKey session = !a[3].empty() ? keyOf(text(a[3]), {}, {}) : NamedKey{desfire::keyTypeOf(newKey.type == desfire::KT_AES ? "AES" : "DES", a[4].size()), a[4]};
     if (a[9].size() != 1) throw std::invalid_argument("a key number has one byte");
-    unsigned char keyNo = a[9][0];
-    ByteVector data = newKey.bytes;
-    if (!(a[2].size() == 1 && a[2][0])) {
-      NamedKey oldKey = keyOf(text(a[0]), a[5], a[6]);
-      if (oldKey.bytes.size() != data.size()) throw std::invalid_argument("the old and new keys differ in length");
-      for (size_t i = 0; i < data.size(); ++i) data[i] ^= oldKey.bytes[i];
-    }
-    if (newKey.type == "AES") data.push_back(newKey.version);
-    ByteVector plain = cat(data, crc32(cat({0xC4, keyNo}, data)));
-    if (!(a[2].size() == 1 && a[2][0])) plain = cat(plain, crc32(newKey.bytes));
-    plain.resize((plain.size() + blockSize(session) - 1) / blockSize(session) * blockSize(session));
-    return {blockCipher(true, algorithm(session), "CBC", session.bytes, plain, a[10])};
+    bool same = set(a[2]);
+    desfire::Session s;
+    s.active = true; s.method = desfire::ISO; s.keyType = session.type; s.key = session.bytes; s.iv = a[10];
+    if (s.iv.empty()) s.iv = ByteVector(desfire::blockSize(s.keyType));
+    ByteVector oldKey = same ? ByteVector() : versioned(keyOf(text(a[0]), a[5], a[6]));
+    return {desfire::changeKeyCryptogram(s, a[9][0], newKey.type, versioned(newKey), newKey.version, oldKey, same)};
   }
   throw std::invalid_argument("unknown operation " + op);
 }
@@ -179,7 +126,7 @@ static Fields answer(const Fields& request) {
   if (request.size() < 2) throw std::invalid_argument("malformed request");
   Fields results = handle(text(request[0]), Fields(request.begin() + 2, request.end()));
   SignatureResult::Description d{{}, number(request[1]), runId, (uint32_t)time(nullptr)};
-  for (auto& r : results) d.payload = cat(d.payload, r);
+  for (auto& r : results) d.payload = desfire::cat(d.payload, r);
   Fields out = {field("OK")};
   out.insert(out.end(), results.begin(), results.end());
   for (auto f : {d.payload, field(d.nonce), d.run_uuid, field(d.timestamp), sign(signedText(d))}) out.push_back(f);

@@ -16,7 +16,7 @@ struct IKSConfig {
 IKSConfig& globalIKSConfig();
 std::string readPem(const std::string& path);  // the file's text; refused when it cannot be read
 
-// How the server diversifies a key: div_type "" (none) or "NXPAV2" (NXP AN10922, AES-128), with
+// How the server diversifies a key: div_type "" (none) or "AN10922" (NXP AN10922), with
 // div_input the diversification input.
 struct MyDivInfo { std::string div_type; ByteVector div_input; };
 
