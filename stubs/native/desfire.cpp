@@ -386,7 +386,7 @@ API(card, void, DESFireCrypto_setKeyInAllKeySet, (void* p, unsigned aid, unsigne
   for (unsigned char s = 0; s < slots; ++s) for (unsigned char n = 0; n < nbKeys; ++n) dc(p).setKey(aid, s, n, sp<DESFireKey>(k));
 })
 API(card, void*, DESFireCrypto_getKey__SWIG_1, (void* p, unsigned char slot, unsigned char keyno), { return hold(dc(p).getKey(slot, keyno)); })
-API(card, void*, DESFireCrypto_get_last_signature, (void* p), { dc(p); throw std::runtime_error("no signature: no read went through the key server"); return nullptr; })
+API(card, void*, DESFireCrypto_get_last_signature, (void* p), { return new SignatureResult(dc(p).iks.last_sig); })
 API(card, int, DESFireCrypto_d_auth_method_get, (void* p), { return dc(p).session.method; })
 API(card, void, DESFireCrypto_d_auth_method_set, (void* p, int m), { dc(p).session.method = m ? ISO : LEGACY; })
 API(card, void*, DESFireCrypto_d_cipher_get, (void* p), { return newCipherHandle(dc(p).cipher); })

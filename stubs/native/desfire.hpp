@@ -7,6 +7,7 @@
 #include <tuple>
 #include "cipher.hpp"
 #include "core.hpp"
+#include "iks.hpp"
 
 // ChangeKeyInfo and ChangeKeyDiversification: plain records (handles are plain T*).
 struct ChangeKeyInfo {
@@ -104,4 +105,10 @@ class DESFireCrypto {
   // The exchange, host side: the answer to the card's enciphered RndB, then the check of its RndA'.
   ByteVector step1(desfire::Method method, int keyType, const ByteVector& key, const ByteVector& encRndB, size_t randomLength);
   void step2(unsigned char keyno, const ByteVector& encRndA);
+  // The same with a key: run by the key server when the key is kept there (iks.cpp), where `iks`
+  // keeps the key's name and the server's last signed answer.
+  IKSCryptoWrapper iks;
+  ByteVector iksContext;
+  ByteVector step1(desfire::Method method, DESFireKey& key, const ByteVector& encRndB);
+  void step2(unsigned char keyno, DESFireKey& key, const ByteVector& encRndA);
 };

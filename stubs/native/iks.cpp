@@ -10,7 +10,7 @@
 #include <openssl/pem.h>
 #include <openssl/rand.h>
 #include "cipher.hpp"
-#include "iks.hpp"
+#include "desfire.hpp"
 
 IKSConfig& globalIKSConfig() { static IKSConfig config; return config; }
 
@@ -76,7 +76,7 @@ static int connectTo(const IKSConfig& c) {
 
 Fields RemoteCrypto::call(const std::string& op, const Fields& args) {
   std::unique_ptr<SSL_CTX, Free<SSL_CTX, SSL_CTX_free>> ctx(SSL_CTX_new(TLS_client_method()));
-  readPem(config.client_cert), readPem(config.client_key), readPem(config.root_ca);
+  for (auto* file : {&config.client_cert, &config.client_key, &config.root_ca}) readPem(*file);  // each is there
   if (!ctx || SSL_CTX_use_certificate_chain_file(ctx.get(), config.client_cert.c_str()) != 1 ||
       SSL_CTX_use_PrivateKey_file(ctx.get(), config.client_key.c_str(), SSL_FILETYPE_PEM) != 1 ||
       SSL_CTX_load_verify_locations(ctx.get(), config.root_ca.c_str(), nullptr) != 1)
@@ -148,6 +148,39 @@ ByteVector RemoteCrypto::changeKey(const std::string& oldKey, const std::string&
   args.push_back({keyNo});
   args.push_back(iv);
   return call("change_key", args).at(0);
+}
+
+// ---- DESFire authentication with a key kept on the key server (ISO and AES, not legacy) ----
+ByteVector DESFireCrypto::step1(desfire::Method method, DESFireKey& key, const ByteVector& encRndB) {
+  auto storage = iksStorage(key);
+  if (!storage) return step1(method, key.type, key.bytes, encRndB, key.type == desfire::KT_DES ? 8 : 16);
+  if (method == desfire::LEGACY) throw std::invalid_argument("the key server runs ISO and AES authentication, not legacy DESFire authentication");
+  session = {};
+  rndA.clear();
+  authMethod = method;
+  authKeyType = key.type;
+  RemoteCrypto server(storage->config);
+  auto r = server.authenticate1(key.type != desfire::KT_AES, storage->keyIdentity, encRndB, {});
+  iks = {storage->keyIdentity, server.last};
+  iksContext = r.context;
+  return r.cryptogram;
+}
+
+void DESFireCrypto::step2(unsigned char keyno, DESFireKey& key, const ByteVector& encRndA) {
+  auto storage = iksStorage(key);
+  if (!storage) return step2(keyno, encRndA);
+  if (iksContext.empty()) throw std::runtime_error("no key server authentication in progress");
+  RemoteCrypto server(storage->config);
+  auto r = server.authenticate2(key.type != desfire::KT_AES, storage->keyIdentity, encRndA, iksContext, {});
+  iksContext.clear();
+  iks.last_sig = server.last;
+  if (!r.success) throw std::runtime_error("DESFire authentication failed: the card's answer does not match the server's key " + storage->keyIdentity);
+  session.method = authMethod;
+  session.active = true;
+  session.keyType = key.type;
+  session.key = r.sessionKey;
+  session.iv = ByteVector(desfire::blockSize(key.type));
+  session.keyNo = keyno;
 }
 
 // ---- exports ----
