@@ -1,11 +1,15 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using LibLogicalAccess;
+using LibLogicalAccess.Card;
+using LibLogicalAccess.Crypto;
+using LibLogicalAccess.Reader;
 using Xunit;
 
 // The stand-in key server (stubs/keyserver), started on a free local port with a CA, server and
@@ -68,6 +72,85 @@ public sealed class KeyServerFixture : IDisposable {
 public class KeyServerTests : IClassFixture<KeyServerFixture> {
   readonly KeyServerFixture ks;
   public KeyServerTests(KeyServerFixture fixture) { ks = fixture; }
+
+  const uint Aid = 0x00150F;
+  static readonly byte[] Data = { 0x4B, 0x53, 0x20, 0x6F, 0x6B };
+
+  // A DESFire AES key that the server keeps under identity: its XML names its storage, and it holds no bytes here.
+  static DESFireKey ServerKey(string identity) {
+    var key = new DESFireKey();
+    key.setKeyType(DESFireKeyType.DF_KEY_AES);
+    string storage = new IKSStorage(identity).serialize();
+    key.unSerialize(key.serialize().Replace("</DESFireKey>", storage.Substring(storage.IndexOf("<IKSStorage")) + "</DESFireKey>"), "");
+    return key;
+  }
+
+  // A DESFire card with an AES application whose key 0 was changed to the server's key k1 (the
+  // cryptogram made by the server), and a file of Data that only that key reads.
+  static DESFireEV1ISO7816Commands CardWithServerKey() {
+    ReaderUnit reader = new PCSCReaderProvider().getReaderList().First(r => r.getName().StartsWith("HID Global OMNIKEY 5021"));
+    reader.setCardType("DESFireEV1");
+    Assert.True(reader.waitInsertion(100) && reader.connect());
+    var cmd = Assert.IsType<DESFireEV1ISO7816Commands>(reader.getSingleChip().getCommands());
+    cmd.selectApplication(0);
+    cmd.authenticate(0, new DESFireKey());
+    cmd.createApplication(Aid, DESFireKeySettings.KS_DEFAULT, 1, DESFireKeyType.DF_KEY_AES);
+    cmd.selectApplication(Aid);
+    var factoryKey = new DESFireKey("00000000000000000000000000000000");
+    factoryKey.setKeyType(DESFireKeyType.DF_KEY_AES);
+    cmd.authenticate(0, factoryKey);
+    cmd.createStdDataFile(1, EncryptionMode.CM_ENCRYPT, new DESFireAccessRights { readAccess = 0, writeAccess = 0, readAndWriteAccess = 0, changeAccess = 0 }, 16);
+    cmd.writeData(1, 0, new ByteVector(Data), EncryptionMode.CM_ENCRYPT);
+    cmd.changeKey(0, ServerKey("k1"));
+    cmd.selectApplication(Aid);
+    return cmd;
+  }
+
+  [Fact]
+  public void Job20ADESFireCardAuthenticatesWithAKeyHeldOnlyOnTheServer() {
+    ks.Configure();
+    var cmd = CardWithServerKey();
+    cmd.authenticate(0, ServerKey("k1"));
+    Assert.Equal(Data, cmd.readData(1, 0, 5, EncryptionMode.CM_ENCRYPT).ToArray());
+
+    cmd.selectApplication(Aid);
+    Assert.ThrowsAny<Exception>(() => cmd.authenticate(0, ServerKey("k2")));  // the server holds k2, the card k1
+    Assert.ThrowsAny<Exception>(() => cmd.readData(1, 0, 5, EncryptionMode.CM_ENCRYPT));
+  }
+
+  [Fact]
+  public void TheServersSignedResultVerifiesAndIsRefusedOnceChanged() {
+    ks.Configure();
+    var cmd = CardWithServerKey();
+    cmd.iks_authenticateAES(ServerKey("k1"), 0);
+    SignatureResult result = cmd.IKS_getLastReadSignature();
+    SignatureResult.Description d = result.desc;
+    Assert.Equal(16, d.run_uuid.Count);
+    Assert.InRange(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - d.timestamp, 0, 60);
+    string Signed(byte[] payload) => $"{Convert.ToHexString(payload)}:{d.nonce}:{Convert.ToHexString(d.run_uuid.ToArray())}:{d.timestamp}";
+    string signature = Convert.ToBase64String(result.signature.ToArray());
+    byte[] payload = d.payload.ToArray();
+    Assert.True(SignatureHelper.verify_sha512(Signed(payload), signature, ks.ServerPublicKey));
+    payload[3] ^= 1;
+    Assert.False(SignatureHelper.verify_sha512(Signed(payload), signature, ks.ServerPublicKey));
+  }
+
+  [Fact]
+  public void AnUnknownKeyNameAndAClientOfAnotherCAAreRefused() {
+    ks.Configure();
+    var cmd = CardWithServerKey();
+    var unknown = Assert.ThrowsAny<Exception>(() => cmd.authenticate(0, ServerKey("nokey")));
+    Assert.Contains("unknown key nokey", unknown.Message);
+
+    ks.Configure("stranger");
+    try {
+      cmd.selectApplication(Aid);
+      var refused = Assert.ThrowsAny<Exception>(() => cmd.authenticate(0, ServerKey("k1")));
+      Assert.Contains("key server", refused.Message);
+    } finally {
+      ks.Configure();
+    }
+  }
 
   [Fact]
   public void ConfigurationIsAnsweredAndSerializedOnlyWhenAsked() {

@@ -111,4 +111,6 @@ class DESFireCrypto {
   ByteVector iksContext;
   ByteVector step1(desfire::Method method, DESFireKey& key, const ByteVector& encRndB);
   void step2(unsigned char keyno, DESFireKey& key, const ByteVector& encRndA);
+  // The ChangeKey cryptogram of a new key kept on the key server, made there with this session.
+  ByteVector iksChangeKey(unsigned char keyNoByte, DESFireKey& newKey, DESFireKey& oldKey, bool sameKey);
 };

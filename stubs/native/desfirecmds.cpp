@@ -187,10 +187,10 @@ class DESFireCommands : public Commands {
     session() = {};
     crypto->setKey(currentAid(), 0, keyno, key);
     ByteVector challenge = transmit(ins, {keyno}, true);
-    ByteVector token = crypto->step1(method, type, key->bytes, challenge, type == KT_DES ? 8 : 16);
-    crypto->step2(keyno, transmit(0xAF, token));
+    ByteVector token = crypto->step1(method, *key, challenge);  // through the key server when the key is kept there
+    crypto->step2(keyno, *key, transmit(0xAF, token));
   }
-  void authenticate(unsigned char keyno, std::shared_ptr<DESFireKey> key) { authenticate(keyno, key, key->type == KT_DES ? LEGACY : ISO); }
+  void authenticate(unsigned char keyno, std::shared_ptr<DESFireKey> key) { authenticate(keyno, key, key->type == KT_DES && !iksStorage(*key) ? LEGACY : ISO); }
   void authenticate(unsigned char keyno) { authenticate(keyno, crypto->getKey(0, keyno)); }
 
   void createApplication(unsigned aid, int settings, unsigned char maxNbKeys, int keyType = KT_DES, int fidSupport = 0, unsigned short fid = 0, const ByteVector& dfName = {}) {
@@ -236,8 +236,9 @@ class DESFireCommands : public Commands {
     bool same = keyno == session().keyNo;
     auto old = crypto->getKey(0, keyno);
     unsigned char keyNoByte = keyno | (currentAid() == 0 ? key->type : 0);
-    ByteVector cryptogram = changeKeyCryptogram(session(), keyNoByte, key->type, versioned(key->type, key->bytes, key->version), key->version,
-                                                versioned(old->type, old->bytes, old->version), same);
+    ByteVector cryptogram = iksStorage(*key) || iksStorage(*old) ? crypto->iksChangeKey(keyNoByte, *key, *old, same)
+        : changeKeyCryptogram(session(), keyNoByte, key->type, versioned(key->type, key->bytes, key->version), key->version,
+                              versioned(old->type, old->bytes, old->version), same);
     ByteVector answer = transmit(0xC4, cat({keyNoByte}, cryptogram));
     if (same) session() = {};
     else answerOf(answer, PLAIN, 0);
@@ -778,7 +779,7 @@ API(card, void, DESFireCommands_authenticate__SWIG_0, (void* p, unsigned char n)
 API(card, void, DESFireCommands_authenticate__SWIG_1, (void* p), { dfc(p).authenticate(0); })
 API(card, void, DESFireCommands_authenticate__SWIG_2, (void* p, unsigned char n, void* k), { dfc(p).authenticate(n, keyOf(k)); })
 API(card, void*, DESFireCommands_getVersion, (void* p), { return new DESFireCardVersion(dfc(p).getVersion()); })
-API(card, void*, DESFireCommands_IKS_getLastReadSignature, (void* p), { dfc(p); throw std::runtime_error(noSAM("a read signature")); return nullptr; })
+API(card, void*, DESFireCommands_IKS_getLastReadSignature, (void* p), { return new SignatureResult(dfc(p).crypto->iks.last_sig); })
 
 // DESFireEV1Commands: the EV1 members of the same commands object.
 UPCAST(card, DESFireEV1Commands, Commands)
@@ -824,10 +825,18 @@ API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_0, (void
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_1, (void* p, void* k, unsigned master), { dfc(p).authenticate(0, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_2, (void* p, void* k), { dfc(p).authenticate(0, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_sam_iso_authenticate, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p); throw std::runtime_error(noSAM("a SAM authentication")); })
-API(reader, void, DESFireEV1ISO7816Commands_iks_iso_authenticate, (void* p, void* k, unsigned master, unsigned char n), { dfc(p); throw std::runtime_error(noSAM("a key server authentication")); })
-API(reader, void, DESFireEV1ISO7816Commands_iks_authenticateAES, (void* p, void* k, unsigned char n), { dfc(p); throw std::runtime_error(noSAM("a key server authentication")); })
-API(reader, void*, DESFireEV1ISO7816Commands_extract_iks_div_info, (void* p, void* k, unsigned char n), { dfc(p); throw std::runtime_error(noSAM("key server diversification")); return nullptr; })
-API(reader, void*, DESFireEV1ISO7816Commands_IKS_getLastReadSignature, (void* p), { dfc(p); throw std::runtime_error(noSAM("a read signature")); return nullptr; })
+// With a key kept on the key server (iks.cpp): the server's last signed answer is the commands' crypto's.
+static std::shared_ptr<DESFireKey> serverKey(void* k, bool aes) {
+  auto key = keyOf(k);
+  if (!iksStorage(*key)) throw std::invalid_argument("the key is not kept on the key server");
+  if (aes != (key->type == KT_AES)) throw std::invalid_argument(aes ? "an AES key is expected" : "a DES or 3K3DES key is expected");
+  return key;
+}
+API(reader, void, DESFireEV1ISO7816Commands_iks_iso_authenticate, (void* p, void* k, unsigned master, unsigned char n), { dfc(p).authenticate(n, serverKey(k, false), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iks_authenticateAES, (void* p, void* k, unsigned char n), { dfc(p).authenticate(n, serverKey(k, true), ISO); })
+// A DESFire key here carries no diversification: the server is asked for none.
+API(reader, void*, DESFireEV1ISO7816Commands_extract_iks_div_info, (void* p, void* k, unsigned char n), { dfc(p); keyOf(k); return new MyDivInfo(); })
+API(reader, void*, DESFireEV1ISO7816Commands_IKS_getLastReadSignature, (void* p), { return new SignatureResult(dfc(p).crypto->iks.last_sig); })
 API(reader, void*, DESFireEV1ISO7816Commands_readData, (void* p, unsigned char f, unsigned off, unsigned len, int m), { return new ByteVector(dfc(p).readData(f, off, len, m)); })
 API(reader, void*, DESFireEV1ISO7816Commands_readRecords, (void* p, unsigned char f, unsigned off, unsigned n, int m), { return new ByteVector(dfc(p).readRecords(f, off, n, m)); })
 API(reader, void, DESFireEV1ISO7816Commands_changeFileSettings, (void* p, unsigned char f, int m, void* ar, unsigned plain), { dfc(p).changeFileSettings(f, m, rightsOf(ar), plain); })

@@ -183,6 +183,18 @@ void DESFireCrypto::step2(unsigned char keyno, DESFireKey& key, const ByteVector
   session.keyNo = keyno;
 }
 
+ByteVector DESFireCrypto::iksChangeKey(unsigned char keyNoByte, DESFireKey& newKey, DESFireKey& oldKey, bool sameKey) {
+  auto storage = iksStorage(newKey), old = iksStorage(oldKey);
+  if (!storage) throw std::invalid_argument("a key kept here cannot replace one kept on the key server");
+  if (!sameKey && !old) throw std::invalid_argument("the key server changes another key than the authenticated one only from a key that it keeps");
+  if (!session.active || session.method == desfire::LEGACY) throw std::runtime_error("a key server ChangeKey needs an ISO or AES authentication first");
+  RemoteCrypto server(storage->config);
+  ByteVector c = server.changeKey(old ? old->keyIdentity : "", storage->keyIdentity, sameKey, "", session.key, {}, {}, keyNoByte, session.iv);
+  iks.last_sig = server.last;
+  session.iv = ByteVector(c.end() - session.iv.size(), c.end());
+  return c;
+}
+
 // ---- exports ----
 typedef SignatureResult::Description Description;
 NEW_PLAIN(iks, SignatureResult, new_SignatureResult)
