@@ -133,6 +133,8 @@ public class KeyServerTests : IClassFixture<KeyServerFixture> {
     Assert.True(SignatureHelper.verify_sha512(Signed(payload), signature, ks.ServerPublicKey));
     payload[3] ^= 1;
     Assert.False(SignatureHelper.verify_sha512(Signed(payload), signature, ks.ServerPublicKey));
+    // The access control service of the card's chip gives the same signed result.
+    Assert.Equal(result.signature.ToArray(), new AccessControlCardService(cmd.getChip()).IKS_getPayloadSignature().signature.ToArray());
   }
 
   [Fact]

@@ -826,6 +826,10 @@ API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_1, (void
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_2, (void* p, void* k), { dfc(p).authenticate(0, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_sam_iso_authenticate, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p); throw std::runtime_error(noSAM("a SAM authentication")); })
 // With a key kept on the key server (iks.cpp): the server's last signed answer is the commands' crypto's.
+SignatureResult lastServerSignature(Chip& chip) {
+  auto commands = std::dynamic_pointer_cast<DESFireCommands>(chip.commands);
+  return commands ? commands->crypto->iks.last_sig : SignatureResult();
+}
 static std::shared_ptr<DESFireKey> serverKey(void* k, bool aes) {
   auto key = keyOf(k);
   if (!iksStorage(*key)) throw std::invalid_argument("the key is not kept on the key server");

@@ -3,6 +3,7 @@
 // the card probe and the composite of formats per card type.
 #include "bits.hpp"
 #include "core.hpp"
+#include "iks.hpp"
 
 
 // ---- access control: a format's linear data kept on the card ----
@@ -111,9 +112,8 @@ API(core, void*, AccessControlCardService_getPACSBits, (void* p, int mode), {
 API(core, void, AccessControlCardService_writePACSBit, (void* p, void* bits), {
   auto& s = obj<AccessControlCardService>(p);
   s.lockChip().standInCard().memory[s.address(nullptr)] = ref<ByteVector>(bits); })
-// No payload went through the key server: an empty signed result.
-extern "C" void* new_SignatureResult();
-API(core, void*, AccessControlCardService_IKS_getPayloadSignature, (void* p), { obj<AccessControlCardService>(p); return new_SignatureResult(); })
+// The key server's last signed answer for the chip's card (empty when none went through it).
+API(core, void*, AccessControlCardService_IKS_getPayloadSignature, (void* p), { return new SignatureResult(lastServerSignature(obj<AccessControlCardService>(p).lockChip())); })
 DELETE_SHARED(card, GenericTagAccessControlCardService) UPCAST(card, GenericTagAccessControlCardService, AccessControlCardService)
 API(card, void*, new_GenericTagAccessControlCardService, (void* c), { return hold(std::make_shared<GenericTagAccessControlCardService>(sp<Chip>(c))); })
 API(card, char*, GenericTagAccessControlCardService_getCSType, (void* p), { return returnString(obj<GenericTagAccessControlCardService>(p).getCSType()); })

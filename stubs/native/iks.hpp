@@ -63,3 +63,7 @@ class RemoteCrypto {
 
 // What a card's crypto keeps of its key server exchanges.
 struct IKSCryptoWrapper { std::string remote_key_name; SignatureResult last_sig; };
+// The key server's last signed answer in the exchanges with a chip's card (its DESFire
+// commands', desfirecmds.cpp); empty when none went through the server.
+class Chip;
+SignatureResult lastServerSignature(Chip& chip);
