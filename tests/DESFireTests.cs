@@ -77,6 +77,14 @@ public class DESFireTests {
   }
 
   [Fact]
+  public void AKeyDiversifiesAsAN10922Publishes() {
+    // AN10922's AES-128 example: the UID 04782E21801D80, the AID 3042F5 and the system identifier "NXP Abu".
+    var keydiv = new ByteVector();
+    DESFireCrypto.getKey(AesKey, BufferHelper.fromHexString("04782E21801D803042F54E585020416275"), keydiv);
+    Assert.Equal("A8DD63A3B89D54B37CA802473FDA9175", BufferHelper.getHex(keydiv));
+  }
+
+  [Fact]
   public void AWrongKeyIsRefused() {
     var cmd = AesApplication(Insert());
     var wrong = Key(DESFireKeyType.DF_KEY_AES, "FF112233445566778899AABBCCDDEEFF");
@@ -138,6 +146,24 @@ public class DESFireTests {
     Assert.Equal(Data, storage.readData(location, ai, 5, CardBehavior.CB_DEFAULT).ToArray());
     ai.readKey = Key(DESFireKeyType.DF_KEY_AES, "0F0E0D0C0B0A09080706050403020100");
     Assert.ThrowsAny<Exception>(() => storage.readData(location, ai, 5, CardBehavior.CB_DEFAULT));  // a wrong read key
+  }
+
+  [Fact]
+  public void TheAccessControlServiceWritesAFormatInAFileAndReadsItBack() {
+    var chip = Insert();
+    var cmd = AesApplication(chip);
+    cmd.createStdDataFile(7, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 4, 0xE107);
+    var location = new DESFireEV1Location { aid = Aid, file = 7 };
+    var ai = new DESFireAccessInfo { readKey = AesKey, writeKey = AesKey, readKeyno = 1, writeKeyno = 1 };
+    var written = new Wiegand26Format();
+    written.setFacilityCode(18);
+    ((NumberDataField)written.getFieldFromName("CardNumber")).setValue(12345);
+    var service = (AccessControlCardService)chip.getService(CardServiceType.CST_ACCESS_CONTROL);
+    Assert.True(service.writeFormat(written, location, ai, ai));
+    var read = new Wiegand26Format();
+    service.readFormat(read, location, ai);
+    Assert.Equal(12345L, ((NumberDataField)read.getFieldFromName("CardNumber")).getValue());
+    Assert.ThrowsAny<Exception>(() => service.readFormat(new Wiegand26Format(), location, new DESFireAccessInfo { readKeyno = 1 }));  // a wrong key
   }
 
   [Fact]

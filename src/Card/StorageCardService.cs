@@ -46,12 +46,11 @@ public class StorageCardService : CardService {
   }
 
   /// <summary>
-  /// The header of the data at location (the card type's own layout).
+  /// Writes data at location, opened with aiToUse; aiToWrite is what the card keeps afterwards.
   /// </summary>
-  public virtual ByteVector readDataHeader(Location location, AccessInfo aiToUse) {
-    ByteVector ret = new ByteVector(liblogicalaccess_cardPINVOKE.StorageCardService_readDataHeader(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse)), true);
+  public virtual void writeData(Location location, AccessInfo aiToUse, AccessInfo aiToWrite, ByteVector data, CardBehavior behaviorFlags) {
+    liblogicalaccess_cardPINVOKE.StorageCardService_writeData(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse), AccessInfo.getCPtr(aiToWrite), ByteVector.getCPtr(data), (int)behaviorFlags);
     if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
-    return ret;
   }
 
   /// <summary>
@@ -64,11 +63,12 @@ public class StorageCardService : CardService {
   }
 
   /// <summary>
-  /// Writes data at location, opened with aiToUse; aiToWrite is what the card keeps afterwards.
+  /// The header of the data at location (the card type's own layout).
   /// </summary>
-  public virtual void writeData(Location location, AccessInfo aiToUse, AccessInfo aiToWrite, ByteVector data, CardBehavior behaviorFlags) {
-    liblogicalaccess_cardPINVOKE.StorageCardService_writeData(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse), AccessInfo.getCPtr(aiToWrite), ByteVector.getCPtr(data), (int)behaviorFlags);
+  public virtual ByteVector readDataHeader(Location location, AccessInfo aiToUse) {
+    ByteVector ret = new ByteVector(liblogicalaccess_cardPINVOKE.StorageCardService_readDataHeader(swigCPtr, Location.getCPtr(location), AccessInfo.getCPtr(aiToUse)), true);
     if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
   }
 }
 

@@ -577,6 +577,7 @@ class DESFireJsonDumpCardService : public JsonDumpCardService {
 };
 
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireStorageCardService>(c); })
+REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":DESFireEV1", newAccessControlCardService)
 REGISTER(cardServices, std::to_string(CST_JSON_DUMP) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireJsonDumpCardService>(c); })
 REGISTER(cardServices, std::to_string(CST_NFC_TAG) + ":DESFireEV1", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<DESFireEV1NFCTag4CardService>(c); })
 
@@ -718,9 +719,6 @@ static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
 }
 // The members that every DESFire commands export prefix shares.
 #define DF_COMMON(P, mod) \
-  API(mod, void, P##_selectApplication__SWIG_1, (void* p, unsigned aid), { dfc(p).selectApplication(aid); }) \
-  API(mod, void, P##_selectApplication__SWIG_0, (void* p, void* l), { dfc(p).selectApplication(locationOf(l).aid); }) \
-  API(mod, void, P##_createStdDataFile__SWIG_0, (void* p, void* l, void* ar, unsigned size), { createStdFromLocation(dfc(p), l, ar, size); }) \
   API(mod, unsigned, P##_getFreeMem, (void* p), { return dfc(p).getFreeMem(); }) \
   API(mod, void*, P##_getDFNames, (void* p), { return new DFNameVector(dfc(p).getDFNames()); }) \
   API(mod, void*, P##_getISOFileIDs, (void* p), { return new UShortCollection(dfc(p).getISOFileIDs()); }) \
@@ -785,6 +783,9 @@ API(card, void*, DESFireCommands_IKS_getLastReadSignature, (void* p), { return n
 UPCAST(card, DESFireEV1Commands, Commands)
 DELETE_SHARED(card, DESFireEV1Commands)
 DF_COMMON(DESFireEV1Commands, card)
+API(card, void, DESFireEV1Commands_selectApplication__SWIG_1, (void* p, unsigned aid), { dfc(p).selectApplication(aid); })
+API(card, void, DESFireEV1Commands_selectApplication__SWIG_0, (void* p, void* l), { dfc(p).selectApplication(locationOf(l).aid); })
+API(card, void, DESFireEV1Commands_createStdDataFile__SWIG_0, (void* p, void* l, void* ar, unsigned size), { createStdFromLocation(dfc(p), l, ar, size); })
 API(card, void, DESFireEV1Commands_createApplication__SWIG_0, (void* p, void* l, int s, unsigned char n), { createFromLocation(dfc(p), l, s, n); })
 API(card, void, DESFireEV1Commands_createApplication__SWIG_1, (void* p, unsigned aid, int s, unsigned char n, int t, int fid, unsigned short isoFid, void* name), { dfc(p).createApplication(aid, s, n, t, fid, isoFid, ref<ByteVector>(name)); })
 API(card, void, DESFireEV1Commands_createApplication__SWIG_2, (void* p, unsigned aid, int s, unsigned char n, int t, int fid, unsigned short isoFid), { dfc(p).createApplication(aid, s, n, t, fid, isoFid); })
@@ -879,9 +880,6 @@ API(card, void*, DESFireEV1Chip_getDESFireEV1Commands, (void* p), { return hold(
 // ---- exports: services ----
 static Location* loc(void* p) { return p ? &obj<Location>(p) : nullptr; }
 static AccessInfo* info(void* p) { return p ? &obj<AccessInfo>(p) : nullptr; }
-// StorageCardService's members, for every card's storage service.
-API(card, void*, StorageCardService_readData, (void* p, void* l, void* ai, unsigned n, int behavior), { return new ByteVector(obj<StorageCardService>(p).readData(loc(l), info(ai), n, behavior)); })
-API(card, void, StorageCardService_writeData, (void* p, void* l, void* ai, void* aiw, void* d, int behavior), { obj<StorageCardService>(p).writeData(loc(l), info(ai), info(aiw), ref<ByteVector>(d), behavior); })
 #define SERVICE_UPCAST(C, Base) API(card, void*, C##_SWIGSmartPtrUpcast, (void* p), { return p ? new std::shared_ptr<Base>(sp<C>(p)) : nullptr; })
 API(card, void*, new_DESFireStorageCardService, (void* chip), { return hold(std::make_shared<DESFireStorageCardService>(sp<Chip>(chip))); })
 DELETE_SHARED(card, DESFireStorageCardService) SERVICE_UPCAST(DESFireStorageCardService, StorageCardService)
