@@ -53,7 +53,8 @@ public sealed class KeyServerFixture : IDisposable {
     while (dir != null && !System.IO.File.Exists(Path.Combine(dir.FullName, "build/native/keyserver/keyserver"))) dir = dir.Parent;
     Assert.NotNull(dir);
     server = Process.Start(new ProcessStartInfo(Path.Combine(dir.FullName, "build/native/keyserver/keyserver"),
-        new[] { "127.0.0.1", Port.ToString(), File("keys.txt"), File("server.pem"), File("server.key"), File("ca.pem") }) { RedirectStandardOutput = true });
+        new[] { "127.0.0.1", Port.ToString(), File("keys.txt"), File("server.pem"), File("server.key"), File("ca.pem") }) { RedirectStandardOutput = true, RedirectStandardError = true });
+    server.BeginErrorReadLine();  // what it refuses, not shown
     Assert.StartsWith("listening on", server.StandardOutput.ReadLine());
   }
 
