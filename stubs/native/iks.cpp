@@ -8,7 +8,6 @@
 #include <unistd.h>
 #include <openssl/err.h>
 #include <openssl/pem.h>
-#include <openssl/rand.h>
 #include "cipher.hpp"
 #include "desfire.hpp"
 
