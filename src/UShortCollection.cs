@@ -3,7 +3,8 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Wraps a native vector of unsigned 16-bit integers. Fill it from any sequence, read it back by index or by enumeration. An index out of range is refused by the native side.
+/// Wraps a native vector of unsigned shorts. Fill it from any sequence, read it back by index or by
+/// enumeration. An index out of range is refused by the native side.
 /// </summary>
 public class UShortCollection : IDisposable, global::System.Collections.Generic.IEnumerable<ushort> {
   private HandleRef swigCPtr;
@@ -27,7 +28,7 @@ public class UShortCollection : IDisposable, global::System.Collections.Generic.
       if (swigCPtr.Handle != IntPtr.Zero) {
         if (swigCMemOwn) {
           swigCMemOwn = false;
-          lla_std_typesPINVOKE.delete_UShortCollection(swigCPtr);
+          liblogicalaccess_corePINVOKE.delete_UShortCollection(swigCPtr);
         }
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
@@ -35,8 +36,7 @@ public class UShortCollection : IDisposable, global::System.Collections.Generic.
     }
   }
 
-  public UShortCollection() : this(lla_std_typesPINVOKE.new_UShortCollection(), true) {
-    if (lla_std_typesPINVOKE.SWIGPendingException.Pending) throw lla_std_typesPINVOKE.SWIGPendingException.Retrieve();
+  public UShortCollection() : this(liblogicalaccess_corePINVOKE.new_UShortCollection(), true) {
   }
 
   public UShortCollection(global::System.Collections.Generic.IEnumerable<ushort> c) : this() {
@@ -49,23 +49,23 @@ public class UShortCollection : IDisposable, global::System.Collections.Generic.
 
   public int Count {
     get {
-      int ret = (int)lla_std_typesPINVOKE.UShortCollection_size(swigCPtr);
-      if (lla_std_typesPINVOKE.SWIGPendingException.Pending) throw lla_std_typesPINVOKE.SWIGPendingException.Retrieve();
+      int ret = (int)liblogicalaccess_corePINVOKE.UShortCollection_size(swigCPtr);
+      if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }
   }
 
   public ushort this[int index] {
     get {
-      ushort ret = lla_std_typesPINVOKE.UShortCollection_getitem(swigCPtr, index);
-      if (lla_std_typesPINVOKE.SWIGPendingException.Pending) throw lla_std_typesPINVOKE.SWIGPendingException.Retrieve();
+      ushort ret = liblogicalaccess_corePINVOKE.UShortCollection_getitem(swigCPtr, index);
+      if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }
   }
 
   public void Add(ushort x) {
-    lla_std_typesPINVOKE.UShortCollection_Add(swigCPtr, x);
-    if (lla_std_typesPINVOKE.SWIGPendingException.Pending) throw lla_std_typesPINVOKE.SWIGPendingException.Retrieve();
+    liblogicalaccess_corePINVOKE.UShortCollection_Add(swigCPtr, x);
+    if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
   }
 
   public global::System.Collections.Generic.IEnumerator<ushort> GetEnumerator() {

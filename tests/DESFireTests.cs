@@ -132,6 +132,11 @@ public class DESFireTests {
     Assert.Equal(BufferHelper.getHex(message.encode()), BufferHelper.getHex(read.encode()));
     nfc.eraseNDEF();
     Assert.Null(nfc.readNDEFFile());
+
+    // The same files through the ISO 7816 commands: the capability container names the NDEF file E104.
+    var iso = ((DESFireEV1ISO7816Commands)chip.getCommands()).getISO7816Commands();
+    iso.selectFile(0x04, 0x00, BufferHelper.fromHexString("D2760000850101"));
+    Assert.Equal("000F20003B00340406E10400FF0000", BufferHelper.getHex(iso.readBinary(15, 0, 0xE103)));
   }
 
   [Fact]
@@ -179,11 +184,12 @@ public class DESFireTests {
 
   [Fact]
   public void RecordsWrapDeletedThingsAreGoneAndTheCardAnswersItsVersionAndFreeMemory() {
-    var cmd = AesApplication(Insert());
+    var chip = Insert();
+    var cmd = AesApplication(chip);
     var dfc = (DESFireCommands)cmd;
     uint free = cmd.getFreeMem();
     cmd.createCyclicRecordFile(6, EncryptionMode.CM_MAC, Rights(1, 1, 1, 0), 2, 3, 0xE106);
-    Assert.Equal(free - 32, cmd.getFreeMem());
+    Assert.Equal(free - 32, chip.getDESFireEV1Commands().getFreeMem());  // the EV1 commands of the same chip
     for (byte i = 1; i <= 4; ++i) {
       dfc.writeRecord(6, 0, new ByteVector(new byte[] { i, i }), EncryptionMode.CM_MAC);
       dfc.commitTransaction();
@@ -215,7 +221,10 @@ public class DESFireTests {
     var des = Key(DESFireKeyType.DF_KEY_DES, "00112233445566778899AABBCCDDEEFF");
     des.setKeyVersion(0x5A);  // carried in the key's parity bits
     cmd.changeKey(1, des);
+    cmd.createStdDataFile(1, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 8);
     cmd.authenticate(1, des);
+    cmd.writeData(1, 0, new ByteVector(Data), EncryptionMode.CM_ENCRYPT);  // legacy: CRC16, enciphered in CBC "send" mode
+    Assert.Equal(Data, cmd.readData(1, 0, 5, EncryptionMode.CM_ENCRYPT).ToArray());
     cmd.selectApplication(2);
     var threeKey = new DESFireKey();
     threeKey.setKeyType(DESFireKeyType.DF_KEY_3K3DES);  // 24 zero bytes

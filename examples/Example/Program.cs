@@ -24,6 +24,12 @@ var wiegand = new Wiegand26Format();
 wiegand.setFacilityCode(18);
 ((NumberDataField)wiegand.getFieldFromName("CardNumber")).setValue(12345);
 Console.WriteLine($"wiegand 26: {BufferHelper.getHex(wiegand.getLinearData())} (facility 18, card 12345)");
+var vicinity = LibLogicalAccess.Reader.PCSCReaderUnit.createPCSCReaderUnit("Stand-in PC/SC Reader 0");
+vicinity.setCardType("ICode2");
+var storage = vicinity.waitInsertion(100) && vicinity.connect() ? (LibLogicalAccess.Card.StorageCardService)vicinity.getSingleChip().getService(CardServiceType.CST_STORAGE) : null;
+var blockTwo = new LibLogicalAccess.Card.ISO15693Location { block = 2 };
+storage.writeData(blockTwo, null, null, bytes, LibLogicalAccess.Card.CardBehavior.CB_DEFAULT);
+Console.WriteLine($"iso 15693:  {BufferHelper.getHex(storage.readData(blockTwo, null, (uint)bytes.Count, LibLogicalAccess.Card.CardBehavior.CB_DEFAULT))} (from block 2 of a stand-in ICode 2)");
 var ultralightReader = LibLogicalAccess.Reader.PCSCReaderUnit.createPCSCReaderUnit("Stand-in PC/SC Reader 0");
 ultralightReader.setCardType("MifareUltralight");
 var pages = ultralightReader.waitInsertion(100) && ultralightReader.connect() ? ((LibLogicalAccess.Card.MifareUltralightChip)ultralightReader.getSingleChip()).getMifareUltralightCommands() : null;
@@ -42,6 +48,17 @@ pcscReader.setCardType(args.Length > 1 ? args[1] : "GenericTag");
 if (pcscReader.waitInsertion(1000) && pcscReader.connect()) {
   Chip chip = pcscReader.getSingleChip();
   Console.WriteLine($"card:       {chip.getCardType()} {BufferHelper.getHex(chip.getChipIdentifier())} in {pcscReader.getName()}");
+}
+var stid = new LibLogicalAccess.Reader.STidSTRReaderCardAdapter(LibLogicalAccess.Reader.STidCmdType.STID_CMD_READER, true);
+Console.WriteLine($"stid frame: {BufferHelper.getHex(stid.adaptCommand(bytes))} (SOF, length, address, mode, the command for the card, CRC)");
+var mifareReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList().Last();
+mifareReader.setCardType("Mifare1K");
+if (mifareReader.waitInsertion(1000) && mifareReader.connect()) {
+  var mifare = (LibLogicalAccess.Card.MifareCommands)mifareReader.getSingleChip().getCommands();
+  mifare.loadKey(0, LibLogicalAccess.Card.MifareKeyType.KT_KEY_A, new LibLogicalAccess.Card.MifareKey("FFFFFFFFFFFF"), true);
+  mifare.authenticate(4, 0, LibLogicalAccess.Card.MifareKeyType.KT_KEY_A);
+  mifare.updateBinary(4, new ByteVector(bytes.Concat(new byte[16]).Take(16).ToArray()));
+  Console.WriteLine($"mifare 1k:  block 4 {BufferHelper.getHex(mifare.readBinary(4, 16))} (written and read under key A FFFFFFFFFFFF)");
 }
 var desfireReader = new LibLogicalAccess.Reader.PCSCReaderProvider().getReaderList()[1];
 desfireReader.setCardType("DESFireEV1");

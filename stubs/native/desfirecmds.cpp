@@ -2,9 +2,11 @@
 // DESFire native commands, wrapped in ISO 7816 APDUs, with the secure messaging of desfire.hpp),
 // its locations and access info, and its storage and NFC Type 4 tag services.
 #include <algorithm>
+#include <cstddef>
 #include <list>
 #include "bits.hpp"
 #include "desfire.hpp"
+#include "iso7816.hpp"
 
 using namespace desfire;
 
@@ -120,6 +122,7 @@ class DESFireCommands : public Commands {
   NAMES(DESFireCommands, Commands)
   std::shared_ptr<DESFireCrypto> crypto = std::make_shared<DESFireCrypto>();
   std::shared_ptr<Chip> heldChip;  // getChip's holder
+  std::vector<size_t> frameSizes;  // the frames of the last answer
   Session& session() { return crypto->session; }
 
   // One native command: its frame sent in an APDU, the card's status checked.
@@ -131,11 +134,19 @@ class DESFireCommands : public Commands {
       apdu = cat(apdu, data);
     }
     apdu.push_back(0x00);
-    ByteVector answer = card().transmit(apdu);
-    if (answer.size() < 2 || answer[answer.size() - 2] != 0x91) throw std::runtime_error("the card did not answer as a DESFire card");
-    unsigned char status = answer.back();
-    answer.resize(answer.size() - 2);
-    if (status == (more ? 0xAF : 0x00)) return answer;
+    ByteVector answer;
+    unsigned char status = 0xAF;
+    frameSizes.clear();
+    while (status == 0xAF) {
+      ByteVector frame = card().transmit(apdu);
+      if (frame.size() < 2 || frame[frame.size() - 2] != 0x91) throw std::runtime_error("the card did not answer as a DESFire card");
+      status = frame.back();
+      frame.resize(frame.size() - 2);
+      answer = cat(answer, frame);
+      frameSizes.push_back(frame.size());
+      if (status == (more ? 0xAF : 0x00)) return answer;
+      apdu = {0x90, 0xAF, 0x00, 0x00, 0x00};  // the answer's next frame
+    }
     session() = {};
     throw std::runtime_error("DESFire error " + statusText(status));
   }
@@ -215,10 +226,10 @@ class DESFireCommands : public Commands {
     return ids;
   }
   DFNameVector getDFNames() {
-    ByteVector r = command(0x6D, {});
+    ByteVector r = command(0x6D, {});  // one frame for each application (its MAC after the last)
     DFNameVector names;
-    for (size_t i = 0; i < r.size(); i += 1 + r[i]) {
-      ByteVector e = part(r, i + 1, r[i]);
+    for (size_t i = 0, pos = 0; pos < r.size(); pos += frameSizes[i++]) {
+      ByteVector e = part(r, pos, i + 1 < frameSizes.size() ? frameSizes[i] : r.size() - pos);
       names.push_back({fromLe(e, 0, 3), (unsigned short)(e[3] | e[4] << 8), toHex(part(e, 5, e.size() - 5))});
     }
     return names;
@@ -280,7 +291,7 @@ class DESFireCommands : public Commands {
     command(ins, cat(cat(cat(cat({fileno}, fidOf(fid, withFid)), {(unsigned char)comm}), rights(ar)), le(size, 3)));
   }
   void createValueFile(unsigned char fileno, int comm, DESFireAccessRights& ar, int lower, int upper, int value, bool limitedCredit) {
-    command(0xCC, cat(cat(cat(cat(cat(cat({fileno, (unsigned char)comm}, rights(ar)), le(lower, 4)), le(upper, 4)), le(value, 4)), {(unsigned char)limitedCredit}), {}));
+    command(0xCC, cat(cat(cat(cat(cat({fileno, (unsigned char)comm}, rights(ar)), le(lower, 4)), le(upper, 4)), le(value, 4)), {(unsigned char)limitedCredit}));
   }
   void createRecordFile(unsigned char ins, unsigned char fileno, int comm, DESFireAccessRights& ar, unsigned size, unsigned max, unsigned short fid, bool withFid) {
     command(ins, cat(cat(cat(cat(cat({fileno}, fidOf(fid, withFid)), {(unsigned char)comm}), rights(ar)), le(size, 3)), le(max, 3)));
@@ -390,6 +401,16 @@ CARD_TYPE(DESFireEV1, t.uidLength = 7; t.init = desfireInit; t.transmit = desfir
 REGISTER(commandsClasses, "PCSC:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
 REGISTER(commandsClasses, "ISO7816:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
 
+// The ISO 7816 commands beside the DESFire ones: the same chip, through the same adapter. An ISO
+// SELECT ends the card's DESFire authentication, and so the commands' session.
+static std::shared_ptr<ISO7816ISO7816Commands> isoCommands(DESFireCommands& c) {
+  auto iso = std::make_shared<ISO7816ISO7816Commands>();
+  iso->chip = c.chip;
+  iso->adapter = c.adapter;
+  c.session() = {};
+  return iso;
+}
+
 // ---- services ----
 class DESFireStorageCardService : public StorageCardService {
  public:
@@ -447,7 +468,8 @@ class DESFireStorageCardService : public StorageCardService {
 };
 
 // The NFC Forum Type 4 tag on a DESFire EV1: an application of DF name D2760000850101 holding the
-// capability container (file 1) and the NDEF file (file 2), both free to read and write.
+// capability container (file 1) and the NDEF file (file 2), both free to read and write; made with
+// DESFire commands, read and written with ISO 7816 ones.
 extern "C" void* NdefMessage_encode(void* p);
 extern "C" void* new_NdefMessage__SWIG_1(void* data);
 class ISO7816NFCTag4CardService : public CardService {
@@ -491,46 +513,33 @@ class DESFireEV1NFCTag4CardService : public ISO7816NFCTag4CardService {
     c->authenticate(0, piccKey);
     c->deleteApplication(aid);
   }
-  // The NFC application (by DF name, the NFC one by default) selected; answers its AID.
-  unsigned selectNFC(const ByteVector& dfName) {
-    auto c = cmd();
-    c->selectApplication(0);
-    std::string name = toHex(dfName.empty() ? NFC_DF_NAME : dfName);
-    for (auto& n : c->getDFNames())
-      if (n.DF_Name == name) { c->selectApplication(n.AID); return n.AID; }
-    throw std::runtime_error("no application of DF name " + name + " on the card");
-  }
-  // The file of an ISO FID in the selected application (the NDEF file, E104, by default).
-  unsigned char fileOf(unsigned short fid) {
-    auto c = cmd();
-    ByteVector files = c->getFileIDs();
-    UShortCollection fids = c->getISOFileIDs();
-    for (size_t i = 0; i < fids.size() && i < files.size(); ++i) if (fids[i] == fid) return files[i];
-    throw std::runtime_error("no file of ISO FID " + std::to_string(fid) + " in the NFC application");
+  // Reads and writes go through ISO 7816: SELECT of the application by DF name, of the NDEF file
+  // by its FID, then READ BINARY and UPDATE BINARY of at most 255 bytes each.
+  std::shared_ptr<ISO7816ISO7816Commands> selectNFC(const ByteVector& dfName, unsigned short fid) {
+    auto iso = isoCommands(*cmd());
+    iso->selectFile(0x04, 0x00, dfName.empty() ? NFC_DF_NAME : dfName);
+    iso->selectEF(fid);
+    return iso;
   }
   void* readNDEFFile(const ByteVector& dfName, unsigned short fid) override {
-    selectNFC(dfName);
-    unsigned char file = fileOf(fid);
-    ByteVector nlen = cmd()->readData(file, 0, 2, PLAIN);
-    size_t length = nlen[0] << 8 | nlen[1];
+    auto iso = selectNFC(dfName, fid);
+    ByteVector nlen = iso->readBinary(2, 0);
+    size_t length = nlen.at(0) << 8 | nlen.at(1);
     if (length == 0) return nullptr;
-    ByteVector message = cmd()->readData(file, 2, length, PLAIN);
+    ByteVector message;
+    while (message.size() < length) message = cat(message, iso->readBinary(std::min<size_t>(255, length - message.size()), 2 + message.size()));
     return new_NdefMessage__SWIG_1(&message);
+  }
+  void update(ISO7816ISO7816Commands& iso, const ByteVector& data) {
+    for (size_t pos = 0; pos < data.size(); pos += 255) iso.updateBinary(part(data, pos, std::min<size_t>(255, data.size() - pos)), pos);
   }
   void writeNDEF(void* message) override {
     std::unique_ptr<ByteVector> encoded(static_cast<ByteVector*>(NdefMessage_encode(message)));
     if (!encoded) throw std::invalid_argument("the NDEF message could not be encoded");
-    selectNFC({});
-    unsigned char file = fileOf(0xE104);
-    ByteVector data = cat({(unsigned char)(encoded->size() >> 8), (unsigned char)encoded->size()}, *encoded);
-    if (data.size() > cmd()->fileLength(file)) throw std::out_of_range("the NDEF message does not fit in the NDEF file");
-    cmd()->writeData(file, 0, data, PLAIN);
+    auto iso = selectNFC({}, 0xE104);
+    update(*iso, cat({(unsigned char)(encoded->size() >> 8), (unsigned char)encoded->size()}, *encoded));
   }
-  void eraseNDEF() override {
-    selectNFC({});
-    unsigned char file = fileOf(0xE104);
-    cmd()->writeData(file, 0, ByteVector(cmd()->fileLength(file)), PLAIN);
-  }
+  void eraseNDEF() override { update(*selectNFC({}, 0xE104), {0x00, 0x00}); }
 };
 
 // The JSON dump: the template is a JSON array of the names to dump, among "uid", "version",
@@ -643,10 +652,10 @@ NEW_PLAIN(card, DFNameVector, new_DFNameVector) DELETE_PLAIN(card, DFNameVector,
 API(card, unsigned, DFNameVector_size, (void* v), { return ref<DFNameVector>(v).size(); })
 API(card, void*, DFNameVector_getitem, (void* v, int i), { return new DFName(ref<DFNameVector>(v).at(i)); })
 API(card, void, DFNameVector_Add, (void* v, void* x), { ref<DFNameVector>(v).push_back(ref<DFName>(x)); })
-NEW_PLAIN(std, UShortCollection, new_UShortCollection) DELETE_PLAIN(std, UShortCollection, UShortCollection)
-API(std, unsigned, UShortCollection_size, (void* v), { return ref<UShortCollection>(v).size(); })
-API(std, unsigned short, UShortCollection_getitem, (void* v, int i), { return ref<UShortCollection>(v).at(i); })
-API(std, void, UShortCollection_Add, (void* v, unsigned short x), { ref<UShortCollection>(v).push_back(x); })
+NEW_PLAIN(core, UShortCollection, new_UShortCollection) DELETE_PLAIN(core, UShortCollection, UShortCollection)
+API(core, unsigned, UShortCollection_size, (void* v), { return ref<UShortCollection>(v).size(); })
+API(core, unsigned short, UShortCollection_getitem, (void* v, int i), { return ref<UShortCollection>(v).at(i); })
+API(core, void, UShortCollection_Add, (void* v, unsigned short x), { ref<UShortCollection>(v).push_back(x); })
 NEW_PLAIN(card, DESFireAccessRights, new_DESFireAccessRights) DELETE_PLAIN(card, DESFireAccessRights, DESFireAccessRights)
 PLAIN_FIELD(DESFireAccessRights, DESFireAccessRights, unsigned char, readAccess)
 PLAIN_FIELD(DESFireAccessRights, DESFireAccessRights, unsigned char, writeAccess)
@@ -691,6 +700,15 @@ static DESFireAccessRights& rightsOf(void* p) { return ref<DESFireAccessRights>(
 static std::shared_ptr<DESFireKey> keyOf(void* p) { obj<DESFireKey>(p); return sp<DESFireKey>(p); }
 static DESFireLocation& locationOf(void* p) { return DESFireStorageCardService::location(p); }
 static std::string noSAM(const char* what) { return std::string(what) + " needs a SAM or the key server, which this reader does not have"; }
+// A key for an ISO authentication of an algorithm (DESFireISOAlgorithm; 0: the card's): refused
+// when the key is of another cipher.
+static std::shared_ptr<DESFireKey> isoKey(std::shared_ptr<DESFireKey> key, int algorithm) {
+  static const std::map<int, int> types = {{0x02, KT_DES}, {0x04, KT_3K3DES}, {0x09, KT_AES}};
+  auto it = types.find(algorithm);
+  if (algorithm != 0x00 && it == types.end()) throw std::invalid_argument("unknown DESFire ISO algorithm " + std::to_string(algorithm));
+  if (algorithm != 0x00 && it->second != key->type) throw std::invalid_argument("the key is not of the ISO algorithm's cipher");
+  return key;
+}
 static void getKeySettingsOut(DESFireCommands& c, int* s, unsigned char* n, int* t) { c.getKeySettings(s, n, t); }
 static void createFromLocation(DESFireCommands& c, void* l, int settings, unsigned char maxNbKeys) {
   auto& loc = locationOf(l);
@@ -710,13 +728,6 @@ static void setConfigKey(DESFireCommands& c, DESFireKey& k) {
   c.setConfiguration(0x01, cat(key, {k.version}));
 }
 
-// The ISO 7816 commands beside the DESFire ones: the same chip, through the same adapter.
-static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
-  auto iso = std::make_shared<ISO7816Commands>();
-  iso->chip = c.chip;
-  iso->adapter = c.adapter;
-  return iso;
-}
 // The members that every DESFire commands export prefix shares.
 #define DF_COMMON(P, mod) \
   API(mod, unsigned, P##_getFreeMem, (void* p), { return dfc(p).getFreeMem(); }) \
@@ -725,7 +736,7 @@ static std::shared_ptr<ISO7816Commands> isoCommands(DESFireCommands& c) {
   API(mod, void*, P##_getCardUID, (void* p), { return new ByteVector(dfc(p).getCardUID()); }) \
   API(mod, void, P##_getKeySettings, (void* p, int* s, unsigned char* n, int* t), { getKeySettingsOut(dfc(p), s, n, t); }) \
   API(mod, void, P##_authenticateAES, (void* p, unsigned char keyno), { auto& c = dfc(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); }) \
-  API(mod, void, P##_authenticateISO__SWIG_0, (void* p, unsigned char keyno, int alg), { auto& c = dfc(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); }) \
+  API(mod, void, P##_authenticateISO__SWIG_0, (void* p, unsigned char keyno, int alg), { auto& c = dfc(p); c.authenticate(keyno, isoKey(c.crypto->getKey(0, keyno), alg), ISO); }) \
   API(mod, void, P##_authenticateISO__SWIG_1, (void* p, unsigned char keyno), { auto& c = dfc(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); }) \
   API(mod, void, P##_setConfiguration__SWIG_0, (void* p, unsigned f, unsigned r), { setConfig(dfc(p), f, r); }) \
   API(mod, void, P##_setConfiguration__SWIG_1, (void* p, void* k), { setConfigKey(dfc(p), obj<DESFireKey>(k)); }) \
@@ -818,9 +829,9 @@ API(reader, void, DESFireEV1ISO7816Commands_createStdDataFile, (void* p, unsigne
 API(reader, void, DESFireEV1ISO7816Commands_createBackupFile, (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned short fid), { dfc(p).createDataFile(0xCB, f, m, rightsOf(ar), size, fid, true); })
 API(reader, void, DESFireEV1ISO7816Commands_createLinearRecordFile, (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max, unsigned short fid), { dfc(p).createRecordFile(0xC1, f, m, rightsOf(ar), size, max, fid, true); })
 API(reader, void, DESFireEV1ISO7816Commands_createCyclicRecordFile, (void* p, unsigned char f, int m, void* ar, unsigned size, unsigned max, unsigned short fid), { dfc(p).createRecordFile(0xC0, f, m, rightsOf(ar), size, max, fid, true); })
-API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_0, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p).authenticate(n, keyOf(k), ISO); })
-API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_1, (void* p, void* k, int alg, unsigned master), { dfc(p).authenticate(0, keyOf(k), ISO); })
-API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_2, (void* p, void* k, int alg), { dfc(p).authenticate(0, keyOf(k), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_0, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p).authenticate(n, isoKey(keyOf(k), alg), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_1, (void* p, void* k, int alg, unsigned master), { dfc(p).authenticate(0, isoKey(keyOf(k), alg), ISO); })
+API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_2, (void* p, void* k, int alg), { dfc(p).authenticate(0, isoKey(keyOf(k), alg), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_3, (void* p, void* k), { dfc(p).authenticate(0, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_0, (void* p, void* k, unsigned master, unsigned char n), { dfc(p).authenticate(n, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_1, (void* p, void* k, unsigned master), { dfc(p).authenticate(0, keyOf(k), ISO); })
@@ -979,7 +990,7 @@ API(reader, void, S(authenticate__SWIG_0), (void* p, int loc, unsigned char keyn
 API(reader, void, S(authenticate__SWIG_1), (void* p, unsigned char keyno), { stid(p).authenticate(keyno); })
 API(reader, void, S(authenticate__SWIG_2), (void* p, unsigned char keyno, void* k), { stid(p).authenticate(keyno, keyOf(k)); })
 API(reader, void, S(authenticateAES), (void* p, unsigned char keyno), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
-API(reader, void, S(authenticateISO__SWIG_0), (void* p, unsigned char keyno, int alg), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
+API(reader, void, S(authenticateISO__SWIG_0), (void* p, unsigned char keyno, int alg), { auto& c = stid(p); c.authenticate(keyno, isoKey(c.crypto->getKey(0, keyno), alg), ISO); })
 API(reader, void, S(authenticateISO__SWIG_1), (void* p, unsigned char keyno), { auto& c = stid(p); c.authenticate(keyno, c.crypto->getKey(0, keyno), ISO); })
 API(reader, void, S(changeKeyIndex), (void* p, unsigned char keyno, int type, unsigned char version, unsigned char newIndex, unsigned char oldIndex), { stid(p).changeKeyIndex(keyno, type, version, newIndex, oldIndex); })
 API(reader, unsigned char, S(getKeyVersion), (void* p, unsigned char keyno), { return stid(p).command(0x64, {keyno}).at(0); })
