@@ -869,6 +869,22 @@ class liblogicalaccess_readerPINVOKE : SWIGModule<liblogicalaccess_readerPINVOKE
   [DllImport(Lib)] public static extern void delete_OK5553ReaderCardAdapter(HandleRef arg0);
   [DllImport(Lib)] public static extern IntPtr new_MifareUltralightOK5553Commands__SWIG_0();
   [DllImport(Lib)] public static extern IntPtr new_MifareUltralightOK5553Commands__SWIG_1(string arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_SWIGSmartPtrUpcast(IntPtr arg0);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_authenticate__SWIG_0(HandleRef arg0, byte arg1, byte arg2, int arg3);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_authenticate__SWIG_1(HandleRef arg0, byte arg1, HandleRef arg2, int arg3);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_decrement(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_getSTidSTRReaderCardAdapter(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_increment(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_loadKey__SWIG_0(HandleRef arg0, HandleRef arg1, int arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern bool MifareSTidSTRCommands_loadKey__SWIG_1(HandleRef arg0, byte arg1, int arg2, HandleRef arg3, bool arg4);
+  [DllImport(Lib)] public static extern bool MifareSTidSTRCommands_loadKey__SWIG_2(HandleRef arg0, byte arg1, int arg2, HandleRef arg3);
+  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_readBinary(HandleRef arg0, byte arg1, uint arg2);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_releaseRFIDField(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_scanMifare(HandleRef arg0);
+  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_updateBinary(HandleRef arg0, byte arg1, HandleRef arg2);
+  [DllImport(Lib)] public static extern void delete_MifareSTidSTRCommands(HandleRef arg0);
+  [DllImport(Lib)] public static extern IntPtr new_MifareSTidSTRCommands__SWIG_0();
+  [DllImport(Lib)] public static extern IntPtr new_MifareSTidSTRCommands__SWIG_1(string arg0);
   [DllImport(Lib)] public static extern string DESFireEV1STidSTRCommands_STidKeyLocationTypeStr(int arg0);
   [DllImport(Lib)] public static extern IntPtr DESFireEV1STidSTRCommands_SWIGSmartPtrUpcast(IntPtr arg0);
   [DllImport(Lib)] public static extern void DESFireEV1STidSTRCommands_abortTransaction(HandleRef arg0);
@@ -935,22 +951,6 @@ class liblogicalaccess_readerPINVOKE : SWIGModule<liblogicalaccess_readerPINVOKE
   [DllImport(Lib)] public static extern void delete_DESFireEV1STidSTRCommands(HandleRef arg0);
   [DllImport(Lib)] public static extern IntPtr new_DESFireEV1STidSTRCommands__SWIG_0();
   [DllImport(Lib)] public static extern IntPtr new_DESFireEV1STidSTRCommands__SWIG_1(string arg0);
-  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_SWIGSmartPtrUpcast(IntPtr arg0);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_authenticate__SWIG_0(HandleRef arg0, byte arg1, byte arg2, int arg3);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_authenticate__SWIG_1(HandleRef arg0, byte arg1, HandleRef arg2, int arg3);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_decrement(HandleRef arg0, byte arg1, uint arg2);
-  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_getSTidSTRReaderCardAdapter(HandleRef arg0);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_increment(HandleRef arg0, byte arg1, uint arg2);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_loadKey__SWIG_0(HandleRef arg0, HandleRef arg1, int arg2, HandleRef arg3);
-  [DllImport(Lib)] public static extern bool MifareSTidSTRCommands_loadKey__SWIG_1(HandleRef arg0, byte arg1, int arg2, HandleRef arg3, bool arg4);
-  [DllImport(Lib)] public static extern bool MifareSTidSTRCommands_loadKey__SWIG_2(HandleRef arg0, byte arg1, int arg2, HandleRef arg3);
-  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_readBinary(HandleRef arg0, byte arg1, uint arg2);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_releaseRFIDField(HandleRef arg0);
-  [DllImport(Lib)] public static extern IntPtr MifareSTidSTRCommands_scanMifare(HandleRef arg0);
-  [DllImport(Lib)] public static extern void MifareSTidSTRCommands_updateBinary(HandleRef arg0, byte arg1, HandleRef arg2);
-  [DllImport(Lib)] public static extern void delete_MifareSTidSTRCommands(HandleRef arg0);
-  [DllImport(Lib)] public static extern IntPtr new_MifareSTidSTRCommands__SWIG_0();
-  [DllImport(Lib)] public static extern IntPtr new_MifareSTidSTRCommands__SWIG_1(string arg0);
 
 }
 
