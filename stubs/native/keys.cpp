@@ -24,6 +24,10 @@ std::string Key::toString() const {
   return s;
 }
 
+void Key::serializeFields(xmlNodePtr node) {
+  addChild(node, "Data", toString());
+  if (storage) storage->serialize(node);
+}
 
 class SeosKey : public TypedKey<SeosKey> {
  public:
