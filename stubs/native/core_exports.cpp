@@ -109,7 +109,7 @@ API(core, void, LEDBuzzerDisplay_setBuzzer, (void* p, unsigned on), { obj<LEDBuz
 // ---- readers, providers, configurations ----
 DELETE_SHARED(core, ReaderService)
 DELETE_SHARED(core, ReaderUnit) UPCAST(core, ReaderUnit, XmlSerializable)
-READER_UNIT_EXPORTS(core, ReaderUnit)
+READER_UNIT_COMMON(core, ReaderUnit, , ) CONNECT_EXPORT(core, ReaderUnit)
 #define RU(p) obj<ReaderUnit>(p)
 API(core, unsigned, ReaderUnit_waitInsertion__SWIG_0, (void* p, unsigned w), { return RU(p).waitInsertion(w); })
 // Waits for the card of this identifier.

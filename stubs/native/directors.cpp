@@ -114,7 +114,7 @@ API(reader, void, ISO7816ReaderUnit_director_connect, (void* p, void* c0, void* 
 // ---- DummyReaderUnit ----
 API(core, void*, new_DummyReaderUnit, (const char* n), { return newDirector<DummyReaderUnit>(str(n), dummyReaderSlots); })
 DELETE_SHARED(core, DummyReaderUnit) UPCAST(core, DummyReaderUnit, ReaderUnit)
-READER_UNIT_EXPORTS(core, DummyReaderUnit)
+READER_UNIT_MEMBERS(core, DummyReaderUnit, , ) CONNECT_EXPORT(core, DummyReaderUnit)
 READER_UNIT_MEMBERS(core, DummyReaderUnit, SwigExplicitDummyReaderUnit, DummyReaderUnit::)
 API(core, unsigned, DummyReaderUnit_connectSwigExplicitDummyReaderUnit, (void* p), { return obj<DummyReaderUnit>(p).DummyReaderUnit::connect(); })
 
@@ -126,7 +126,7 @@ ISO7816_READER_UNIT_MEMBERS(ISO7816ReaderUnit, SwigExplicitISO7816ReaderUnit, IS
 API(reader, unsigned, ISO7816ReaderUnit_connectSwigExplicitISO7816ReaderUnit, (void* p), { return obj<ISO7816ReaderUnit>(p).ISO7816ReaderUnit::connect(); })
 API(reader, unsigned, ISO7816ReaderUnit_reconnectSwigExplicitISO7816ReaderUnit, (void* p, int a), { return obj<ISO7816ReaderUnit>(p).ISO7816ReaderUnit::reconnect(a); })
 READER_UNIT_MEMBERS(reader, PCSCReaderUnit, SwigExplicitPCSCReaderUnit, PCSCReaderUnit::)
-ISO7816_READER_UNIT_MEMBERS(PCSCReaderUnit, SwigExplicitPCSCReaderUnit, PCSCReaderUnit::)
+SAM_SLOT_MEMBERS(PCSCReaderUnit, SwigExplicitPCSCReaderUnit, PCSCReaderUnit::)
 PCSC_READER_UNIT_MEMBERS(PCSCReaderUnit, SwigExplicitPCSCReaderUnit, PCSCReaderUnit::)
 
 // ---- DummyDataTransport ----

@@ -143,12 +143,12 @@ std::shared_ptr<ReaderUnit> ISO7816ReaderProvider::createReaderUnit(const std::s
 
 // ---- exports ----
 #include "reader_exports.hpp"
-READER_UNIT_EXPORTS(reader, ISO7816ReaderUnit)
+READER_UNIT_MEMBERS(reader, ISO7816ReaderUnit, , ) CONNECT_EXPORT(reader, ISO7816ReaderUnit)
 ISO7816_READER_UNIT_EXPORTS(ISO7816ReaderUnit)
 DELETE_SHARED(reader, ISO7816ReaderUnit) UPCAST(reader, ISO7816ReaderUnit, ReaderUnit)
 
-READER_UNIT_EXPORTS(reader, PCSCReaderUnit)
-ISO7816_READER_UNIT_EXPORTS(PCSCReaderUnit)
+READER_UNIT_MEMBERS(reader, PCSCReaderUnit, , )
+SAM_SLOT_MEMBERS(PCSCReaderUnit, , )
 PCSC_READER_UNIT_EXPORTS(PCSCReaderUnit)
 DELETE_SHARED(reader, PCSCReaderUnit) UPCAST(reader, PCSCReaderUnit, ISO7816ReaderUnit)
 API(reader, void*, PCSCReaderUnit_createPCSCReaderUnit, (const char* n), { return hold(createPCSCReaderUnit(str(n))); })

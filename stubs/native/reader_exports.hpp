@@ -7,8 +7,12 @@
 
 std::shared_ptr<CardProbe> newCardProbe(ReaderUnit& reader);
 
-#define READER_UNIT_MEMBERS(mod, C, E, Q) \
+#define READER_UNIT_MEMBERS(mod, C, E, Q) READER_UNIT_COMMON(mod, C, E, Q) \
   API(mod, unsigned, C##_waitInsertion##E, (void* p, unsigned w), { return obj<C>(p).Q waitInsertion(w); }) \
+  API(mod, void*, C##_createCardProbe##E, (void* p), { return hold(newCardProbe(obj<C>(p))); }) \
+  API(mod, void*, C##_createDefaultResultChecker##E, (void* p), { return hold(obj<C>(p).Q createDefaultResultChecker()); })
+// The members that ReaderUnit's own wrapper reaches too.
+#define READER_UNIT_COMMON(mod, C, E, Q) \
   API(mod, unsigned, C##_waitRemoval##E, (void* p, unsigned w), { return obj<C>(p).Q waitRemoval(w); }) \
   API(mod, unsigned, C##_isConnected##E, (void* p), { return obj<C>(p).Q isConnected(); }) \
   API(mod, void, C##_setCardType##E, (void* p, const char* t), { obj<C>(p).Q setCardType(str(t)); }) \
@@ -18,18 +22,17 @@ std::shared_ptr<CardProbe> newCardProbe(ReaderUnit& reader);
   API(mod, unsigned, C##_connectToReader##E, (void* p), { return obj<C>(p).Q connectToReader(); }) \
   API(mod, void, C##_disconnectFromReader##E, (void* p), { obj<C>(p).Q disconnectFromReader(); }) \
   API(mod, char*, C##_getName##E, (void* p), { return returnString(obj<C>(p).Q getName()); }) \
-  API(mod, char*, C##_getReaderSerialNumber##E, (void* p), { return returnString(obj<C>(p).Q getReaderSerialNumber()); }) \
-  API(mod, void*, C##_createCardProbe##E, (void* p), { return hold(newCardProbe(obj<C>(p))); }) \
-  API(mod, void*, C##_createDefaultResultChecker##E, (void* p), { return hold(obj<C>(p).Q createDefaultResultChecker()); })
-#define READER_UNIT_EXPORTS(mod, C) READER_UNIT_MEMBERS(mod, C, , ) \
-  API(mod, unsigned, C##_connect, (void* p), { return obj<C>(p).connect(); })
+  API(mod, char*, C##_getReaderSerialNumber##E, (void* p), { return returnString(obj<C>(p).Q getReaderSerialNumber()); })
+#define CONNECT_EXPORT(mod, C) API(mod, unsigned, C##_connect, (void* p), { return obj<C>(p).connect(); })
 
-#define ISO7816_READER_UNIT_MEMBERS(C, E, Q) \
+#define ISO7816_READER_UNIT_MEMBERS(C, E, Q) SAM_SLOT_MEMBERS(C, E, Q) \
   API(reader, void, C##_connectToSAM##E, (void* p), { obj<C>(p).Q connectToSAM(); }) \
   API(reader, void, C##_disconnectFromSAM##E, (void* p), { obj<C>(p).Q disconnectFromSAM(); }) \
   API(reader, void, C##_reloadReaderConfiguration##E, (void* p), { obj<C>(p).Q reloadReaderConfiguration(); }) \
   API(reader, char*, C##_getContext##E, (void* p), { return returnString(obj<C>(p).context); }) \
-  API(reader, void, C##_setContext##E, (void* p, const char* c), { obj<C>(p).context = str(c); }) \
+  API(reader, void, C##_setContext##E, (void* p, const char* c), { obj<C>(p).context = str(c); })
+// The SAM slot: its chip and its own reader unit.
+#define SAM_SLOT_MEMBERS(C, E, Q) \
   API(reader, void*, C##_getSAMChip##E, (void* p), { return hold(obj<C>(p).samChip); }) \
   API(reader, void, C##_setSAMChip##E, (void* p, void* c), { obj<C>(p).samChip = sp<Chip>(c); }) \
   API(reader, void*, C##_getSAMReaderUnit##E, (void* p), { return hold(obj<C>(p).samReader); }) \
