@@ -101,7 +101,7 @@ class LocationNode {
   std::string name;
   size_t length = 0, unit = 1;
   bool hasProperties = false;
-  std::shared_ptr<LocationNode> parent;  // kept as a strong reference: nodes are small trees
+  std::weak_ptr<LocationNode> parent;
   std::vector<std::shared_ptr<LocationNode>> children;
   std::shared_ptr<Location> location;
   std::shared_ptr<LocationNode> child(const std::string& childName, size_t childLength = 0, size_t childUnit = 1);
