@@ -699,7 +699,6 @@ static DESFireCommands& dfc(void* p) { return obj<DESFireCommands>(p); }
 static DESFireAccessRights& rightsOf(void* p) { return ref<DESFireAccessRights>(p); }
 static std::shared_ptr<DESFireKey> keyOf(void* p) { obj<DESFireKey>(p); return sp<DESFireKey>(p); }
 static DESFireLocation& locationOf(void* p) { return DESFireStorageCardService::location(p); }
-static std::string noSAM(const char* what) { return std::string(what) + " needs a SAM or the key server, which this reader does not have"; }
 // A key for an ISO authentication of an algorithm (DESFireISOAlgorithm; 0: the card's): refused
 // when the key is of another cipher.
 static std::shared_ptr<DESFireKey> isoKey(std::shared_ptr<DESFireKey> key, int algorithm) {
@@ -836,7 +835,7 @@ API(reader, void, DESFireEV1ISO7816Commands_iso_authenticate__SWIG_3, (void* p, 
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_0, (void* p, void* k, unsigned master, unsigned char n), { dfc(p).authenticate(n, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_1, (void* p, void* k, unsigned master), { dfc(p).authenticate(0, keyOf(k), ISO); })
 API(reader, void, DESFireEV1ISO7816Commands_pkcs_iso_authenticate__SWIG_2, (void* p, void* k), { dfc(p).authenticate(0, keyOf(k), ISO); })
-API(reader, void, DESFireEV1ISO7816Commands_sam_iso_authenticate, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p); throw std::runtime_error(noSAM("a SAM authentication")); })
+API(reader, void, DESFireEV1ISO7816Commands_sam_iso_authenticate, (void* p, void* k, int alg, unsigned master, unsigned char n), { dfc(p); throw std::runtime_error("a SAM authentication needs a key kept in a SAM, and no key storage of the library names a SAM's key entry"); })
 // With a key kept on the key server (iks.cpp): the server's last signed answer is the commands' crypto's.
 SignatureResult lastServerSignature(Chip& chip) {
   auto commands = std::dynamic_pointer_cast<DESFireCommands>(chip.commands);
