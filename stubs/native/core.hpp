@@ -385,5 +385,7 @@ std::map<std::string, std::function<std::shared_ptr<Commands>()>>& commandsClass
 #define REGISTER_AS(registry, key, n, ...) static bool registered_##n = (registry()[key] = __VA_ARGS__, true);
 #define REGISTER_N(registry, key, n, ...) REGISTER_AS(registry, key, n, __VA_ARGS__)
 #define REGISTER(registry, key, ...) REGISTER_N(registry, key, __COUNTER__, __VA_ARGS__)
+// Registers the commands class C of a card type for a reader family.
+#define COMMANDS_FOR(family, cardType, C) REGISTER(commandsClasses, family ":" cardType, [] { return std::make_shared<C>(); })
 // The commands of the first of a reader's families (most specific first) that has commands for the card type.
 std::shared_ptr<Commands> findCommands(const std::vector<std::string>& families, const std::string& cardType);

@@ -398,8 +398,8 @@ class DESFireEV1Chip : public DESFireChip {
 
 CARD_TYPE(DESFireEV1, t.uidLength = 7; t.init = desfireInit; t.transmit = desfireTransmit;
           t.chip = [] { return std::make_shared<DESFireEV1Chip>(); })
-REGISTER(commandsClasses, "PCSC:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
-REGISTER(commandsClasses, "ISO7816:DESFireEV1", [] { return std::make_shared<DESFireEV1ISO7816Commands>(); })
+COMMANDS_FOR("PCSC", "DESFireEV1", DESFireEV1ISO7816Commands)
+COMMANDS_FOR("ISO7816", "DESFireEV1", DESFireEV1ISO7816Commands)
 
 // The ISO 7816 commands beside the DESFire ones: the same chip, through the same adapter. An ISO
 // SELECT ends the card's DESFire authentication, and so the commands' session.
@@ -967,7 +967,7 @@ class DESFireEV1STidSTRCommands : public DESFireCommands {
   }
   void releaseRFIDField() { card().session.clear(); crypto->selectApplication(0); }
 };
-REGISTER(commandsClasses, "STidSTR:DESFireEV1", [] { return std::make_shared<DESFireEV1STidSTRCommands>(); })
+COMMANDS_FOR("STidSTR", "DESFireEV1", DESFireEV1STidSTRCommands)
 
 static DESFireEV1STidSTRCommands& stid(void* p) { return obj<DESFireEV1STidSTRCommands>(p); }
 API(reader, void*, new_DESFireEV1STidSTRCommands__SWIG_0, (), { return hold(std::make_shared<DESFireEV1STidSTRCommands>()); })

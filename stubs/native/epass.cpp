@@ -125,7 +125,7 @@ class EPassISO7816Commands : public EPassCommands {
  public:
   NAMES(EPassISO7816Commands, EPassCommands)
 };
-REGISTER(commandsClasses, "ISO7816:EPass", [] { return std::make_shared<EPassISO7816Commands>(); })
+COMMANDS_FOR("ISO7816", "EPass", EPassISO7816Commands)
 DELETE_SHARED(card, EPassCommands) UPCAST(card, EPassCommands, Commands)
 API(card, void*, EPassCommands_getISO7816Commands, (void* p), { return hold(obj<EPassCommands>(p).getISO7816Commands()); })
 DELETE_SHARED(reader, EPassISO7816Commands) UPCAST(reader, EPassISO7816Commands, EPassCommands)

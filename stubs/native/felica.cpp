@@ -223,9 +223,9 @@ class FeliCaSpringCardCommands : public FeliCaPCSCCommands {
  public:
   NAMES(FeliCaSpringCardCommands, FeliCaPCSCCommands)
 };
-REGISTER(commandsClasses, ":FeliCa", [] { return std::make_shared<FeliCaCommands>(); })
-REGISTER(commandsClasses, "SCM:FeliCa", [] { return std::make_shared<FeliCaSCMCommands>(); })
-REGISTER(commandsClasses, "SpringCard:FeliCa", [] { return std::make_shared<FeliCaSpringCardCommands>(); })
+COMMANDS_FOR("", "FeliCa", FeliCaCommands)
+COMMANDS_FOR("SCM", "FeliCa", FeliCaSCMCommands)
+COMMANDS_FOR("SpringCard", "FeliCa", FeliCaSpringCardCommands)
 
 // ---- the location and the storage service ----
 struct FeliCaLocation : Location {

@@ -386,9 +386,9 @@ class SeosCommands : public ISO7816CommandsOwner {
  public:
   NAMES(SeosCommands, ISO7816CommandsOwner)
 };
-REGISTER(commandsClasses, "ISO7816:ISO7816", [] { return std::make_shared<ISO7816ISO7816Commands>(); })
-REGISTER(commandsClasses, "ISO7816:CPS3", [] { return std::make_shared<CPS3Commands>(); })
-REGISTER(commandsClasses, "ISO7816:Seos", [] { return std::make_shared<SeosCommands>(); })
+COMMANDS_FOR("ISO7816", "ISO7816", ISO7816ISO7816Commands)
+COMMANDS_FOR("ISO7816", "CPS3", CPS3Commands)
+COMMANDS_FOR("ISO7816", "Seos", SeosCommands)
 
 // ---- chips ----
 std::shared_ptr<ISO7816Commands> ISO7816Chip::getISO7816Commands() {

@@ -355,10 +355,9 @@ class MifareSTidSTRCommands : public MifareCommands {
   void decrement(unsigned char blockno, uint32_t value) override { mifareValue(card(), blockno, 2, value); }
 };
 
-#define MIFARE_COMMANDS(family, Class, type) REGISTER(commandsClasses, family ":" type, [] { return std::make_shared<Class>(); })
 #define MIFARE_FAMILIES(type) \
-  MIFARE_COMMANDS("PCSC", MifarePCSCCommands, type) MIFARE_COMMANDS("SCM", MifareSCMCommands, type) \
-  MIFARE_COMMANDS("SpringCard", MifareSpringCardCommands, type) MIFARE_COMMANDS("STidSTR", MifareSTidSTRCommands, type)
+  COMMANDS_FOR("PCSC", type, MifarePCSCCommands) COMMANDS_FOR("SCM", type, MifareSCMCommands) \
+  COMMANDS_FOR("SpringCard", type, MifareSpringCardCommands) COMMANDS_FOR("STidSTR", type, MifareSTidSTRCommands)
 MIFARE_FAMILIES("Mifare1K")
 MIFARE_FAMILIES("Mifare4K")
 

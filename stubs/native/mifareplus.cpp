@@ -325,14 +325,13 @@ class MifarePlusSpringcardAES_SL1_Auth : public Commands {
   }
 };
 
-#define PLUS_COMMANDS(family, Class, type) REGISTER(commandsClasses, family ":" type, [] { return std::make_shared<Class>(); })
 #define SL1_FAMILIES(type) \
-  PLUS_COMMANDS("PCSC", MifarePlusSL1PCSCCommands, type) PLUS_COMMANDS("OmnikeyXX21", MifarePlusOmnikeyXX21SL1Commands, type) \
-  PLUS_COMMANDS("ACSACR1222L", MifarePlusACSACR1222L_SL1Commands, type) PLUS_COMMANDS("SpringCard", MifarePlusSpringcardSL1Commands, type)
+  COMMANDS_FOR("PCSC", type, MifarePlusSL1PCSCCommands) COMMANDS_FOR("OmnikeyXX21", type, MifarePlusOmnikeyXX21SL1Commands) \
+  COMMANDS_FOR("ACSACR1222L", type, MifarePlusACSACR1222L_SL1Commands) COMMANDS_FOR("SpringCard", type, MifarePlusSpringcardSL1Commands)
 SL1_FAMILIES("MifarePlusSL1_2k")
 SL1_FAMILIES("MifarePlusSL1_4k")
-PLUS_COMMANDS("PCSC", MifarePlusSL3PCSCCommands, "MifarePlusSL3")
-PLUS_COMMANDS("PCSC", MifarePlusSL3PCSCCommands, "MifarePlusX")
+COMMANDS_FOR("PCSC", "MifarePlusSL3", MifarePlusSL3PCSCCommands)
+COMMANDS_FOR("PCSC", "MifarePlusX", MifarePlusSL3PCSCCommands)
 
 // ---- exports ----
 static ByteVector keyBytes(void* k) { return obj<Key>(k).bytes; }

@@ -440,8 +440,8 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     card().session["application"] = aid;
   }
 };
-REGISTER(commandsClasses, "ISO7816:SAMAV2", [] { return std::make_shared<SAMKeyEntrySETAV2Commands>(); })
-REGISTER(commandsClasses, "ISO7816:SAMAV3", [] { return std::make_shared<SAMKeyEntrySETAV2Commands>(); })
+COMMANDS_FOR("ISO7816", "SAMAV2", SAMKeyEntrySETAV2Commands)
+COMMANDS_FOR("ISO7816", "SAMAV3", SAMKeyEntrySETAV2Commands)
 
 // ---- exports ----
 #define STRUCT(S) NEW_PLAIN(card, S, new_##S) DELETE_PLAIN(card, S, S)

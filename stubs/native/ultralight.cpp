@@ -374,7 +374,6 @@ CARD_TYPE(MifareUltralightC, t.uidLength = 7; t.init = initPages; t.transmit = t
 CARD_TYPE(Topaz, t.uidLength = 7; t.init = initPages; t.transmit = transmitPages;
           t.chip = [] { return std::make_shared<TopazChip>(); })
 
-#define COMMANDS_FOR(family, cardType, C) REGISTER(commandsClasses, family ":" cardType, [] { return std::make_shared<C>(); })
 COMMANDS_FOR("PCSC", "MifareUltralight", MifareUltralightPCSCCommands)
 COMMANDS_FOR("OK5553", "MifareUltralight", MifareUltralightOK5553Commands)
 COMMANDS_FOR("PCSC", "MifareUltralightC", MifareUltralightCPCSCCommands)
