@@ -11,8 +11,8 @@ class AccessControlCardService : public CardService {
  public:
   NAMES(AccessControlCardService, CardService)
   explicit AccessControlCardService(std::shared_ptr<Chip> c) : CardService(c, CST_ACCESS_CONTROL) {}
-  // Where a format lies on this card: the card type's own address.
-  virtual std::string address(Location*) { return "data"; }
+  // Where a card without a storage service keeps its format's bytes.
+  static constexpr const char* address = "data";
   // A card type that has a storage service keeps the format's bytes at the location, through it.
   StorageCardService* storage() {
     auto held = lockChip().getService(CST_STORAGE);
@@ -22,12 +22,12 @@ class AccessControlCardService : public CardService {
   virtual std::shared_ptr<Format>* readFormat(std::shared_ptr<Format>* format, Location* location, AccessInfo* aiToUse = nullptr) {
     if (!format || !*format) throw std::invalid_argument("no format to read");
     if (auto s = storage()) setFormatLinearData(**format, s->readData(location, aiToUse, (formatDataLength(**format) + 7) / 8, 0));
-    else setFormatLinearData(**format, lockChip().standInCard().at(address(location)));
+    else setFormatLinearData(**format, lockChip().standInCard().at(address));
     return format;
   }
   virtual bool writeFormat(Format& format, Location* location, AccessInfo* aiToUse = nullptr, AccessInfo* aiToWrite = nullptr) {
     if (auto s = storage()) s->writeData(location, aiToUse, aiToWrite, formatLinearData(format), 0);
-    else lockChip().standInCard().memory[address(location)] = formatLinearData(format);
+    else lockChip().standInCard().memory[address] = formatLinearData(format);
     return true;
   }
 };
@@ -105,13 +105,13 @@ API(core, void*, AccessControlCardService_getHIDWiegandFormatList, (void* p), {
 // The card's PACS bits: the bits that it holds for access control; trimmed, without the leading zero bits.
 API(core, void*, AccessControlCardService_getPACSBits, (void* p, int mode), {
   auto& s = obj<AccessControlCardService>(p);
-  ByteVector bits = s.lockChip().standInCard().at(s.address(nullptr));
+  ByteVector bits = s.lockChip().standInCard().at(s.address);
   if (mode == 1) { BitsetStream b; b.concat(bits); size_t first = 0; while (first < b.bits.size() && !b.bits[first]) ++first;
     BitsetStream t; t.insert(0, std::vector<bool>(b.bits.begin() + first, b.bits.end())); bits = t.data(); }
   return new ByteVector(bits); })
 API(core, void, AccessControlCardService_writePACSBit, (void* p, void* bits), {
   auto& s = obj<AccessControlCardService>(p);
-  s.lockChip().standInCard().memory[s.address(nullptr)] = ref<ByteVector>(bits); })
+  s.lockChip().standInCard().memory[s.address] = ref<ByteVector>(bits); })
 // The key server's last signed answer for the chip's card (empty when none went through it).
 API(core, void*, AccessControlCardService_IKS_getPayloadSignature, (void* p), { return new SignatureResult(lastServerSignature(obj<AccessControlCardService>(p).lockChip())); })
 DELETE_SHARED(card, GenericTagAccessControlCardService) UPCAST(card, GenericTagAccessControlCardService, AccessControlCardService)
