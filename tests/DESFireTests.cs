@@ -207,6 +207,12 @@ public class DESFireTests {
     var version = cmd.getVersion();
     Assert.Equal(0x04, version.hardwareVendor);
     Assert.Equal(cmd.getCardUID().ToArray(), version.uid);
+    // A raw command through the commands' adapter: 91 00 and 91 AF pass with their data, other 91 statuses are raised.
+    var adapter = cmd.getReaderCardAdapter();
+    Assert.Equal(new byte[] { 0x91, 0x00 }, adapter.sendCommand(BufferHelper.fromHexString("905A00000300000000")).ToArray());
+    var hardware = adapter.sendCommand(BufferHelper.fromHexString("9060000000")).ToArray();  // GetVersion's first frame
+    Assert.Equal((0x04, 0x91, 0xAF), (hardware[0], hardware[^2], hardware[^1]));
+    Assert.Contains("AE: authentication error", Assert.ThrowsAny<Exception>(() => adapter.sendCommand(BufferHelper.fromHexString("90FC000000"))).Message);
   }
 
   [Fact]
@@ -231,6 +237,10 @@ public class DESFireTests {
     cmd.iso_authenticate(threeKey, DESFireISOAlgorithm.DF_ALG_3K3DES, false, 0);
     cmd.getKeySettings(out DESFireKeySettings settings, out byte maxNbKeys, out DESFireKeyType keyType);
     Assert.Equal((DESFireKeySettings.KS_DEFAULT, (byte)2, DESFireKeyType.DF_KEY_3K3DES), (settings, maxNbKeys, keyType));
+    var ownThreeKey = Key(DESFireKeyType.DF_KEY_3K3DES, "00112233445566778899AABBCCDDEEFF0123456789ABCDEF");  // 24 bytes
+    cmd.changeKey(1, ownThreeKey);
+    cmd.authenticate(1, ownThreeKey);
+    Assert.ThrowsAny<Exception>(() => new DESFireKey("00112233445566778899"));  // 10 bytes: no DESFire key type
     Assert.ThrowsAny<Exception>(() => cmd.authenticate(1, des));  // a DES key on a 3K3DES application
   }
 }

@@ -78,6 +78,9 @@ public class ISOCardTests {
     storage.writeData(location, null, null, Bytes(1, 2, 3, 4, 5, 6), CardBehavior.CB_DEFAULT);
     Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6 }, storage.readData(location, null, 6, CardBehavior.CB_DEFAULT).ToArray());
     Assert.Equal(new byte[] { 5, 6, 0, 0 }, ((ISO15693Chip)iso15693).getISO15693Commands().readBlock(11).ToArray());
+    var myd = Assert.IsType<InfineonMYDChip>(Insert("InfineonMYD"));  // an ISO 15693 card, of 8-byte blocks
+    ((StorageCardService)myd.getService(CardServiceType.CST_STORAGE)).writeData(location, null, null, Bytes(1, 2, 3, 4, 5, 6, 7, 8, 9), CardBehavior.CB_DEFAULT);
+    Assert.Equal(new byte[] { 9, 0, 0, 0, 0, 0, 0, 0 }, myd.getISO15693Commands().readBlock(11).ToArray());
 
     var felica = Insert("FeliCa");
     var felicaLocation = new FeliCaLocation { code = 0x0009, block = 5 };
@@ -120,6 +123,9 @@ public class ISOCardTests {
     var response = iso.externalAuthenticate(0, true, 0, crypto.step1(iso.getChallenge(8)), 0x28);
     Assert.True(crypto.step2(response));
     Assert.Equal(new byte[] { 0x61, 0x5B, 0x5F, 0x1F, 0x58, (byte)'P' }, iso.readBinary(6, 0, 0x0101).ToArray());
+    var com = iso.readBinary(2, 0, 0x011E).ToArray();  // EF.COM: 60, then the length of what follows
+    Assert.Equal(0x61, iso.readBinary(2u + com[1], 0, 0x011E).Last());  // DG1 listed; 6282 if the length overstates
+    Assert.Equal("EPass", chip.getRootLocationNode().getName());  // the passport's files, not its MRZ setting
   }
 
   // ---- rules and errors ----
@@ -156,13 +162,17 @@ public class ISOCardTests {
     Assert.ThrowsAny<Exception>(() => cmd.getData(0x0102, 0));  // 6A88
   }
 
+  // The ISO 7816 card's key 01: two-key 3DES 00 01 02 ... 0F; a challenge is answered enciphered with it.
+  static byte[] EncipherWithKey01(ByteVector challenge) {
+    using var des = System.Security.Cryptography.TripleDES.Create();
+    des.Key = Enumerable.Range(0, 24).Select(i => (byte)(i % 16)).ToArray();  // K1 K2 K1
+    return des.EncryptEcb(challenge.ToArray(), System.Security.Cryptography.PaddingMode.None);
+  }
+
   [Fact]
   public void Iso7816AuthenticationNeedsTheKeyOfTheChallenge() {
     var cmd = ((ISO7816Chip)Insert("ISO7816")).getISO7816Commands();
-    // The card's key 01: two-key 3DES 00 01 02 ... 0F; a challenge is answered enciphered with it.
-    using var des = System.Security.Cryptography.TripleDES.Create();
-    des.Key = Enumerable.Range(0, 24).Select(i => (byte)(i % 16)).ToArray();  // K1 K2 K1
-    Func<ByteVector, byte[]> encipher = c => des.EncryptEcb(c.ToArray(), System.Security.Cryptography.PaddingMode.None);
+    Func<ByteVector, byte[]> encipher = EncipherWithKey01;
     var e = Assert.ThrowsAny<Exception>(() => cmd.externalAuthenticate(0, false, 1, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
     Assert.Contains("6985", e.Message);  // no challenge yet
     cmd.getChallenge(8);
@@ -173,6 +183,16 @@ public class ISOCardTests {
     Assert.Equal(encipher(mine), cmd.internalAuthenticate(0, false, 1, mine, 8).ToArray());
     var witness = cmd.generalAuthenticate_challenge(0, false, 1).ToArray();  // 7C 0A 81 08 challenge
     cmd.generalAuthenticate_response(0, false, 1, new ByteVector(encipher(new ByteVector(witness.Skip(4).ToArray()))));
+  }
+
+  [Fact]
+  public void TheChallengeServiceAnswersWithTheCardsKey() {
+    var service = (ChallengeCardService)Insert("ISO7816").getService(CardServiceType.CST_CHALLENGE);
+    var challenge = service.getChallenge();
+    Assert.Equal(8, challenge.Count);
+    Assert.Equal(EncipherWithKey01(challenge), service.getResponse(challenge, 1).ToArray());
+    Assert.Equal(EncipherWithKey01(challenge), service.getResponse(challenge).ToArray());  // the card's default key
+    Assert.Contains("6A88", Assert.ThrowsAny<Exception>(() => service.getResponse(challenge, 2)).Message);  // no key 02
   }
 
   [Fact]

@@ -38,6 +38,19 @@ public class ReaderTests {
     Assert.False(probe.is_desfire());
     Assert.False(probe.maybe_mifare_classic());
 
+    // The other generic tags keep a format too, and the composite reads it from the card in the reader.
+    var composite = new CardsFormatComposite();
+    composite.setReaderUnit(new ReaderUnitWeakPtr(reader));
+    foreach (var type in new[] { "Indala", "LegicPrime", "SmartFrame", "StmLri512" }) {
+      var infos = new FormatInfos();
+      infos.setFormat(new Wiegand26Format());
+      composite.addFormatForCard(type, infos);
+      reader.setCardType(type);
+      Assert.True(reader.waitInsertion(100) && reader.connect());
+      ((AccessControlCardService)reader.getSingleChip().getService(CardServiceType.CST_ACCESS_CONTROL)).writeFormat(written, null, null, null);
+      Assert.Equal(12345L, ((NumberDataField)composite.readFormat().getFieldFromName("CardNumber")).getValue());
+    }
+
     // The reader's configuration survives its XML.
     var configuration = (OmnikeyXX21ReaderUnitConfiguration)reader.getConfiguration();
     configuration.setUseSecureMode(true);

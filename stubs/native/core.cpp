@@ -120,7 +120,9 @@ Chip& CardService::lockChip() {
 void ISO7816ResultChecker::CheckResult(const unsigned char* data, size_t length) {
   if (length < 2) throw std::runtime_error("the answer has no status word");
   unsigned short word = data[length - 2] << 8 | data[length - 1];
-  if (word == 0x9000 || data[length - 2] == 0x61) return;
+  // A DESFire native command wrapped in an APDU answers 91 status: 00, and AF (more frames), pass.
+  if (word == 0x9000 || word == 0x9100 || word == 0x91AF || data[length - 2] == 0x61) return;
+  if (data[length - 2] == 0x91) throw std::runtime_error("DESFire error " + desfireStatusText(data[length - 1]));
   static const std::map<unsigned short, const char*> meanings = {
       {0x6281, "part of the data may be corrupted"}, {0x6282, "end of file reached before reading all bytes"},
       {0x6700, "wrong length"}, {0x6982, "security status not satisfied"}, {0x6983, "authentication method blocked"},

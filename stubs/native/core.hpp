@@ -213,7 +213,9 @@ class ResultChecker {
   virtual void CheckResult(const unsigned char* data, size_t length) {}
   virtual bool AllowEmptyResult() { return false; }
 };
-// ISO 7816 status words: 90 00 passes, any other is refused with its meaning.
+// The meaning of a DESFire status byte (desfirecmds.cpp): "AE: authentication error"...
+std::string desfireStatusText(unsigned char status);
+// ISO 7816 status words: 90 00 passes, any other is refused with its meaning; so do DESFire's 91 xx.
 class ISO7816ResultChecker : public ResultChecker {
  public:
   NAMES(ISO7816ResultChecker, ResultChecker)

@@ -124,7 +124,7 @@ ByteVector sessionKey(int keyType, const ByteVector& key, const ByteVector& a, c
 }
 
 ByteVector versioned(int keyType, const ByteVector& key, unsigned char version) {
-  ByteVector k = key;
+  ByteVector k = keyType == KT_DES && key.size() == 8 ? cat(key, key) : key;  // single DES: K1 = K2
   if (keyType != KT_AES)
     for (size_t i = 0; i < 8 && i < k.size(); ++i) k[i] = (k[i] & 0xFE) | ((version >> (7 - i)) & 1);
   return k;

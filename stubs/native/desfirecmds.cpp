@@ -396,6 +396,8 @@ class DESFireEV1Chip : public DESFireChip {
   }
 };
 
+std::string desfireStatusText(unsigned char status) { return DESFireCommands::statusText(status); }
+
 CARD_TYPE(DESFireEV1, t.uidLength = 7; t.init = desfireInit; t.transmit = desfireTransmit;
           t.chip = [] { return std::make_shared<DESFireEV1Chip>(); })
 COMMANDS_FOR("PCSC", "DESFireEV1", DESFireEV1ISO7816Commands)

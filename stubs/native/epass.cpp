@@ -183,7 +183,7 @@ CARD_TYPE(EPass, t.uidLength = 4; t.chip = [] { return std::make_shared<ISO7816C
             iso7816::addDF(c, "3F00");
             iso7816::addDF(c, "3F00/5F01", ldsApplication);
             // EF.COM: LDS version 1.7, Unicode 4.0.0, DG1 present; EF.DG1: 61 { 5F1F: the MRZ }.
-            iso7816::addEF(c, "3F00/5F01/011E", {0x60, 0x16, 0x5F, 0x01, 0x04, '0', '1', '0', '7', 0x5F, 0x36, 0x06, '0', '4', '0', '0', '0', '0', 0x5C, 0x01, 0x61});
+            iso7816::addEF(c, "3F00/5F01/011E", {0x60, 0x13, 0x5F, 0x01, 0x04, '0', '1', '0', '7', 0x5F, 0x36, 0x06, '0', '4', '0', '0', '0', '0', 0x5C, 0x01, 0x61});
             ByteVector dg1 = join({0x61, 0x5B, 0x5F, 0x1F, 0x58}, ByteVector(mrz.begin(), mrz.end()));
             iso7816::addEF(c, "3F00/5F01/0101", dg1);
             for (auto ef : {"3F00/5F01/011E", "3F00/5F01/0101"}) c.settings[std::string(ef) + " read"] = {'B', 'A', 'C'};

@@ -1,6 +1,6 @@
 // Stand-in of the native library: the generic chips (generic tag, Indala, Legic Prime, SmartFrame,
-// STM LRI512, Infineon MYD), the access control service that stores formats on a generic tag,
-// the card probe and the composite of formats per card type.
+// STM LRI512), the access control service that stores formats on a generic tag, the card probe and
+// the composite of formats per card type.
 #include "bits.hpp"
 #include "core.hpp"
 #include "iks.hpp"
@@ -52,17 +52,20 @@ typedef Chip IndalaChip;
 typedef Chip LegicPrimeChip;
 typedef Chip SmartFrameChip;
 typedef Chip StmLri512Chip;
-typedef Chip InfineonMYDChip;
 
 // A fresh generic tag holds its identifier as its data, of the card's own length in bits.
-CARD_TYPE(GenericTag, t.uidLength = 5; t.init = [](StandInCard& c) { c.memory["data"] = c.uid; };
-          t.chip = [] { return std::make_shared<GenericTagChip>(); })
-CARD_TYPE(Indala, t.uidLength = 8;)
-CARD_TYPE(LegicPrime, t.uidLength = 4;)
-CARD_TYPE(SmartFrame, t.uidLength = 8;)
-CARD_TYPE(StmLri512, t.uidLength = 8;)
-CARD_TYPE(InfineonMYD, t.uidLength = 8;)
+static void holdsIdentifier(StandInCard& c) { c.memory["data"] = c.uid; }
+CARD_TYPE(GenericTag, t.uidLength = 5; t.init = holdsIdentifier; t.chip = [] { return std::make_shared<GenericTagChip>(); })
+CARD_TYPE(Indala, t.uidLength = 8; t.init = holdsIdentifier;)
+CARD_TYPE(LegicPrime, t.uidLength = 4; t.init = holdsIdentifier;)
+CARD_TYPE(SmartFrame, t.uidLength = 8; t.init = holdsIdentifier;)
+CARD_TYPE(StmLri512, t.uidLength = 8; t.init = holdsIdentifier;)
 REGISTER(cardServices, std::to_string(CST_ACCESS_CONTROL) + ":GenericTag", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<GenericTagAccessControlCardService>(c); })
+// The other generic tags keep their format through the plain access control service.
+static bool genericTagServices = [] {
+  for (auto type : {"Indala", "LegicPrime", "SmartFrame", "StmLri512"}) cardServices()[std::to_string(CST_ACCESS_CONTROL) + ":" + type] = newAccessControlCardService;
+  return true;
+}();
 
 static Location* locationOrNull(void* p) { return p ? &obj<Location>(p) : nullptr; }
 
@@ -75,7 +78,6 @@ CHIP_EXPORTS(IndalaChip) GENERIC_TYPE(IndalaChip)
 CHIP_EXPORTS(LegicPrimeChip) GENERIC_TYPE(LegicPrimeChip)
 CHIP_EXPORTS(SmartFrameChip) GENERIC_TYPE(SmartFrameChip)
 CHIP_EXPORTS(StmLri512Chip) GENERIC_TYPE(StmLri512Chip)
-CHIP_EXPORTS(InfineonMYDChip)
 
 DELETE_SHARED(card, GenericTagChip) UPCAST(card, GenericTagChip, Chip)
 API(card, void*, new_GenericTagChip__SWIG_0, (const char* type), { return hold(std::make_shared<GenericTagChip>(str(type))); })

@@ -1,7 +1,7 @@
 // Stand-in of the native library: ISO 15693 vicinity cards (a plain ISO 15693 card, ICode 1,
-// ICode 2 / SLI, Tag-it): the stand-in card answers ISO/IEC 15693-3 request frames (flags, command
-// code, parameters) with response frames (flags, error code or data); blocks with their lock
-// state, AFI and DSFID that can be written and then locked, the system information, the block
+// ICode 2 / SLI, Tag-it, Infineon my-d): the stand-in card answers ISO/IEC 15693-3 request frames
+// (flags, command code, parameters) with response frames (flags, error code or data); blocks with
+// their lock state, AFI and DSFID that can be written and then locked, the system information, the block
 // security status and the quiet state. The commands, chips, location and storage service.
 #include <algorithm>
 #include <list>
@@ -131,6 +131,7 @@ class ISO15693Chip : public Chip {
 typedef ISO15693Chip ICode1Chip;
 typedef ISO15693Chip ICode2Chip;
 typedef ISO15693Chip TagItChip;
+typedef ISO15693Chip InfineonMYDChip;
 // The UID of an ISO 15693 card: E0, the manufacturer code, then the serial number.
 static std::shared_ptr<Chip> iso15693Chip() { return std::make_shared<ISO15693Chip>(); }
 #define ISO15693_CARD(Name, manufacturer, count, size, icReference) \
@@ -140,6 +141,7 @@ ISO15693_CARD(ISO15693, 0x00, 28, 4, 0x00)
 ISO15693_CARD(ICode1, 0x04, 16, 4, 0x00)
 ISO15693_CARD(ICode2, 0x04, 28, 4, 0x01)
 ISO15693_CARD(TagIt, 0x07, 64, 4, 0x00)
+ISO15693_CARD(InfineonMYD, 0x05, 32, 8, 0x00)
 
 // ---- commands: request frames to the card, non-addressed but for stay quiet ----
 class ISO15693Commands : public Commands {
@@ -212,7 +214,7 @@ class ISO15693Commands : public Commands {
 typedef ISO15693Commands::SystemInformation SystemInformation;
 // Any reader reaches an ISO 15693 card with these commands.
 static bool iso15693Commands = [] {
-  for (auto type : {"ISO15693", "ICode1", "ICode2", "TagIt"}) commandsClasses()[std::string(":") + type] = [] { return std::make_shared<ISO15693Commands>(); };
+  for (auto type : {"ISO15693", "ICode1", "ICode2", "TagIt", "InfineonMYD"}) commandsClasses()[std::string(":") + type] = [] { return std::make_shared<ISO15693Commands>(); };
   return true;
 }();
 
@@ -275,7 +277,7 @@ class ISO15693StorageCardService : public StorageCardService {
   }
 };
 static bool iso15693Services = [] {
-  for (auto type : {"ISO15693", "ICode1", "ICode2", "TagIt"})
+  for (auto type : {"ISO15693", "ICode1", "ICode2", "TagIt", "InfineonMYD"})
     cardServices()[std::to_string(CST_STORAGE) + ":" + type] = [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<ISO15693StorageCardService>(c); };
   return true;
 }();
@@ -301,6 +303,7 @@ API(card, void*, ISO15693Chip_getISO15693Commands, (void* p), { return hold(std:
 ISO15693_KIND(ICode1Chip, "ICode1")
 ISO15693_KIND(ICode2Chip, "ICode2")
 ISO15693_KIND(TagItChip, "TagIt")
+ISO15693_KIND(InfineonMYDChip, "InfineonMYD")
 
 #define COMMANDS(p) obj<ISO15693Commands>(p)
 DELETE_SHARED(card, ISO15693Commands) UPCAST(card, ISO15693Commands, Commands)

@@ -133,6 +133,7 @@ ByteVector transmit(StandInCard& c, const ByteVector& raw) {
   if (a.cla & 0x80) return sw(0x6E00);  // proprietary classes: none on this card
   unsigned offset = (a.p1 & 0x7F) << 8 | a.p2;
   std::string ef, key = "key " + toHex({(unsigned char)(a.p2 & 0x1F)});
+  if (!(a.p2 & 0x1F) && !c.keys.empty()) key = c.keys.begin()->first;  // no key reference: the card's default key, its first
   unsigned short status;
   switch (a.ins) {
     case 0xA4: return select(c, a.p1, a.p2, a.data);
@@ -408,7 +409,7 @@ static std::shared_ptr<LocationNode> fileNodes(Chip& chip) {
   root->name = chip.getCardType();
   std::map<std::string, std::shared_ptr<LocationNode>> nodes{{"3F00", root}};
   for (auto& [path, kind] : card->settings) {
-    if (path == "3F00" || path.find(' ') != std::string::npos) continue;
+    if (path.rfind("3F00/", 0) != 0 || path.find(' ') != std::string::npos) continue;  // files below the MF only
     auto parent = nodes[path.substr(0, path.rfind('/'))];
     size_t length = card->memory.count(path) ? card->memory[path].size() : 0;
     auto node = nodes[path] = parent->child(path.substr(path.rfind('/') + 1), length);
@@ -472,6 +473,20 @@ class CPS3StorageCardService : public ISO7816StorageCardService {
 };
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":ISO7816", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<ISO7816StorageCardService>(c); })
 REGISTER(cardServices, std::to_string(CST_STORAGE) + ":CPS3", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<CPS3StorageCardService>(c); })
+
+// The challenge service of an ISO 7816 card: its GET CHALLENGE, and its INTERNAL AUTHENTICATE of a
+// challenge with the key of a slot (without a slot, no key reference: the card's default key).
+class ISO7816ChallengeCardService : public ChallengeCardService {
+ public:
+  NAMES(ISO7816ChallengeCardService, ChallengeCardService)
+  using ChallengeCardService::ChallengeCardService;
+  std::shared_ptr<ISO7816APDUCommands> commands() { return dynamic_cast<ISO7816Chip&>(lockChip()).apduCommands(); }
+  ByteVector getChallenge() override { return commands()->getChallenge(8); }
+  ByteVector getResponse(const ByteVector& challenge, int slot) override {
+    return commands()->internalAuthenticate(0, slot < 0, slot < 0 ? 0 : slot, challenge, challenge.size());
+  }
+};
+REGISTER(cardServices, std::to_string(CST_CHALLENGE) + ":ISO7816", [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<ISO7816ChallengeCardService>(c); })
 
 // ---- exports ----
 static Location* locationOrNull(void* p) { return p ? &obj<Location>(p) : nullptr; }

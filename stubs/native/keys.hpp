@@ -16,7 +16,7 @@ class Key : public XmlSerializable {
   // expected: the key's length in bytes, 0 for any length.
   explicit Key(size_t expected = 0) : bytes(expected), expected(expected) {}
   virtual unsigned getLength() { return bytes.size(); }
-  void setBytes(const ByteVector& b);
+  virtual void setBytes(const ByteVector& b);
   // The bytes in hex, spaces between them allowed; a wrong length or a non-hex digit is refused.
   void fromString(const std::string& s);
   std::string toString() const;
@@ -80,6 +80,13 @@ class DESFireKey : public TypedKey<DESFireKey> {
   static inline const KeyTypeInfo types[] = {{0x00, "DES", 16}, {0x40, "3K3DES", 24}, {0x80, "AES", 16}};
   unsigned char version = 0;
   DESFireKey() : TypedKey(16) {}
+  // The key takes the length of its data where a DESFire key type has it: 8 or 16 bytes for DES,
+  // 24 for 3K3DES, 16 for AES. A single DES key of 8 bytes stays so when its type is set to DES.
+  void setBytes(const ByteVector& b) override {
+    if (b.size() != 8 && b.size() != 16 && b.size() != 24) throw std::invalid_argument("a DESFire key has 8, 16 or 24 bytes, not " + std::to_string(b.size()));
+    bytes = b;
+  }
+  void setKeyType(int t) override { if (t == 0 && bytes.size() == 8) type = t; else TypedKey::setKeyType(t); }
   std::string getDefaultXmlNodeName() override { return "DESFireKey"; }
   bool equal(DESFireKey& o) override { return version == o.version && TypedKey::equal(o); }
   void serializeFields(xmlNodePtr node) override { TypedKey::serializeFields(node); addChild(node, "KeyVersion", std::to_string(version)); }
