@@ -1,8 +1,8 @@
 // Stand-in of the native library: ISO 15693 vicinity cards (a plain ISO 15693 card, ICode 1,
 // ICode 2 / SLI, Tag-it, Infineon my-d): the stand-in card answers ISO/IEC 15693-3 request frames
 // (flags, command code, parameters) with response frames (flags, error code or data); blocks with
-// their lock state, AFI and DSFID that can be written and then locked, the system information, the block
-// security status and the quiet state. The commands, chips, location and storage service.
+// their lock state, AFI and DSFID that can be written and then locked, the system information, the
+// block security status and the quiet state. The commands, chips, location and storage service.
 #include <algorithm>
 #include <list>
 #include "bits.hpp"
@@ -142,6 +142,7 @@ ISO15693_CARD(ICode1, 0x04, 16, 4, 0x00)
 ISO15693_CARD(ICode2, 0x04, 28, 4, 0x01)
 ISO15693_CARD(TagIt, 0x07, 64, 4, 0x00)
 ISO15693_CARD(InfineonMYD, 0x05, 32, 8, 0x00)
+static const char* const iso15693Types[] = {"ISO15693", "ICode1", "ICode2", "TagIt", "InfineonMYD"};
 
 // ---- commands: request frames to the card, non-addressed but for stay quiet ----
 class ISO15693Commands : public Commands {
@@ -214,7 +215,7 @@ class ISO15693Commands : public Commands {
 typedef ISO15693Commands::SystemInformation SystemInformation;
 // Any reader reaches an ISO 15693 card with these commands.
 static bool iso15693Commands = [] {
-  for (auto type : {"ISO15693", "ICode1", "ICode2", "TagIt", "InfineonMYD"}) commandsClasses()[std::string(":") + type] = [] { return std::make_shared<ISO15693Commands>(); };
+  for (auto type : iso15693Types) commandsClasses()[std::string(":") + type] = [] { return std::make_shared<ISO15693Commands>(); };
   return true;
 }();
 
@@ -277,7 +278,7 @@ class ISO15693StorageCardService : public StorageCardService {
   }
 };
 static bool iso15693Services = [] {
-  for (auto type : {"ISO15693", "ICode1", "ICode2", "TagIt", "InfineonMYD"})
+  for (auto type : iso15693Types)
     cardServices()[std::to_string(CST_STORAGE) + ":" + type] = [](std::shared_ptr<Chip> c) -> std::shared_ptr<CardService> { return std::make_shared<ISO15693StorageCardService>(c); };
   return true;
 }();

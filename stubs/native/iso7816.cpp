@@ -436,11 +436,13 @@ struct CPS3Location : ISO7816Location {
   std::string getDefaultXmlNodeName() override { return "CPS3Location"; }
 };
 
-std::shared_ptr<ISO7816APDUCommands> ISO7816StorageCardService::commands() {
-  auto c = std::dynamic_pointer_cast<ISO7816Chip>(lockChip().shared_from_this());
+// The ISO 7816 commands of a service's chip; refused when it is not an ISO 7816 chip.
+static std::shared_ptr<ISO7816APDUCommands> apduCommandsOf(Chip& chip) {
+  auto c = std::dynamic_pointer_cast<ISO7816Chip>(chip.shared_from_this());
   if (!c) throw std::runtime_error("the chip is not an ISO 7816 chip");
   return c->apduCommands();
 }
+std::shared_ptr<ISO7816APDUCommands> ISO7816StorageCardService::commands() { return apduCommandsOf(lockChip()); }
 void ISO7816StorageCardService::selectFile(Location* location) {
   auto l = dynamic_cast<ISO7816Location*>(location);
   if (!l) throw std::invalid_argument("an ISO 7816 location is needed");
@@ -480,7 +482,7 @@ class ISO7816ChallengeCardService : public ChallengeCardService {
  public:
   NAMES(ISO7816ChallengeCardService, ChallengeCardService)
   using ChallengeCardService::ChallengeCardService;
-  std::shared_ptr<ISO7816APDUCommands> commands() { return dynamic_cast<ISO7816Chip&>(lockChip()).apduCommands(); }
+  std::shared_ptr<ISO7816APDUCommands> commands() { return apduCommandsOf(lockChip()); }
   ByteVector getChallenge() override { return commands()->getChallenge(8); }
   ByteVector getResponse(const ByteVector& challenge, int slot) override {
     return commands()->internalAuthenticate(0, slot < 0, slot < 0 ? 0 : slot, challenge, challenge.size());
