@@ -84,8 +84,8 @@ if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicala
 
   public override string getData() {
     global::System.IntPtr cPtr = liblogicalaccess_corePINVOKE.AES128Key_getData(swigCPtr);
-    // PtrToStringAuto reads UTF-16 on Windows and UTF-8 elsewhere. A zero pointer yields null.
-    string ret = System.Runtime.InteropServices.Marshal.PtrToStringAuto(cPtr);
+    // The native text is 8-bit on every platform, as strings are passed in. A zero pointer yields null.
+    string ret = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(cPtr);
 if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
