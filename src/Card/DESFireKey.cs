@@ -75,7 +75,7 @@ public class DESFireKey : Key {
     IntPtr ptr = liblogicalaccess_cardPINVOKE.DESFireKey_getData(swigCPtr);
     // The string ends at the first zero character, so key bytes after a zero byte are not in the
     // result. A zero pointer gives null.
-    string ret = System.Runtime.InteropServices.Marshal.PtrToStringAuto(ptr);
+    string ret = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptr);
     if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
