@@ -116,6 +116,10 @@ public class MifareTests {
     // A byte whose inverted half does not match is refused, and the bits stay as they were.
     Assert.False(read.fromArray(Bytes("797788")));
     Assert.True(read.IsEqual(bits));
+    // So are two data block entries instead of three, before either is written.
+    var two = new[] { new MifareAccessInfo.DataBlockAccessBits(), new MifareAccessInfo.DataBlockAccessBits() };
+    Assert.Throws<IndexOutOfRangeException>(() => read.d_data_blocks_access_bits = two);
+    Assert.True(read.IsEqual(bits));
   }
 
   [Fact]

@@ -537,8 +537,8 @@ public class MifareAccessInfo : AccessInfo {
     /// </summary>
     public DataBlockAccessBits[] d_data_blocks_access_bits {
       set {
-        // More than three entries are rejected before anything is written.
-        if (value.Length > 3) {
+        // Any count other than three is rejected before anything is written.
+        if (value.Length != 3) {
           throw new IndexOutOfRangeException();
         }
         for (int i = 0; i < 3; i++) {
