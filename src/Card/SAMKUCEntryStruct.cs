@@ -49,9 +49,9 @@ public class SAMKUCEntryStruct : IDisposable {
       return arrayGet;
     } 
     set {
-      // Arrays of 0 to 4 bytes pass this check, while a 5-byte array throws here before any native
+      // Only a 4-byte array passes this check; any other length throws here before any native
       // call. A null value throws NullReferenceException on Length.
-      if (value.Length > 4) {
+      if (value.Length != 4) {
         throw new System.IndexOutOfRangeException();
       } 
       liblogicalaccess_cardPINVOKE.SAMKUCEntryStruct_limit_set(swigCPtr, value);
@@ -96,8 +96,8 @@ public class SAMKUCEntryStruct : IDisposable {
       return arrayGet;
     } 
     set {
-      // As for limit, more than 4 bytes is rejected before it reaches native code.
-      if (value.Length > 4) {
+      // As for limit, any length other than 4 bytes is rejected before it reaches native code.
+      if (value.Length != 4) {
         throw new System.IndexOutOfRangeException();
       } 
       liblogicalaccess_cardPINVOKE.SAMKUCEntryStruct_curval_set(swigCPtr, value);
