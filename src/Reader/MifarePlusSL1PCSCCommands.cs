@@ -114,7 +114,7 @@ public class MifarePlusSL1PCSCCommands : LibLogicalAccess.Card.MifarePlusSL1Comm
       IntPtr cPtr = liblogicalaccess_readerPINVOKE.MifarePlusSL1PCSCCommands_sl1_impl__get(swigCPtr);
       // Each read builds a new wrapper that owns the returned pointer, so two reads never yield
       // the same object. Dispose each one.
-      LibLogicalAccess.Card.MifarePlusSL1Commands ret = new LibLogicalAccess.Card.MifarePlusSL1Commands(cPtr, true);
+      LibLogicalAccess.Card.MifarePlusSL1Commands ret = (cPtr == IntPtr.Zero) ? null : new LibLogicalAccess.Card.MifarePlusSL1Commands(cPtr, true);
       if (liblogicalaccess_readerPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_readerPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     } 
@@ -128,7 +128,7 @@ public class MifarePlusSL1PCSCCommands : LibLogicalAccess.Card.MifarePlusSL1Comm
     get {
       IntPtr cPtr = liblogicalaccess_readerPINVOKE.MifarePlusSL1PCSCCommands_classic_impl_get(swigCPtr);
       // Same as sl1_impl_: each read gives a separate owning wrapper that must be disposed.
-      MifarePCSCCommands ret = new MifarePCSCCommands(cPtr, true);
+      MifarePCSCCommands ret = (cPtr == IntPtr.Zero) ? null : new MifarePCSCCommands(cPtr, true);
       if (liblogicalaccess_readerPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_readerPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     } 
