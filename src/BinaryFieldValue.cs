@@ -65,9 +65,9 @@ public class BinaryFieldValue : Key {
 
   public override string getData() {
     IntPtr tempString = liblogicalaccess_dataPINVOKE.BinaryFieldValue_getData(swigCPtr);
-    // PtrToStringAuto reads UTF-16 on Windows and UTF-8 elsewhere, so the native text must be in
-    // the platform's encoding. A zero pointer gives null.
-    string ret = Marshal.PtrToStringAuto(tempString);
+    // The native text is 8-bit on every platform, as strings are passed in. A zero pointer gives
+    // null.
+    string ret = Marshal.PtrToStringAnsi(tempString);
     if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

@@ -51,7 +51,7 @@ public class Key : XmlSerializable {
   /// </summary>
   public virtual string getData() {
     IntPtr cPtr = liblogicalaccess_corePINVOKE.Key_getData(swigCPtr);
-    string ret = Marshal.PtrToStringAuto(cPtr);
+    string ret = Marshal.PtrToStringAnsi(cPtr);
     if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

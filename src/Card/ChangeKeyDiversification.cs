@@ -68,7 +68,7 @@ public class ChangeKeyDiversification : IDisposable {
     } 
     get {
       // A zero native pointer becomes null here.
-      string ret = Marshal.PtrToStringAuto(liblogicalaccess_cardPINVOKE.ChangeKeyDiversification_divInput_get(swigCPtr));
+      string ret = Marshal.PtrToStringAnsi(liblogicalaccess_cardPINVOKE.ChangeKeyDiversification_divInput_get(swigCPtr));
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     } 

@@ -68,9 +68,9 @@ namespace LibLogicalAccess.Card {
 
     public override string getData() {
       IntPtr cPtr = liblogicalaccess_cardPINVOKE.SeosKey_getData(swigCPtr);
-      // PtrToStringAuto returns null for a zero pointer. Otherwise it reads up to the first null
+      // PtrToStringAnsi returns null for a zero pointer. Otherwise it reads up to the first null
       // character.
-      string ret = Marshal.PtrToStringAuto(cPtr);
+      string ret = Marshal.PtrToStringAnsi(cPtr);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }
