@@ -382,9 +382,9 @@ public class DESFireCommands : Commands {
 
     public byte[] fileSize {
       set {
-        // Arrays of up to three bytes are accepted, so a shorter array still gets past this check.
+        // Only a three-byte array is accepted; any other length throws here.
         // A null value throws NullReferenceException here, before any native call is made.
-        if (value.Length > 3)
+        if (value.Length != 3)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_DataFileSetting_fileSize_set(swigCPtr, value);
@@ -542,9 +542,8 @@ public class DESFireCommands : Commands {
 
     public byte[] recordSize {
       set {
-        // Same three-byte limit as fileSize. Shorter arrays pass, and null throws before the
-        // native call.
-        if (value.Length > 3)
+        // Same three-byte length as fileSize; null throws before the native call.
+        if (value.Length != 3)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_recordSize_set(swigCPtr, value);
@@ -562,7 +561,7 @@ public class DESFireCommands : Commands {
     public byte[] maxNumberRecords {
       set {
         // maxNumberRecords uses the same three-byte bound as recordSize and currentNumberRecords.
-        if (value.Length > 3)
+        if (value.Length != 3)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_maxNumberRecords_set(swigCPtr, value);
@@ -580,7 +579,7 @@ public class DESFireCommands : Commands {
     public byte[] currentNumberRecords {
       set {
         // The length check alone guards currentNumberRecords; no range of values is enforced here.
-        if (value.Length > 3)
+        if (value.Length != 3)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_currentNumberRecords_set(swigCPtr, value);
@@ -663,7 +662,7 @@ public class DESFireCommands : Commands {
       set {
         // Access rights are held in exactly two bytes. Longer arrays are rejected, and the getter
         // always returns a new two-byte copy.
-        if (value.Length > 2)
+        if (value.Length != 2)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_FileSetting_accessRights_set(swigCPtr, value);
@@ -928,8 +927,8 @@ public class DESFireCommands : Commands {
     public byte[] uid {
       set {
         // The uid is fixed at seven bytes. The getter copies all seven, and the setter rejects
-        // longer arrays but accepts shorter ones.
-        if (value.Length > 7)
+        // any other length.
+        if (value.Length != 7)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_DESFireCardVersion_uid_set(swigCPtr, value);
@@ -947,7 +946,7 @@ public class DESFireCommands : Commands {
     public byte[] batchNo {
       set {
         // batchNo is fixed at five bytes and follows the same copy-out and length rules as uid.
-        if (value.Length > 5)
+        if (value.Length != 5)
           throw new global::System.IndexOutOfRangeException();
 
         liblogicalaccess_cardPINVOKE.DESFireCommands_DESFireCardVersion_batchNo_set(swigCPtr, value);

@@ -50,9 +50,9 @@ public class ExtSETStruct : IDisposable {
 
   public byte[] keyclass {
     set {
-      // Arrays shorter than 3 pass this check. A null array fails here with NullReferenceException
+      // Only arrays of 3 pass this check. A null array fails here with NullReferenceException
       // before any native call.
-      if (value.Length > 3)
+      if (value.Length != 3)
         throw new global::System.IndexOutOfRangeException();
       liblogicalaccess_cardPINVOKE.ExtSETStruct_keyclass_set(swigCPtr, value);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
@@ -94,7 +94,7 @@ public class ExtSETStruct : IDisposable {
   public byte[] rfu {
     set {
       // Same rule as keyclass, with a 2-byte limit.
-      if (value.Length > 2)
+      if (value.Length != 2)
         throw new global::System.IndexOutOfRangeException();
       liblogicalaccess_cardPINVOKE.ExtSETStruct_rfu_set(swigCPtr, value);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();

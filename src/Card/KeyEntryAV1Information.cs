@@ -52,9 +52,9 @@ public class KeyEntryAV1Information : IDisposable {
 
   public byte[] desfireAid {
     set {
-      // Arrays of up to 3 bytes are accepted. A longer array throws before native code is reached,
+      // Only arrays of 3 bytes are accepted. Another throws before native code is reached,
       // and a null array fails at the length check.
-      if (value.Length > 3) {
+      if (value.Length != 3) {
         throw new System.IndexOutOfRangeException();
       }
       liblogicalaccess_cardPINVOKE.KeyEntryAV1Information_desfireAid_set(swigCPtr, value);
@@ -123,7 +123,7 @@ public class KeyEntryAV1Information : IDisposable {
   public byte[] set {
     set {
       // Same pattern as desfireAid with a 2-byte limit. The getter always returns exactly 2 bytes.
-      if (value.Length > 2) {
+      if (value.Length != 2) {
         throw new System.IndexOutOfRangeException();
       }
       liblogicalaccess_cardPINVOKE.KeyEntryAV1Information_set_set(swigCPtr, value);

@@ -51,9 +51,9 @@ public class KeyEntryAV2Information : IDisposable {
 
   public byte[] desfireAid {
     set {
-      // More than 3 bytes throws before the native setter runs. Shorter arrays are passed through
-      // unchanged, and null fails at the length check.
-      if (value.Length > 3) {
+      // Any length but 3 bytes throws before the native setter runs, and null fails at the length
+      // check.
+      if (value.Length != 3) {
         throw new System.IndexOutOfRangeException();
       }
       liblogicalaccess_cardPINVOKE.KeyEntryAV2Information_desfireAid_set(swigCPtr, value);
@@ -123,7 +123,7 @@ public class KeyEntryAV2Information : IDisposable {
   public byte[] set {
     set {
       // Limit is 2 bytes here, and the getter always returns a new 2-byte array.
-      if (value.Length > 2) {
+      if (value.Length != 2) {
         throw new System.IndexOutOfRangeException();
       }
       liblogicalaccess_cardPINVOKE.KeyEntryAV2Information_set_set(swigCPtr, value);

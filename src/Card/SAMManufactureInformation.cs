@@ -56,9 +56,9 @@ public class SAMManufactureInformation : IDisposable {
       return arrayGet;
     } 
     set {
-      // Lengths 0 to 7 pass. An 8-byte array throws IndexOutOfRangeException before the native
+      // Only length 7 passes. Any other throws IndexOutOfRangeException before the native
       // setter runs, and null throws on Length.
-      if (value.Length > 7) {
+      if (value.Length != 7) {
         throw new System.IndexOutOfRangeException();
       } 
       liblogicalaccess_cardPINVOKE.SAMManufactureInformation_uniqueserialnumber_set(swigCPtr, value);
@@ -79,7 +79,7 @@ public class SAMManufactureInformation : IDisposable {
     } 
     set {
       // More than 5 bytes is rejected here; e.g. a 6-byte array never reaches native code.
-      if (value.Length > 5) {
+      if (value.Length != 5) {
         throw new System.IndexOutOfRangeException();
       } 
       liblogicalaccess_cardPINVOKE.SAMManufactureInformation_productionbatchnumber_set(swigCPtr, value);

@@ -84,9 +84,9 @@ namespace LibLogicalAccess.Card {
 
     public byte[] keytype {
       set {
-        // Arrays of up to 3 bytes are accepted, and a longer one throws before the native call. A
+        // Only arrays of 3 bytes are accepted, and another throws before the native call. A
         // null array throws NullReferenceException at this length check.
-        if (value.Length > 3)
+        if (value.Length != 3)
           throw new System.IndexOutOfRangeException();
         liblogicalaccess_cardPINVOKE.SETAV1_keytype_set(swigCPtr, value);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
@@ -103,8 +103,8 @@ namespace LibLogicalAccess.Card {
 
     public byte[] rfu {
       set {
-        // Arrays of up to 2 bytes are accepted, and a longer one throws before the native call.
-        if (value.Length > 2)
+        // Only arrays of 2 bytes are accepted, and another throws before the native call.
+        if (value.Length != 2)
           throw new System.IndexOutOfRangeException();
         liblogicalaccess_cardPINVOKE.SETAV1_rfu_set(swigCPtr, value);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();

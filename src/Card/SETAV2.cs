@@ -96,7 +96,7 @@ public class SETAV2 : System.IDisposable {
 set {
       // Arrays longer than 3 throw before reaching native code. A null value throws on the Length
       // read.
-      if (value.Length > 3)
+      if (value.Length != 3)
         throw new System.IndexOutOfRangeException();
       liblogicalaccess_cardPINVOKE.SETAV2_keytype_set(swigCPtr, value);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
@@ -115,7 +115,7 @@ set {
   public byte[] rfu {
 set {
       // Arrays longer than 2 are rejected; a null value throws on the Length read.
-      if (value.Length > 2)
+      if (value.Length != 2)
         throw new System.IndexOutOfRangeException();
       liblogicalaccess_cardPINVOKE.SETAV2_rfu_set(swigCPtr, value);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
