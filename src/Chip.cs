@@ -76,7 +76,7 @@ public class Chip : IDisposable {
   /// </summary>
   public virtual CardService getService(CardServiceType serviceType) {
     IntPtr cPtr = liblogicalaccess_corePINVOKE.Chip_getService(swigCPtr, (int)serviceType);
-    CardService ret = liblogicalaccess_corePINVOKE.createCardService(cPtr, true);
+    CardService ret = liblogicalaccess_corePINVOKE.createCardService(cPtr, false);
     if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

@@ -47,7 +47,9 @@ public class ReaderTests {
       composite.addFormatForCard(type, infos);
       reader.setCardType(type);
       Assert.True(reader.waitInsertion(100) && reader.connect());
-      ((AccessControlCardService)reader.getSingleChip().getService(CardServiceType.CST_ACCESS_CONTROL)).writeFormat(written, null, null, null);
+      Chip tag = reader.getSingleChip();
+      tag.getService(CardServiceType.CST_ACCESS_CONTROL).Dispose();  // the chip keeps its service
+      ((AccessControlCardService)tag.getService(CardServiceType.CST_ACCESS_CONTROL)).writeFormat(written, null, null, null);
       Assert.Equal(12345L, ((NumberDataField)composite.readFormat().getFieldFromName("CardNumber")).getValue());
     }
 
