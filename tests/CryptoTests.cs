@@ -8,7 +8,7 @@ using LibLogicalAccess.Card;
 using LibLogicalAccess.Crypto;
 using Xunit;
 
-// Jobs 4 to 7: keys, ciphers and hashes, certificates and signatures, computed by the native library.
+// Keys, ciphers and hashes, certificates and signatures, computed by the native library.
 public class CryptoTests {
   static byte[] Hex(string s) => Convert.FromHexString(s);
 

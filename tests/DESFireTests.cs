@@ -6,7 +6,7 @@ using LibLogicalAccess.Card;
 using LibLogicalAccess.Reader;
 using Xunit;
 
-// Job 13 and the DESFire part of job 7: a DESFire EV1 card in a stand-in PC/SC reader, its
+// A DESFire EV1 card in a stand-in PC/SC reader, its
 // applications, files, keys and authentication, the DESFire crypto and the card services.
 public class DESFireTests {
   const uint Aid = 0x000521;

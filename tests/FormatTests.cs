@@ -3,7 +3,7 @@ using System.Linq;
 using LibLogicalAccess;
 using Xunit;
 
-// Jobs 2 and 3: card numbers encoded into the bits of a format and decoded back.
+// Card numbers encoded into the bits of a format and decoded back.
 public class FormatTests {
   static BitsetStream Bits(string hex, uint length) {
     var s = new BitsetStream();

@@ -3,7 +3,7 @@ using System.Linq;
 using LibLogicalAccess;
 using Xunit;
 
-// Job 1: byte and bit helpers, computed by the native library.
+// Byte and bit helpers, computed by the native library.
 public class HelperTests {
   [Fact]
   public void BytesAndBitsAreComputed() {

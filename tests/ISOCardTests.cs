@@ -19,7 +19,7 @@ public class ISOCardTests {
 
   static ByteVector Bytes(params byte[] b) => new ByteVector(b);
 
-  // ---- job 16: each card family keeps what is written to it, as its own commands address it ----
+  // ---- each card family keeps what is written to it, as its own commands address it ----
 
   [Fact]
   public void Iso7816BinaryIsWrittenAndReadBack() {
@@ -96,7 +96,7 @@ public class ISOCardTests {
     Assert.Equal("Dr Stand-In", Encoding.ASCII.GetString(cps3Storage.readData(cps3Location, null, 11, CardBehavior.CB_DEFAULT).ToArray()));
   }
 
-  // ---- job 17: ICAO 9303 part 11, appendix D (basic access control worked example) ----
+  // ---- ICAO 9303 part 11, appendix D (basic access control worked example) ----
 
   const string Mrz = "L898902C<369080619406236";
 

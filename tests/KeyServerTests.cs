@@ -69,7 +69,7 @@ public sealed class KeyServerFixture : IDisposable {
   }
 }
 
-// Job 20 and its rules: the key server's configuration, keys held on it, its signed results.
+// The key server's configuration, keys held on it, its signed results.
 public class KeyServerTests : IClassFixture<KeyServerFixture> {
   readonly KeyServerFixture ks;
   public KeyServerTests(KeyServerFixture fixture) { ks = fixture; }

@@ -5,7 +5,7 @@ using LibLogicalAccess.Card;
 using LibLogicalAccess.Reader;
 using Xunit;
 
-// Job 14 (Mifare Classic) and the Mifare Plus part of job 7: stand-in Mifare cards in stand-in PC/SC readers.
+// Mifare Classic and Mifare Plus: stand-in Mifare cards in stand-in PC/SC readers.
 public class MifareTests {
   static readonly MifareKey TransportKey = new MifareKey("FF FF FF FF FF FF");
 

@@ -4,7 +4,7 @@ using System.Text;
 using LibLogicalAccess;
 using Xunit;
 
-// Job 8: NFC data, an NDEF message to its TLV and back, computed by the native library.
+// NFC data, an NDEF message to its TLV and back, computed by the native library.
 public class NfcTests {
   static string Hex(ByteVector v) => BufferHelper.getHex(v);
 

@@ -6,7 +6,7 @@ using LibLogicalAccess.Card;
 using LibLogicalAccess.Reader;
 using Xunit;
 
-// Jobs 9 and 12: stand-in readers, their cards, and readers written in C#.
+// Stand-in readers, their cards, and readers written in C#.
 public class ReaderTests {
   static ReaderUnit Reader(string nameStart) => new PCSCReaderProvider().getReaderList().First(r => r.getName().StartsWith(nameStart));
 

@@ -6,7 +6,7 @@ using LibLogicalAccess.Card;
 using LibLogicalAccess.Reader;
 using Xunit;
 
-// Job 15: Mifare Ultralight, Ultralight C and Topaz pages through the stand-in PC/SC readers.
+// Mifare Ultralight, Ultralight C and Topaz pages through the stand-in PC/SC readers.
 public class UltralightTests {
   static ByteVector Bytes(params byte[] b) => new ByteVector(b);
   static string Hex(ByteVector v) => BufferHelper.getHex(v);

@@ -1,5 +1,5 @@
 // Stand-in of the native library: card number formats, their data fields, the number encodings and
-// bit orders (issue 3), computed for real, with the base AccessInfo and Location they refer to.
+// bit orders, computed for real, with the base AccessInfo and Location they refer to.
 // A format is a list of fields placed at bit positions; its linear data is the value fields written
 // at their positions, then the parity fields computed over theirs. Positions count from 0, the first
 // bit of the first byte. Decoding refuses data whose parity, checksum or fixed value does not match.
