@@ -49,7 +49,7 @@ public class DataFieldVector : IDisposable, global::System.Collections.Generic.I
 
   public int Count {
     get {
-      int ret = (int)liblogicalaccess_dataPINVOKE.DataFieldVector_size(swigCPtr);
+      int ret = liblogicalaccess_dataPINVOKE.DataFieldVector_size(swigCPtr);
       if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }

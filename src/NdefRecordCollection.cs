@@ -49,7 +49,7 @@ public class NdefRecordCollection : IDisposable, global::System.Collections.Gene
 
   public int Count {
     get {
-      int ret = (int)liblogicalaccess_corePINVOKE.NdefRecordCollection_size(swigCPtr);
+      int ret = liblogicalaccess_corePINVOKE.NdefRecordCollection_size(swigCPtr);
       if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }

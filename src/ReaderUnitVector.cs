@@ -61,7 +61,6 @@ public class ReaderUnitVector : IDisposable, global::System.Collections.Generic.
   /// </summary>
   public ReaderUnit this[int index] {
     get {
-      IntPtr cPtr = liblogicalaccess_corePINVOKE.ReaderUnitVector_getitem(swigCPtr, index);
       ReaderUnit ret = liblogicalaccess_corePINVOKE.createReaderUnit(liblogicalaccess_corePINVOKE.getVectorReaderUnit(swigCPtr, index), false);
       if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
       return ret;

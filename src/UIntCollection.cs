@@ -49,7 +49,7 @@ public class UIntCollection : IDisposable, global::System.Collections.Generic.IE
 
   public int Count {
     get {
-      int ret = (int)lla_std_typesPINVOKE.UIntCollection_size(swigCPtr);
+      int ret = lla_std_typesPINVOKE.UIntCollection_size(swigCPtr);
       if (lla_std_typesPINVOKE.SWIGPendingException.Pending) throw lla_std_typesPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }

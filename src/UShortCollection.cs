@@ -49,7 +49,7 @@ public class UShortCollection : IDisposable, global::System.Collections.Generic.
 
   public int Count {
     get {
-      int ret = (int)liblogicalaccess_corePINVOKE.UShortCollection_size(swigCPtr);
+      int ret = liblogicalaccess_corePINVOKE.UShortCollection_size(swigCPtr);
       if (liblogicalaccess_corePINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_corePINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }

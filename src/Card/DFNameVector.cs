@@ -49,7 +49,7 @@ public class DFNameVector : IDisposable, global::System.Collections.Generic.IEnu
 
   public int Count {
     get {
-      int ret = (int)liblogicalaccess_cardPINVOKE.DFNameVector_size(swigCPtr);
+      int ret = liblogicalaccess_cardPINVOKE.DFNameVector_size(swigCPtr);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     }

@@ -96,7 +96,7 @@ public class ElatecReaderProvider : ReaderProvider {
 
     // Each element is rewrapped into a new managed vector. An empty native list gives an empty
     // result.
-    for (int i = 0; i < (int)sharedVec.Count; i++)
+    for (int i = 0; i < sharedVec.Count; i++)
     {
        ret.Add(liblogicalaccess_corePINVOKE.createReaderUnit(liblogicalaccess_corePINVOKE.getVectorReaderUnit(ReaderUnitVector.getCPtr(sharedVec), i), false));
     }
