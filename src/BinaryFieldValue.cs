@@ -64,10 +64,10 @@ public class BinaryFieldValue : Key {
   }
 
   public override string getData() {
-    IntPtr tempString = liblogicalaccess_dataPINVOKE.BinaryFieldValue_getData(swigCPtr);
+    IntPtr cPtr = liblogicalaccess_dataPINVOKE.BinaryFieldValue_getData(swigCPtr);
     // The native text is 8-bit on every platform, as strings are passed in. A zero pointer gives
     // null.
-    string ret = Marshal.PtrToStringAnsi(tempString);
+    string ret = Marshal.PtrToStringAnsi(cPtr);
     if (liblogicalaccess_dataPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_dataPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

@@ -161,16 +161,16 @@ public class ByteVectorList : global::System.Collections.Generic.ICollection<Byt
     /// removed.
     /// </summary>
     public override int GetHashCode() {
-      int value = 13;
+      int hash = 13;
       if (inlist) {
-        value = value * 7 + list.GetHashCode();
-        value = value * 7 + Value.GetHashCode();
-        value = value * 7 + list.getNextIter(iter).GetHashCode();
-        value = value * 7 + list.getPrevIter(iter).GetHashCode();
+        hash = hash * 7 + list.GetHashCode();
+        hash = hash * 7 + Value.GetHashCode();
+        hash = hash * 7 + list.getNextIter(iter).GetHashCode();
+        hash = hash * 7 + list.getPrevIter(iter).GetHashCode();
       } else {
-        value = value * 7 + csharpvalue.GetHashCode();
+        hash = hash * 7 + csharpvalue.GetHashCode();
       }
-      return value;
+      return hash;
     }
 
     /// <summary>

@@ -395,10 +395,10 @@ public class DESFireCommands : Commands {
         // the array afterwards does not change the setting, so write the array back through the
         // setter. Three bytes can hold at most 16,777,215.
         byte[] ret = new byte[3];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_DataFileSetting_fileSize_get(swigCPtr);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_DataFileSetting_fileSize_get(swigCPtr);
         // The copy happens before the pending-exception check, so the native getter must return a
         // readable pointer even when it reports a failure.
-        Marshal.Copy(pback, ret, 0, 3);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 3);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 
@@ -551,8 +551,8 @@ public class DESFireCommands : Commands {
       } 
       get {
         byte[] ret = new byte[3];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_recordSize_get(swigCPtr);
-        Marshal.Copy(pback, ret, 0, 3);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_recordSize_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 3);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 
@@ -569,8 +569,8 @@ public class DESFireCommands : Commands {
       } 
       get {
         byte[] ret = new byte[3];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_maxNumberRecords_get(swigCPtr);
-        Marshal.Copy(pback, ret, 0, 3);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_maxNumberRecords_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 3);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 
@@ -587,8 +587,8 @@ public class DESFireCommands : Commands {
       } 
       get {
         byte[] ret = new byte[3];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_currentNumberRecords_get(swigCPtr);
-        Marshal.Copy(pback, ret, 0, 3);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_RecordFileSetting_currentNumberRecords_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 3);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 
@@ -670,8 +670,8 @@ public class DESFireCommands : Commands {
       } 
       get {
         byte[] ret = new byte[2];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_FileSetting_accessRights_get(swigCPtr);
-        Marshal.Copy(pback, ret, 0, 2);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_FileSetting_accessRights_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 2);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 
@@ -936,8 +936,8 @@ public class DESFireCommands : Commands {
       } 
       get {
         byte[] ret = new byte[7];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_DESFireCardVersion_uid_get(swigCPtr);
-        Marshal.Copy(pback, ret, 0, 7);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_DESFireCardVersion_uid_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 7);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 
@@ -954,8 +954,8 @@ public class DESFireCommands : Commands {
       } 
       get {
         byte[] ret = new byte[5];
-        IntPtr pback = liblogicalaccess_cardPINVOKE.DESFireCommands_DESFireCardVersion_batchNo_get(swigCPtr);
-        Marshal.Copy(pback, ret, 0, 5);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.DESFireCommands_DESFireCardVersion_batchNo_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, ret, 0, 5);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return ret;
       } 

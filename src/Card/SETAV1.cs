@@ -94,8 +94,8 @@ namespace LibLogicalAccess.Card {
       get {
         // The getter always returns exactly 3 bytes, however many were last written.
         byte[] __ret = new byte[3];
-        IntPtr ridx_keytype = liblogicalaccess_cardPINVOKE.SETAV1_keytype_get(swigCPtr);
-        Marshal.Copy(ridx_keytype, __ret, 0, 3);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.SETAV1_keytype_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, __ret, 0, 3);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return __ret;
       } 
@@ -112,8 +112,8 @@ namespace LibLogicalAccess.Card {
       get {
         // Always returns exactly 2 bytes copied from the native field.
         byte[] __ret = new byte[2];
-        IntPtr ridx_rfu = liblogicalaccess_cardPINVOKE.SETAV1_rfu_get(swigCPtr);
-        Marshal.Copy(ridx_rfu, __ret, 0, 2);
+        IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.SETAV1_rfu_get(swigCPtr);
+        Marshal.Copy(pinnedArrayPtr, __ret, 0, 2);
         if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
         return __ret;
       } 

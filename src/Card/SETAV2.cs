@@ -105,8 +105,8 @@ set {
       // Always copies exactly 3 bytes into a new array. Editing the returned array leaves the
       // native field unchanged, so assign the array back to update it.
       byte[] ret = new byte[3];
-      global::System.IntPtr intPtr = liblogicalaccess_cardPINVOKE.SETAV2_keytype_get(swigCPtr);
-      System.Runtime.InteropServices.Marshal.Copy(intPtr, ret, 0, 3);
+      global::System.IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.SETAV2_keytype_get(swigCPtr);
+      System.Runtime.InteropServices.Marshal.Copy(pinnedArrayPtr, ret, 0, 3);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     } 
@@ -123,8 +123,8 @@ set {
     get {
       // Returns a fresh 2-byte copy, so changes to it are not written back unless reassigned.
       byte[] ret = new byte[2];
-      global::System.IntPtr intPtr = liblogicalaccess_cardPINVOKE.SETAV2_rfu_get(swigCPtr);
-      System.Runtime.InteropServices.Marshal.Copy(intPtr, ret, 0, 2);
+      global::System.IntPtr pinnedArrayPtr = liblogicalaccess_cardPINVOKE.SETAV2_rfu_get(swigCPtr);
+      System.Runtime.InteropServices.Marshal.Copy(pinnedArrayPtr, ret, 0, 2);
       if (liblogicalaccess_cardPINVOKE.SWIGPendingException.Pending) throw liblogicalaccess_cardPINVOKE.SWIGPendingException.Retrieve();
       return ret;
     } 
