@@ -60,35 +60,35 @@ static NamedKey keyOf(const std::string& name, const ByteVector& divType, const 
   return k;
 }
 static ByteVector versioned(const NamedKey& k) { return desfire::versioned(k.type, k.bytes, k.version); }
-static bool set(const ByteVector& flag) { return flag.size() == 1 && flag[0]; }
+static bool isSet(const ByteVector& flag) { return flag.size() == 1 && flag[0]; }
 
 // The results of one request (its fields after the operation and the nonce).
-static Fields handle(const std::string& op, const Fields& a) {
-  auto need = [&](size_t n) { if (a.size() != n) throw std::invalid_argument(op + " takes " + std::to_string(n) + " arguments"); };
+static Fields handle(const std::string& op, const Fields& args) {
+  auto need = [&](size_t n) { if (args.size() != n) throw std::invalid_argument(op + " takes " + std::to_string(n) + " arguments"); };
   if (op == "aes_encrypt" || op == "aes_decrypt") {
     need(3);
-    NamedKey k = keyOf(text(a[0]), {}, {});
-    if (k.type != desfire::KT_AES) throw std::invalid_argument("key " + text(a[0]) + " is not an AES key");
-    return {blockCipher(op == "aes_encrypt", "AES", "CBC", k.bytes, a[2], a[1])};
+    NamedKey k = keyOf(text(args[0]), {}, {});
+    if (k.type != desfire::KT_AES) throw std::invalid_argument("key " + text(args[0]) + " is not an AES key");
+    return {blockCipher(op == "aes_encrypt", "AES", "CBC", k.bytes, args[2], args[1])};
   }
   if (op == "iso_authenticate_step1" || op == "aes_authenticate_step1") {
     need(4);
     bool iso = op[0] == 'i';
-    NamedKey k = keyOf(text(a[0]), a[2], a[3]);
-    if (iso == (k.type == desfire::KT_AES)) throw std::invalid_argument("key " + text(a[0]) + " is not for " + (iso ? "ISO" : "AES") + " authentication");
-    AuthContext c{text(a[0])};
-    ByteVector cryptogram = c.crypto.step1(desfire::ISO, k.type, k.bytes, a[1], k.type == desfire::KT_DES ? 8 : 16);
+    NamedKey k = keyOf(text(args[0]), args[2], args[3]);
+    if (iso == (k.type == desfire::KT_AES)) throw std::invalid_argument("key " + text(args[0]) + " is not for " + (iso ? "ISO" : "AES") + " authentication");
+    AuthContext c{text(args[0])};
+    ByteVector cryptogram = c.crypto.step1(desfire::ISO, k.type, k.bytes, args[1], k.type == desfire::KT_DES ? 8 : 16);
     ByteVector id = randomBytes(16);
     contexts[id] = c;
     return {{1}, iso ? c.crypto.rndA : ByteVector(), cryptogram, id};
   }
   if (op == "iso_authenticate_step2" || op == "aes_authenticate_step2") {
     need(5);
-    auto it = contexts.find(a[2]);
-    if (it == contexts.end() || it->second.identity != text(a[0])) throw std::invalid_argument("unknown authentication context");
+    auto it = contexts.find(args[2]);
+    if (it == contexts.end() || it->second.identity != text(args[0])) throw std::invalid_argument("unknown authentication context");
     AuthContext c = it->second;
     contexts.erase(it);
-    try { c.crypto.step2(0, a[1]); }
+    try { c.crypto.step2(0, args[1]); }
     catch (const std::runtime_error&) { return {{0}, {}, {}}; }  // the card's answer does not match
     std::string ref = "session-" + toHex(randomBytes(16));
     keys[ref] = {c.crypto.session.keyType, c.crypto.session.key};
@@ -96,15 +96,15 @@ static Fields handle(const std::string& op, const Fields& a) {
   }
   if (op == "change_key") {
     need(11);
-    NamedKey newKey = keyOf(text(a[1]), a[7], a[8]);
-    NamedKey session = !a[3].empty() ? keyOf(text(a[3]), {}, {}) : NamedKey{desfire::keyTypeOf(newKey.type == desfire::KT_AES ? "AES" : "DES", a[4].size()), a[4]};
-    if (a[9].size() != 1) throw std::invalid_argument("a key number has one byte");
-    bool same = set(a[2]);
+    NamedKey newKey = keyOf(text(args[1]), args[7], args[8]);
+    NamedKey session = !args[3].empty() ? keyOf(text(args[3]), {}, {}) : NamedKey{desfire::keyTypeOf(newKey.type == desfire::KT_AES ? "AES" : "DES", args[4].size()), args[4]};
+    if (args[9].size() != 1) throw std::invalid_argument("args key number has one byte");
+    bool same = isSet(args[2]);
     desfire::Session s;
-    s.active = true; s.method = desfire::ISO; s.keyType = session.type; s.key = session.bytes; s.iv = a[10];
+    s.active = true; s.method = desfire::ISO; s.keyType = session.type; s.key = session.bytes; s.iv = args[10];
     if (s.iv.empty()) s.iv = ByteVector(desfire::blockSize(s.keyType));
-    ByteVector oldKey = same ? ByteVector() : versioned(keyOf(text(a[0]), a[5], a[6]));
-    return {desfire::changeKeyCryptogram(s, a[9][0], newKey.type, versioned(newKey), newKey.version, oldKey, same)};
+    ByteVector oldKey = same ? ByteVector() : versioned(keyOf(text(args[0]), args[5], args[6]));
+    return {desfire::changeKeyCryptogram(s, args[9][0], newKey.type, versioned(newKey), newKey.version, oldKey, same)};
   }
   throw std::invalid_argument("unknown operation " + op);
 }

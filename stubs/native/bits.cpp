@@ -98,19 +98,19 @@ API(data, void, BitsetStream_clear, (void* p), { bs(p).bits.clear(); })
 NEW_PLAIN(core, char, new_BitHelper)
 DELETE_PLAIN(core, BitHelper, char)
 // The first dataLengthBits bits, right-aligned in whole bytes (zeros in front).
-API(core, void*, BitHelper_align, (void* d, unsigned n), {
-  auto b = bs(d).extract(0, n);
-  b.insert(b.begin(), (8 - n % 8) % 8, false);
+API(core, void*, BitHelper_align, (void* d, unsigned dataLengthBits), {
+  auto b = bs(d).extract(0, dataLengthBits);
+  b.insert(b.begin(), (8 - dataLengthBits % 8) % 8, false);
   return newStream(b);
 })
 // The first dataLengthBits bits in reverse order.
-API(core, void*, BitHelper_revert, (void* d, unsigned n), { auto b = bs(d).extract(0, n); std::reverse(b.begin(), b.end()); return newStream(b); })
+API(core, void*, BitHelper_revert, (void* d, unsigned dataLengthBits), { auto b = bs(d).extract(0, dataLengthBits); std::reverse(b.begin(), b.end()); return newStream(b); })
 // The dataLengthBits least significant bits of a little-endian value: its whole first bytes,
 // then the low bits of the next one.
-API(core, void*, BitHelper_truncateLittleEndian, (void* d, unsigned n), {
-  auto b = bs(d).extract(0, n / 8 * 8);
-  if (n % 8) {
-    auto rest = bs(d).extract(n / 8 * 8 + 8 - n % 8, n % 8);
+API(core, void*, BitHelper_truncateLittleEndian, (void* d, unsigned dataLengthBits), {
+  auto b = bs(d).extract(0, dataLengthBits / 8 * 8);
+  if (dataLengthBits % 8) {
+    auto rest = bs(d).extract(dataLengthBits / 8 * 8 + 8 - dataLengthBits % 8, dataLengthBits % 8);
     b.insert(b.end(), rest.begin(), rest.end());
   }
   return newStream(b);

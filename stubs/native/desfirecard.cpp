@@ -196,11 +196,11 @@ ByteVector DESFireCard::authenticate(Method method, const ByteVector& d) {
 
 ByteVector DESFireCard::authenticateEnd(const ByteVector& token) {
   need(c.session.count("auth") != 0, ILLEGAL_COMMAND);
-  ByteVector a = c.session["auth"], rndB = c.session["rndB"], iv = c.session["authIV"];
+  ByteVector auth = c.session["auth"], rndB = c.session["rndB"], iv = c.session["authIV"];
   resetAuth();
-  Method method = Method(a[0]);
-  int type = a[1];
-  ByteVector key = c.keys[keyAddr(aid, a[2])];
+  Method method = Method(auth[0]);
+  int type = auth[1];
+  ByteVector key = c.keys[keyAddr(aid, auth[2])];
   need(token.size() == 2 * rndB.size(), LENGTH_ERROR);
   Session legacy;
   legacy.key = key;
@@ -208,7 +208,7 @@ ByteVector DESFireCard::authenticateEnd(const ByteVector& token) {
   ByteVector rndA = part(plain, 0, rndB.size());
   need(part(plain, rndB.size(), rndB.size()) == rotl(rndB), AUTHENTICATION_ERROR);
   ByteVector answer = cbc(true, type, key, rotl(rndA), method == LEGACY ? ByteVector() : part(token, token.size() - blockSize(type), blockSize(type)));
-  s.active = true; s.method = method; s.keyType = type; s.keyNo = a[2];
+  s.active = true; s.method = method; s.keyType = type; s.keyNo = auth[2];
   s.key = sessionKey(type, key, rndA, rndB);
   s.iv = ByteVector(blockSize(type));
   return answer;
@@ -589,30 +589,30 @@ std::pair<ByteVector, unsigned char> DESFireCard::run(const ByteVector& d) {
 // or by ISO FID (an application at the PICC level, else a file of the selected application),
 // READ BINARY and UPDATE BINARY on a standard or backup file whose access is free.
 ByteVector isoTransmit(StandInCard& card, const ByteVector& apdu) {
-  DESFireCard x(card);
+  DESFireCard desfireCard(card);
   unsigned char ins = apdu[1], p1 = apdu[2], p2 = apdu[3];
   size_t lc = apdu.size() > 5 ? apdu[4] : 0;
   if (5 + lc > apdu.size() && lc) return sw(0x6700);
   ByteVector data(apdu.begin() + (lc ? 5 : 4), apdu.begin() + (lc ? 5 + lc : 4));
   size_t le = apdu.size() == 5 ? (apdu[4] ? apdu[4] : 256) : apdu.size() > 5 + lc ? (apdu[5 + lc] ? apdu[5 + lc] : 256) : 0;
-  auto selectApp = [&](unsigned a) { x.commit(false); x.resetAuth(); x.aid = a; card.session.erase("iso file"); x.save(); };
+  auto selectApp = [&](unsigned a) { desfireCard.commit(false); desfireCard.resetAuth(); desfireCard.aid = a; card.session.erase("iso file"); desfireCard.save(); };
   if (ins == 0xA4) {
     if (p1 == 0x04) {
-      for (unsigned a : x.apps())
+      for (unsigned a : desfireCard.apps())
         if (card.settings[appAddr(a)][3] && card.settings[appAddr(a) + " dfname"] == data) { selectApp(a); return sw(0x9000); }
       return sw(0x6A82);
     }
     if ((p1 != 0x00 && p1 != 0x02) || data.size() != 2) return sw(0x6A86);
     if (data == ByteVector{0x3F, 0x00}) { selectApp(0); return sw(0x9000); }
-    if (x.aid == 0) {
-      for (unsigned a : x.apps()) {
+    if (desfireCard.aid == 0) {
+      for (unsigned a : desfireCard.apps()) {
         auto& info = card.settings[appAddr(a)];
         if (info[3] && info[4] == data[0] && info[5] == data[1]) { selectApp(a); return sw(0x9000); }
       }
       return sw(0x6A82);
     }
-    for (int no : x.files())
-      if (card.settings.count(fileAddr(x.aid, no) + " fid") && card.settings[fileAddr(x.aid, no) + " fid"] == data) {
+    for (int no : desfireCard.files())
+      if (card.settings.count(fileAddr(desfireCard.aid, no) + " fid") && card.settings[fileAddr(desfireCard.aid, no) + " fid"] == data) {
         card.session["iso file"] = {(unsigned char)no};
         return sw(0x9000);
       }
@@ -621,12 +621,12 @@ ByteVector isoTransmit(StandInCard& card, const ByteVector& apdu) {
   if (ins != 0xB0 && ins != 0xD6) return sw(0x6D00);
   if (!card.session.count("iso file")) return sw(0x6986);
   int no = card.session["iso file"][0];
-  File f = File::decode(card.settings[fileAddr(x.aid, no)]);
+  File f = File::decode(card.settings[fileAddr(desfireCard.aid, no)]);
   if (f.type != STD && f.type != BACKUP) return sw(0x6981);
   bool read = ins == 0xB0;
   if ((read ? f.read : f.write) != 0xE && f.readWrite != 0xE) return sw(0x6982);
   size_t offset = (p1 & 0x7F) << 8 | p2;
-  ByteVector& content = card.memory[fileAddr(x.aid, no)];
+  ByteVector& content = card.memory[fileAddr(desfireCard.aid, no)];
   if (read) {
     if (offset > content.size()) return sw(0x6B00);
     return withSW(part(content, offset, std::min(le, content.size() - offset)), 0x9000);
@@ -647,40 +647,40 @@ ByteVector transmit(StandInCard& card, const ByteVector& apdu) {
     if (start + lc > apdu.size()) return sw(0x6700);
     data = ByteVector(apdu.begin() + start, apdu.begin() + start + lc);
   }
-  DESFireCard x(card);
-  x.ins = apdu[1];
+  DESFireCard desfireCard(card);
+  desfireCard.ins = apdu[1];
   try {
-    if (x.ins != 0xAF) card.session.erase("frames");
-    auto [answer, status] = x.run(data);
+    if (desfireCard.ins != 0xAF) card.session.erase("frames");
+    auto [answer, status] = desfireCard.run(data);
     // A long answer goes in frames: the first now (91 AF), the others on each AF command.
-    if (x.frameSizes.size() > 1 && status == OK) {
-      size_t first = x.frameSizes[0];
+    if (desfireCard.frameSizes.size() > 1 && status == OK) {
+      size_t first = desfireCard.frameSizes[0];
       ByteVector rest;
-      for (size_t i = 1, pos = first; i < x.frameSizes.size(); pos += x.frameSizes[i++]) {
-        size_t n = i + 1 == x.frameSizes.size() ? answer.size() - pos : x.frameSizes[i];
+      for (size_t i = 1, pos = first; i < desfireCard.frameSizes.size(); pos += desfireCard.frameSizes[i++]) {
+        size_t n = i + 1 == desfireCard.frameSizes.size() ? answer.size() - pos : desfireCard.frameSizes[i];
         rest = cat(cat(rest, {(unsigned char)n}), part(answer, pos, n));
       }
       card.session["frames"] = rest;
       answer.resize(first);
       status = MORE;
     }
-    x.save();
+    desfireCard.save();
     return withSW(answer, 0x9100 | status);
   } catch (Refusal& r) {
-    x.resetAuth();
-    x.save();
+    desfireCard.resetAuth();
+    desfireCard.save();
     return sw(0x9100 | r.status);
   } catch (std::out_of_range&) {
-    x.resetAuth();
-    x.save();
+    desfireCard.resetAuth();
+    desfireCard.save();
     return sw(0x9100 | LENGTH_ERROR);
   }
 }
 }  // namespace
 
 void desfireInit(StandInCard& card) {
-  DESFireCard x(card);
-  x.makeApp(0, 0x0F, 1, KT_DES, false, 0, {});
-  x.save();
+  DESFireCard desfireCard(card);
+  desfireCard.makeApp(0, 0x0F, 1, KT_DES, false, 0, {});
+  desfireCard.save();
 }
 ByteVector desfireTransmit(StandInCard& card, const ByteVector& apdu) { return transmit(card, apdu); }

@@ -128,18 +128,18 @@ bool RemoteCrypto::verifySignature(const SignatureResult& sr, const std::string&
 }
 
 static Fields withDiv(Fields f, const MyDivInfo& div) { f.push_back(field(div.div_type)); f.push_back(div.div_input); return f; }
-static bool flag(const ByteVector& b) { return b.size() == 1 && b[0]; }
+static bool isSet(const ByteVector& b) { return b.size() == 1 && b[0]; }
 
 ByteVector RemoteCrypto::aes(bool encrypt, const ByteVector& data, const std::string& keyName, const ByteVector& iv) {
   return call(encrypt ? "aes_encrypt" : "aes_decrypt", {field(keyName), iv, data}).at(0);
 }
 RemoteCrypto::Step1 RemoteCrypto::authenticate1(bool iso, const std::string& keyIdentity, const ByteVector& encryptedRandomPicc, const MyDivInfo& div) {
   Fields r = call(iso ? "iso_authenticate_step1" : "aes_authenticate_step1", withDiv({field(keyIdentity), encryptedRandomPicc}, div));
-  return {flag(r.at(0)), r.at(1), r.at(2), r.at(3)};
+  return {isSet(r.at(0)), r.at(1), r.at(2), r.at(3)};
 }
 RemoteCrypto::Step2 RemoteCrypto::authenticate2(bool iso, const std::string& keyIdentity, const ByteVector& piccCryptogram, const ByteVector& context, const MyDivInfo& div) {
   Fields r = call(iso ? "iso_authenticate_step2" : "aes_authenticate_step2", withDiv({field(keyIdentity), piccCryptogram, context}, div));
-  return {flag(r.at(0)), r.at(1), r.at(2)};
+  return {isSet(r.at(0)), r.at(1), r.at(2)};
 }
 ByteVector RemoteCrypto::changeKey(const std::string& oldKey, const std::string& newKey, bool sameKey, const std::string& sessionKeyRef, const ByteVector& sessionKey,
                                    const MyDivInfo& oldDiv, const MyDivInfo& newDiv, unsigned char keyNo, const ByteVector& iv) {

@@ -40,7 +40,7 @@ static ByteVector answer(StandInCard& c, const ByteVector& frame) {
   ByteVector p(frame.begin() + pos, frame.end());
   const ByteVector& layout = c.settings["layout"];
   unsigned count = layout[0], size = layout[1];
-  auto lockable = [&](const std::string& what) -> ByteVector {
+  auto lockedError = [&](const std::string& what) -> ByteVector {
     if (c.settings.count("lock " + what)) return error(what.rfind("block", 0) == 0 ? E_LOCKED : E_ALREADY_LOCKED);
     return {};
   };
@@ -75,7 +75,7 @@ static ByteVector answer(StandInCard& c, const ByteVector& frame) {
     case ISO15693_LOCK_AFI: case ISO15693_LOCK_DSFID: {
       std::string what = cmd == ISO15693_LOCK_AFI ? "afi" : "dsfid";
       if (!p.empty()) return error(E_FORMAT);
-      ByteVector refused = lockable(what);
+      ByteVector refused = lockedError(what);
       if (!refused.empty()) return refused;
       c.settings["lock " + what] = {1};
       return {0x00};

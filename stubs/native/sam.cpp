@@ -335,12 +335,12 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     auto& c = card();
     auto& e = samEntry(c, keyno);
     requireChangeKey(e.cekno, e.cekv, "key entry " + std::to_string(keyno));
-    KeyEntryUpdateSettings m;
-    setFlags(flagsOf(m), {entry.updateMask});
-    KeyEntryAV2Information n = entry.information();
-    unsigned char* updateKey[] = {&m.keyVa, &m.keyVb, &m.keyVc};
+    KeyEntryUpdateSettings mask;
+    setFlags(flagsOf(mask), {entry.updateMask});
+    KeyEntryAV2Information newInfo = entry.information();
+    unsigned char* updateKey[] = {&mask.keyVa, &mask.keyVb, &mask.keyVc};
     unsigned char* versions[] = {&e.vera, &e.verb, &e.verc};
-    const unsigned char newVersions[] = {n.vera, n.verb, n.verc};
+    const unsigned char newVersions[] = {newInfo.vera, newInfo.verb, newInfo.verc};
     size_t count = SAMBasicKeyEntry::keyCount(entry.keyType);
     if (entry.keyType != setKeyType(e.set)) {
       for (size_t i = 0; i < count; ++i)
@@ -351,21 +351,21 @@ class SAMKeyEntrySETAV2Commands : public Commands {
     for (size_t i = 0; i < count; ++i)
       if (*updateKey[i]) {
         c.keys[keyName(keyno, i)] = entry.keys[i];
-        if (m.keyversionsentseparatly) *versions[i] = newVersions[i];
+        if (mask.keyversionsentseparatly) *versions[i] = newVersions[i];
       }
-    if (m.df_aid_keyno) memcpy(e.desfireAid, n.desfireAid, 3), e.desfirekeyno = n.desfirekeyno;
-    if (m.key_no_v_cek) e.cekno = n.cekno, e.cekv = n.cekv;
-    if (m.refkeykuc) e.kuc = n.kuc;
-    if (m.updateset) e.set[0] = (n.set[0] & ~0x38) | (e.set[0] & 0x38), e.set[1] = n.set[1], e.ExtSET = n.ExtSET;
+    if (mask.df_aid_keyno) memcpy(e.desfireAid, newInfo.desfireAid, 3), e.desfirekeyno = newInfo.desfirekeyno;
+    if (mask.key_no_v_cek) e.cekno = newInfo.cekno, e.cekv = newInfo.cekv;
+    if (mask.refkeykuc) e.kuc = newInfo.kuc;
+    if (mask.updateset) e.set[0] = (newInfo.set[0] & ~0x38) | (e.set[0] & 0x38), e.set[1] = newInfo.set[1], e.ExtSET = newInfo.ExtSET;
   }
   void changeKUCEntry(unsigned char kucno, SAMKucEntry& entry, DESFireKey& key) {
     requireHostKey(key);
     auto& k = samKuc(card(), kucno);
     requireChangeKey(k.keynockuc, k.keyvckuc, "KUC entry " + std::to_string(kucno));
-    KucEntryUpdateSettings m = kucSettings(entry.updateMask);
-    if (m.limit) memcpy(k.limit, entry.kuc.limit, 4);
-    if (m.keynockuc) k.keynockuc = entry.kuc.keynockuc;
-    if (m.keyvckuc) k.keyvckuc = entry.kuc.keyvckuc;
+    KucEntryUpdateSettings mask = kucSettings(entry.updateMask);
+    if (mask.limit) memcpy(k.limit, entry.kuc.limit, 4);
+    if (mask.keynockuc) k.keynockuc = entry.kuc.keynockuc;
+    if (mask.keyvckuc) k.keyvckuc = entry.kuc.keyvckuc;
   }
   void disableKeyEntry(unsigned char keyno) { samEntry(host(), keyno).set[1] |= SET1_DISABLE_KEY_ENTRY; }
   AV2SAMKeyEntry* getKeyEntry(unsigned char keyno) {

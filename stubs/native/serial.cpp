@@ -394,14 +394,14 @@ class STidSTRReaderUnitConfiguration : public ISO7816ReaderUnitConfiguration {
  public:
   NAMES(STidSTRReaderUnitConfiguration, ISO7816ReaderUnitConfiguration)
   unsigned char address;
-  int ctype, cmode;
+  int communicationType, communicationMode;
   std::shared_ptr<HMAC1Key> hmacKey;
   std::shared_ptr<AES128Key> aesKey;
   bool pn532Direct;
   STidSTRReaderUnitConfiguration() : ISO7816ReaderUnitConfiguration("STidSTR") { resetConfiguration(); }
   void resetConfiguration() override {
     ISO7816ReaderUnitConfiguration::resetConfiguration();
-    address = 0, ctype = STID_RS232, cmode = STID_CM_PLAIN, pn532Direct = false;
+    address = 0, communicationType = STID_RS232, communicationMode = STID_CM_PLAIN, pn532Direct = false;
     hmacKey = std::make_shared<HMAC1Key>();
     aesKey = std::make_shared<AES128Key>();
   }
@@ -409,8 +409,8 @@ class STidSTRReaderUnitConfiguration : public ISO7816ReaderUnitConfiguration {
   void serializeFields(xmlNodePtr node) override {
     ISO7816ReaderUnitConfiguration::serializeFields(node);
     addChild(node, "RS485Address", std::to_string(address));
-    addChild(node, "CommunicationType", std::to_string(ctype));
-    addChild(node, "CommunicationMode", std::to_string(cmode));
+    addChild(node, "CommunicationType", std::to_string(communicationType));
+    addChild(node, "CommunicationMode", std::to_string(communicationMode));
     addChild(node, "HMACKey", hmacKey->toString());
     addChild(node, "AESKey", aesKey->toString());
     addChild(node, "PN532Direct", pn532Direct ? "1" : "0");
@@ -418,8 +418,8 @@ class STidSTRReaderUnitConfiguration : public ISO7816ReaderUnitConfiguration {
   void unSerializeFields(xmlNodePtr node) override {
     ISO7816ReaderUnitConfiguration::unSerializeFields(node);
     address = childNumber(node, "RS485Address");
-    ctype = childNumber(node, "CommunicationType");
-    cmode = childNumber(node, "CommunicationMode");
+    communicationType = childNumber(node, "CommunicationType");
+    communicationMode = childNumber(node, "CommunicationMode");
     hmacKey->fromString(childText(node, "HMACKey"));
     aesKey->fromString(childText(node, "AESKey"));
     pn532Direct = childNumber(node, "PN532Direct");
@@ -436,7 +436,7 @@ struct STidLink {
     HMAC(EVP_sha1(), key.data(), key.size(), body.data(), body.size(), out, &len);
     return ByteVector(out, out + 10);
   }
-  unsigned char address() { return config.ctype == STID_RS485 ? config.address : 0; }
+  unsigned char address() { return config.communicationType == STID_RS485 ? config.address : 0; }
   ByteVector frame(int mode, const ByteVector& message) {
     ByteVector m = message;
     if (mode & STID_CM_CIPHERED) {
@@ -497,7 +497,7 @@ class STidSTRReaderCardAdapter : public ISO7816ReaderCardAdapter {
     if (data.size() > 0xFFFF) throw std::invalid_argument("the STid command's data is too long");
     lastCode = code;
     ByteVector m{(unsigned char)type, (unsigned char)(code >> 8), (unsigned char)code, (unsigned char)(data.size() >> 8), (unsigned char)data.size()};
-    return STidLink{config()}.frame(config().cmode, cat(m, data));
+    return STidLink{config()}.frame(config().communicationMode, cat(m, data));
   }
   // The command: its code (2 bytes, big endian) and data; for an ISO 7816 adapter, an APDU for the card.
   ByteVector adaptCommand(const ByteVector& command) override {
@@ -508,7 +508,7 @@ class STidSTRReaderCardAdapter : public ISO7816ReaderCardAdapter {
   ByteVector adaptAnswer(const ByteVector& answer) override {
     int mode;
     ByteVector m = STidLink{config()}.message(answer, mode);
-    if (mode != config().cmode) throw std::runtime_error("the STid answer is not in the configured communication mode");
+    if (mode != config().communicationMode) throw std::runtime_error("the STid answer is not in the configured communication mode");
     if (m.size() < 6) throw std::runtime_error("the STid answer's message is too short");
     if (m[0] != type || (m[1] << 8 | m[2]) != lastCode) throw std::runtime_error("the STid answer is for another command");
     if ((size_t)(m[4] << 8 | m[5]) != m.size() - 6) throw std::runtime_error("wrong data length in the STid answer");
@@ -525,17 +525,17 @@ class STidSTRReaderCardAdapter : public ISO7816ReaderCardAdapter {
 // The stand-in STid STR reader: its own keys are the configuration's defaults, its RS-485 address 0.
 class STidSTRDevice : public SerialDevice {
  public:
-  STidSTRReaderUnitConfiguration keys;
+  STidSTRReaderUnitConfiguration config;
   ByteVector answer(const ByteVector& f, ReaderUnit* reader) override {
     int mode;
-    if (f.size() > 3 && f[3] != keys.address) return {};  // another reader's address: no answer
-    ByteVector m = STidLink{keys}.message(f, mode);
+    if (f.size() > 3 && f[3] != config.address) return {};  // another reader's address: no answer
+    ByteVector m = STidLink{config}.message(f, mode);
     if (m.size() < 5 || (size_t)(m[3] << 8 | m[4]) != m.size() - 5) throw std::runtime_error("the STid reader got a message of a wrong length");
     unsigned short code = m[1] << 8 | m[2];
     ByteVector a = code > 0xFF ? ByteVector{STATUS_UNKNOWN_COMMAND} : act(code, ByteVector(m.begin() + 5, m.end()), reader);
     ByteVector data(a.begin() + 1, a.end());
     ByteVector reply{m[0], m[1], m[2], a[0], (unsigned char)(data.size() >> 8), (unsigned char)data.size()};
-    return STidLink{keys}.frame(mode, cat(reply, data));
+    return STidLink{config}.frame(mode, cat(reply, data));
   }
 };
 
@@ -934,8 +934,8 @@ STRING_FIELD(KeyboardReaderUnitConfiguration, Suffix, suffix)
 STRING_FIELD(KeyboardReaderUnitConfiguration, KeyboardLayout, layout)
 FIELD(KeyboardReaderUnitConfiguration, unsigned, IsDecimalNumber, decimal)
 FIELD(STidSTRReaderUnitConfiguration, unsigned char, RS485Address, address)
-FIELD(STidSTRReaderUnitConfiguration, int, CommunicationType, ctype)
-FIELD(STidSTRReaderUnitConfiguration, int, CommunicationMode, cmode)
+FIELD(STidSTRReaderUnitConfiguration, int, CommunicationType, communicationType)
+FIELD(STidSTRReaderUnitConfiguration, int, CommunicationMode, communicationMode)
 FIELD(STidSTRReaderUnitConfiguration, unsigned, PN532Direct, pn532Direct)
 API(reader, void*, STidSTRReaderUnitConfiguration_getHMACKey, (void* p), { return hold(obj<STidSTRReaderUnitConfiguration>(p).hmacKey); })
 API(reader, void*, STidSTRReaderUnitConfiguration_getAESKey, (void* p), { return hold(obj<STidSTRReaderUnitConfiguration>(p).aesKey); })
