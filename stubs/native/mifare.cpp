@@ -62,13 +62,13 @@ void initMifare(StandInCard& c, int sectors) {
     for (int b = 0; b < mifareBlocksIn(s); ++b) c.memory[sectorAddress(s, b)] = ByteVector(16);
   for (int s = 0; s < mifareSectors(c); ++s)
     c.memory[trailerAddress(s)] = {0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x07, 0x80, 0x69, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF};
-  ByteVector m = c.uid;
-  if (m.size() == 4) m.push_back(m[0] ^ m[1] ^ m[2] ^ m[3]);
-  m.push_back(sectors <= 32 ? 0x08 : 0x18);
-  m.push_back(sectors <= 32 ? 0x04 : 0x02);
-  m.push_back(0x00);
-  m.resize(16);
-  c.memory[sectorAddress(0, 0)] = m;
+  ByteVector block = c.uid;
+  if (block.size() == 4) block.push_back(block[0] ^ block[1] ^ block[2] ^ block[3]);
+  block.push_back(sectors <= 32 ? 0x08 : 0x18);
+  block.push_back(sectors <= 32 ? 0x04 : 0x02);
+  block.push_back(0x00);
+  block.resize(16);
+  c.memory[sectorAddress(0, 0)] = block;
 }
 
 static std::string sectorKeyName(int sector, int keytype) { return "sector " + std::to_string(sector) + (keytype == KT_KEY_B ? " key B" : " key A"); }
@@ -477,8 +477,8 @@ static ByteVector keyBytes(void* k) { return obj<Key>(k).bytes; }
 DELETE_SHARED(card, MifareAccessInfo) UPCAST(card, MifareAccessInfo, AccessInfo) NEW_SHARED(card, MifareAccessInfo, new_MifareAccessInfo)
 API(card, char*, MifareAccessInfo_serialize__SWIG_0_0, (void* p), { return returnString(obj<MifareAccessInfo>(p).XmlSerializable::serialize()); })
 API(card, void, MifareAccessInfo_unSerialize__SWIG_0_0, (void* p, const char* xml, const char* root), { obj<MifareAccessInfo>(p).XmlSerializable::unSerialize(str(xml), str(root)); })
-API(card, void, MifareAccessInfo_serialize__SWIG_1, (void* p, void* n), { obj<MifareAccessInfo>(p).serialize(static_cast<xmlNodePtr>(&ref<xmlNode>(n))); })
-API(card, void, MifareAccessInfo_unSerialize__SWIG_1, (void* p, void* n), { obj<MifareAccessInfo>(p).unSerialize(static_cast<xmlNodePtr>(&ref<xmlNode>(n))); })
+API(card, void, MifareAccessInfo_serialize__SWIG_1, (void* p, void* n), { obj<MifareAccessInfo>(p).serialize(&ref<xmlNode>(n)); })
+API(card, void, MifareAccessInfo_unSerialize__SWIG_1, (void* p, void* n), { obj<MifareAccessInfo>(p).unSerialize(&ref<xmlNode>(n)); })
 API(card, void, MifareAccessInfo_generateInfos, (void* p), { obj<MifareAccessInfo>(p).generateInfos(); })
 API(card, char*, MifareAccessInfo_getCardType, (void* p), { return returnString(obj<MifareAccessInfo>(p).getCardType()); })
 API(card, char*, MifareAccessInfo_getDefaultXmlNodeName, (void* p), { return returnString(obj<MifareAccessInfo>(p).getDefaultXmlNodeName()); })
@@ -507,8 +507,8 @@ BIT(c1) BIT(c2) BIT(c3)
 #define ACCESS_BITS(Name) \
   DELETE_PLAIN(card, MifareAccessInfo_##Name, Name) NEW_PLAIN(card, Name, new_MifareAccessInfo_##Name) \
   API(card, void*, MifareAccessInfo_##Name##_SWIGUpcast, (void* p), { return static_cast<BlockAccessBits*>(static_cast<Name*>(p)); }) \
-  API(card, void*, MifareAccessInfo_##Name##_getItem, (void* a, int i), { return &static_cast<Name*>(&ref<Name>(a))[i]; }) \
-  API(card, void, MifareAccessInfo_##Name##_setItem, (void* a, void* item, int i), { static_cast<Name*>(&ref<Name>(a))[i] = ref<Name>(item); })
+  API(card, void*, MifareAccessInfo_##Name##_getItem, (void* a, int i), { return &ref<Name>(a) + i; }) \
+  API(card, void, MifareAccessInfo_##Name##_setItem, (void* a, void* item, int i), { (&ref<Name>(a))[i] = ref<Name>(item); })
 ACCESS_BITS(DataBlockAccessBits) ACCESS_BITS(SectorTrailerAccessBits)
 
 DELETE_PLAIN(card, MifareAccessInfo_SectorAccessBits, SectorAccessBits) NEW_PLAIN(card, SectorAccessBits, new_MifareAccessInfo_SectorAccessBits)
