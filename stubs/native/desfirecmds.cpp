@@ -538,8 +538,7 @@ class DESFireEV1NFCTag4CardService : public ISO7816NFCTag4CardService {
   void writeNDEF(void* message) override {
     std::unique_ptr<ByteVector> encoded(static_cast<ByteVector*>(NdefMessage_encode(message)));
     if (!encoded) throw std::invalid_argument("the NDEF message could not be encoded");
-    auto iso = selectNFC({}, 0xE104);
-    update(*iso, cat({(unsigned char)(encoded->size() >> 8), (unsigned char)encoded->size()}, *encoded));
+    update(*selectNFC({}, 0xE104), cat({(unsigned char)(encoded->size() >> 8), (unsigned char)encoded->size()}, *encoded));
   }
   void eraseNDEF() override { update(*selectNFC({}, 0xE104), {0x00, 0x00}); }
 };

@@ -54,7 +54,7 @@ typedef Chip SmartFrameChip;
 typedef Chip StmLri512Chip;
 
 // A fresh generic tag holds its identifier as its data, of the card's own length in bits.
-static void holdsIdentifier(StandInCard& c) { c.memory["data"] = c.uid; }
+static void holdsIdentifier(StandInCard& c) { c.memory[AccessControlCardService::address] = c.uid; }
 CARD_TYPE(GenericTag, t.uidLength = 5; t.init = holdsIdentifier; t.chip = [] { return std::make_shared<GenericTagChip>(); })
 CARD_TYPE(Indala, t.uidLength = 8; t.init = holdsIdentifier;)
 CARD_TYPE(LegicPrime, t.uidLength = 4; t.init = holdsIdentifier;)
