@@ -106,17 +106,16 @@ public class DESFireTests {
   [Fact]
   public void AValueFileCreditsAndDebitsWithinItsLimits() {
     var cmd = AesApplication(Insert());
-    var dfc = (DESFireCommands)cmd;
-    dfc.createValueFile(3, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 0, 100, 10, false);
-    dfc.credit(3, 50, EncryptionMode.CM_ENCRYPT);
-    dfc.commitTransaction();
+    cmd.createValueFile(3, EncryptionMode.CM_ENCRYPT, Rights(1, 1, 1, 0), 0, 100, 10, false);
+    cmd.credit(3, 50, EncryptionMode.CM_ENCRYPT);
+    cmd.commitTransaction();
     Assert.Equal(60, cmd.getValue(3, EncryptionMode.CM_ENCRYPT));
-    Assert.ThrowsAny<Exception>(() => dfc.credit(3, 41, EncryptionMode.CM_ENCRYPT));  // past the upper limit
+    Assert.ThrowsAny<Exception>(() => cmd.credit(3, 41, EncryptionMode.CM_ENCRYPT));  // past the upper limit
     cmd.authenticate(1, AesKey);
-    Assert.ThrowsAny<Exception>(() => dfc.debit(3, 61, EncryptionMode.CM_ENCRYPT));  // past the lower limit
+    Assert.ThrowsAny<Exception>(() => cmd.debit(3, 61, EncryptionMode.CM_ENCRYPT));  // past the lower limit
     cmd.authenticate(1, AesKey);
-    dfc.debit(3, 60, EncryptionMode.CM_ENCRYPT);
-    dfc.abortTransaction();
+    cmd.debit(3, 60, EncryptionMode.CM_ENCRYPT);
+    cmd.abortTransaction();
     Assert.Equal(60, cmd.getValue(3, EncryptionMode.CM_ENCRYPT));  // aborted: unchanged
   }
 
@@ -186,21 +185,20 @@ public class DESFireTests {
   public void RecordsWrapDeletedThingsAreGoneAndTheCardAnswersItsVersionAndFreeMemory() {
     var chip = Insert();
     var cmd = AesApplication(chip);
-    var dfc = (DESFireCommands)cmd;
     uint free = cmd.getFreeMem();
     cmd.createCyclicRecordFile(6, EncryptionMode.CM_MAC, Rights(1, 1, 1, 0), 2, 3, 0xE106);
     Assert.Equal(free - 32, chip.getDESFireEV1Commands().getFreeMem());  // the EV1 commands of the same chip
     for (byte i = 1; i <= 4; ++i) {
-      dfc.writeRecord(6, 0, new ByteVector(new byte[] { i, i }), EncryptionMode.CM_MAC);
-      dfc.commitTransaction();
+      cmd.writeRecord(6, 0, new ByteVector(new byte[] { i, i }), EncryptionMode.CM_MAC);
+      cmd.commitTransaction();
     }
     Assert.Equal(new byte[] { 2, 2, 3, 3, 4, 4 }, cmd.readRecords(6, 0, 0, EncryptionMode.CM_MAC).ToArray());  // the oldest dropped
-    dfc.deleteFile(6);
+    cmd.deleteFile(6);
     Assert.DoesNotContain((byte)6, cmd.getFileIDs());
     Assert.ThrowsAny<Exception>(() => cmd.readRecords(6, 0, 0, EncryptionMode.CM_MAC));
     cmd.selectApplication(0);
     cmd.authenticate(0, new DESFireKey());
-    dfc.deleteApplication(Aid);
+    cmd.deleteApplication(Aid);
     Assert.DoesNotContain(Aid, cmd.getApplicationIDs());
     Assert.Throws<ApplicationException>(() => cmd.selectApplication(Aid));
     cmd.authenticate(0, new DESFireKey());  // an error ends the authentication

@@ -172,17 +172,16 @@ public class ISOCardTests {
   [Fact]
   public void Iso7816AuthenticationNeedsTheKeyOfTheChallenge() {
     var cmd = ((ISO7816Chip)Insert("ISO7816")).getISO7816Commands();
-    Func<ByteVector, byte[]> encipher = EncipherWithKey01;
     var e = Assert.ThrowsAny<Exception>(() => cmd.externalAuthenticate(0, false, 1, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
     Assert.Contains("6985", e.Message);  // no challenge yet
     cmd.getChallenge(8);
     e = Assert.ThrowsAny<Exception>(() => cmd.externalAuthenticate(0, false, 1, Bytes(0, 0, 0, 0, 0, 0, 0, 0)));
     Assert.Contains("6300", e.Message);
-    cmd.externalAuthenticate(0, false, 1, new ByteVector(encipher(cmd.getChallenge(8))));
+    cmd.externalAuthenticate(0, false, 1, new ByteVector(EncipherWithKey01(cmd.getChallenge(8))));
     var mine = Bytes(1, 2, 3, 4, 5, 6, 7, 8);
-    Assert.Equal(encipher(mine), cmd.internalAuthenticate(0, false, 1, mine, 8).ToArray());
+    Assert.Equal(EncipherWithKey01(mine), cmd.internalAuthenticate(0, false, 1, mine, 8).ToArray());
     var witness = cmd.generalAuthenticate_challenge(0, false, 1).ToArray();  // 7C 0A 81 08 challenge
-    cmd.generalAuthenticate_response(0, false, 1, new ByteVector(encipher(new ByteVector(witness.Skip(4).ToArray()))));
+    cmd.generalAuthenticate_response(0, false, 1, new ByteVector(EncipherWithKey01(new ByteVector(witness.Skip(4).ToArray()))));
   }
 
   [Fact]

@@ -108,7 +108,7 @@ public class KeyServerTests : IClassFixture<KeyServerFixture> {
   }
 
   [Fact]
-  public void Job20ADESFireCardAuthenticatesWithAKeyHeldOnlyOnTheServer() {
+  public void ADESFireCardAuthenticatesWithAKeyHeldOnlyOnTheServer() {
     ks.Configure();
     var cmd = CardWithServerKey();
     cmd.authenticate(0, ServerKey("k1"));

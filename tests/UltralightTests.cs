@@ -23,7 +23,7 @@ public class UltralightTests {
   static MifareUltralightCChip InsertUltralightC() => Assert.IsType<MifareUltralightCChip>(Insert("SpringCard Prox'N'Roll PC/SC 0", "MifareUltralightC"));
 
   [Fact]
-  public void Job15_PagesWrittenThroughThePCSCReaderReadBack() {
+  public void PagesWrittenThroughThePCSCReaderReadBack() {
     var chip = Assert.IsType<MifareUltralightChip>(Insert("Stand-in PC/SC Reader 0", "MifareUltralight"));
     var commands = Assert.IsType<MifareUltralightPCSCCommands>(chip.getCommands());
     commands.writePages(4, 5, Bytes(1, 2, 3, 4, 5, 6, 7, 8));
@@ -100,14 +100,14 @@ public class UltralightTests {
   public void UltralightCProtectedPageOpensOnlyWithTheRightKey() {
     var chip = InsertUltralightC();
     var commands = Assert.IsType<MifareUltralightCSpringCardCommands>(chip.getCommands());
-    MifareUltralightCCommands c = chip.getMifareUltralightCCommands();
+    MifareUltralightCCommands ultralightC = chip.getMifareUltralightCCommands();
     Assert.Equal(DefaultKey, chip.getDefaultKey().getData());
     commands.writePage(0x10, Bytes(9, 8, 7, 6));
     commands.writePage(0x2A, Bytes(0x10, 0, 0, 0));  // AUTH0: pages from 10h on need authentication
     Assert.ThrowsAny<Exception>(() => commands.readPage(0x10));
-    Assert.ThrowsAny<Exception>(() => c.authenticate(new TripleDESKey("00 11 22 33 44 55 66 77 88 99 AA BB CC DD EE FF")));
+    Assert.ThrowsAny<Exception>(() => ultralightC.authenticate(new TripleDESKey("00 11 22 33 44 55 66 77 88 99 AA BB CC DD EE FF")));
     Assert.ThrowsAny<Exception>(() => commands.readPage(0x10));
-    c.authenticate(chip.getDefaultKey());
+    ultralightC.authenticate(chip.getDefaultKey());
     Assert.Equal("09080706", Hex(commands.readPage(0x10)));
   }
 
@@ -126,12 +126,12 @@ public class UltralightTests {
   [Fact]
   public void UltralightCChangeKeyThenAuthenticateWithTheNewKey() {
     var chip = InsertUltralightC();
-    MifareUltralightCCommands c = chip.getMifareUltralightCCommands();
+    MifareUltralightCCommands ultralightC = chip.getMifareUltralightCCommands();
     var newKey = new TripleDESKey("01 23 45 67 89 AB CD EF FE DC BA 98 76 54 32 10");
-    c.authenticate(chip.getDefaultKey());
-    c.changeKey(newKey);
-    Assert.ThrowsAny<Exception>(() => c.authenticate(chip.getDefaultKey()));
-    c.authenticate(newKey);
+    ultralightC.authenticate(chip.getDefaultKey());
+    ultralightC.changeKey(newKey);
+    Assert.ThrowsAny<Exception>(() => ultralightC.authenticate(chip.getDefaultKey()));
+    ultralightC.authenticate(newKey);
     Assert.ThrowsAny<Exception>(() => chip.getMifareUltralightCommands().readPage(0x2C));  // the key cannot be read
   }
 
