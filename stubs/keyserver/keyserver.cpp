@@ -98,7 +98,7 @@ static Fields handle(const std::string& op, const Fields& args) {
     need(11);
     NamedKey newKey = keyOf(text(args[1]), args[7], args[8]);
     NamedKey session = !args[3].empty() ? keyOf(text(args[3]), {}, {}) : NamedKey{desfire::keyTypeOf(newKey.type == desfire::KT_AES ? "AES" : "DES", args[4].size()), args[4]};
-    if (args[9].size() != 1) throw std::invalid_argument("args key number has one byte");
+    if (args[9].size() != 1) throw std::invalid_argument("a key number has one byte");
     bool same = isSet(args[2]);
     desfire::Session s;
     s.active = true; s.method = desfire::ISO; s.keyType = session.type; s.key = session.bytes; s.iv = args[10];
